@@ -1,0 +1,12 @@
+using SnagitCommonDotNet.Controls;
+
+namespace EditorDotNet.TranslationTargetLanguageDialog
+{
+    public partial class TranslationTargetLanguageDialog : CommonWindow
+    {
+        public TranslationTargetLanguageDialog()
+        {
+            InitializeComponent();
+        }
+    }
+}

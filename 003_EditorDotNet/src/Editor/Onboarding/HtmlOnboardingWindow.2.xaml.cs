@@ -1,0 +1,12 @@
+using System.Windows;
+
+namespace EditorDotNet
+{
+  public partial class HtmlOnboardingWindow : Window
+  {
+    public HtmlOnboardingWindow()
+    {
+      InitializeComponent();
+    }
+  }
+}

@@ -1,0 +1,12 @@
+using System.Windows;
+
+namespace EditorDotNet.Onboarding
+{
+    public partial class HtmlOnboardingWindow : Window
+    {
+        public HtmlOnboardingWindow()
+        {
+            InitializeComponent();
+        }
+    }
+}

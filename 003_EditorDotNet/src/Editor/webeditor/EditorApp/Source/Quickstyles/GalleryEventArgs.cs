@@ -1,0 +1,14 @@
+using System;
+
+namespace EditorDotNet
+{
+    public class GalleryEventArgs : EventArgs
+    {
+        public GalleryEventArgs(PaintPropertiesVm props)
+        {
+            Properties = props;
+        }
+        
+        public PaintPropertiesVm Properties { get;  }
+    }
+}

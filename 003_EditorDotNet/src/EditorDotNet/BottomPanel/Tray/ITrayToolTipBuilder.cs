@@ -1,0 +1,7 @@
+namespace EditorDotNet.BottomPanel.Tray
+{
+  internal interface ITrayToolTipBuilder
+  {
+    string GetToolTip(TrayItemViewModel item);
+  }
+}

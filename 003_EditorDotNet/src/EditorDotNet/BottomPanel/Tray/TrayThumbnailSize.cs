@@ -1,0 +1,9 @@
+namespace EditorDotNet.BottomPanel.Tray
+{
+  public enum TrayThumbnailSize
+  {
+    Small = 2,
+    Medium = 1,
+    Large = 0
+  }
+}

@@ -1,0 +1,12 @@
+using CodeGeneration;
+// ReSharper disable InconsistentNaming
+
+namespace EditorDotNet.CombineImages
+{
+  [GenerateInteropDataObject(StringType.InteropString)]
+  public enum CanvasLayout
+  {
+    Portrait,
+    Landscape
+  }
+}

@@ -1,0 +1,8 @@
+namespace EditorDotNet.CombineImages
+{
+    public interface IAddSectionPopup
+    {
+        void Show(int x, int y);
+        void Hide();
+    }
+}

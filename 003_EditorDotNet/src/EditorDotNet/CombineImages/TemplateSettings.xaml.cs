@@ -1,0 +1,18 @@
+using SnagitCommonDotNet.Controls;
+using System.Windows;
+using System.Windows.Controls;
+using TechSmith.DependencyInjection;
+
+namespace EditorDotNet.CombineImages
+{
+    /// <summary>
+    /// Interaction logic for TemplateSettings.xaml
+    /// </summary>
+    public partial class TemplateSettings : CommonWindow
+    {
+        public TemplateSettings()
+        {
+            InitializeComponent();
+        }
+    }
+}

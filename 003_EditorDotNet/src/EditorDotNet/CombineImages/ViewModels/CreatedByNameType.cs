@@ -1,0 +1,8 @@
+namespace EditorDotNet.CombineImages.ViewModels
+{
+  public enum CreatedByNameType
+  {
+    Default,
+    Custom
+  }
+}

@@ -1,0 +1,9 @@
+namespace EditorDotNet.CombineVideos
+{
+  public enum CombineVideosStatus
+  {
+    Completed,
+    Cancelled,
+    Error
+  }
+}

@@ -1,0 +1,10 @@
+namespace EditorDotNet.CombineVideos
+{
+  public enum DragState
+  {
+    None,
+    Preparing,
+    Tray,
+    Library
+  }
+}

@@ -1,0 +1,10 @@
+namespace EditorDotNet.CombineVideos
+{
+  public enum SortingField
+  {
+    DateModified,
+    DateCreated,
+    FileName,
+    Size
+  }
+}

@@ -1,0 +1,7 @@
+namespace EditorDotNet
+{
+	public class Constants
+	{
+		public const int PixelMaxDefault = 25000;
+	}
+}

@@ -1,0 +1,13 @@
+using CodeGeneration;
+
+namespace EditorDotNet.CreateGifDialog
+{
+  [GenerateInteropDataObject(StringType.InteropString)]
+  public enum GifOptimizeType
+  {
+    ScreenVideo,
+    HighMotionVideo,
+    ReducedFileSize,
+    Custom,
+  }
+}

@@ -1,0 +1,11 @@
+using CodeGeneration;
+
+namespace EditorDotNet.CreateGifDialog
+{
+  [GenerateInteropDataObject(StringType.InteropString)]
+  public enum GifScaleUnitType
+  {
+    Pixels,
+    Percent
+  }
+}

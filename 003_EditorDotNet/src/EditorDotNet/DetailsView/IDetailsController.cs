@@ -1,0 +1,10 @@
+using CodeGeneration;
+
+namespace EditorDotNet.DetailsView
+{
+  [GenerateInteropController]
+  public interface IDetailsController
+  {
+    InteropDetailsList GetDetailsForCurrentDocument();
+  }
+}

@@ -1,0 +1,13 @@
+using CodeGeneration;
+
+namespace EditorDotNet.DocumentSize
+{
+  [GenerateInteropDataObject(StringType.InteropString)]
+  public enum SizeUnits
+  {
+    Pixels,
+    Inches,
+    Centimeters,
+    Percent
+  }
+}

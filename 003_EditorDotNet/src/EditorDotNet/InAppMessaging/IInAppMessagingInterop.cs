@@ -1,0 +1,11 @@
+using CodeGeneration;
+namespace EditorDotNet.InAppMessaging
+{
+  [GenerateInteropInterface]
+  public interface IInAppMessagingInterop
+  {
+    void CheckForMessagesFromServer();
+    void ShowMessages();
+    void SetInitialized();
+  }
+}

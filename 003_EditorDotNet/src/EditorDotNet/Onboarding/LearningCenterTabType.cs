@@ -1,0 +1,9 @@
+namespace EditorDotNet.Onboarding
+{
+  internal enum LearningCenterTabType
+  {
+    GettingStarted,
+    Learn,
+    WhatsNew
+  }
+}

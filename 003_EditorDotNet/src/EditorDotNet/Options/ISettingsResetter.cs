@@ -1,0 +1,7 @@
+namespace EditorDotNet.Options
+{
+  internal interface ISettingsResetter
+  {
+    void ResetSettings();
+  }
+}

@@ -1,0 +1,10 @@
+using CodeGeneration;
+
+namespace EditorDotNet.Options
+{
+  [GenerateInteropController]
+  public interface ISettingsResetterController
+  {
+    void DisableConfigSavingOnExit();
+  }
+}

@@ -1,0 +1,9 @@
+namespace EditorDotNet.Options
+{
+  public enum InAppNotificationBannerPreference
+  {
+    ShowNone,
+    ShowTips,
+    ShowTipsAndPromotions
+  }
+}

@@ -1,0 +1,12 @@
+using CodeGeneration;
+
+namespace EditorDotNet.Options
+{
+  [GenerateInteropDataObject(StringType.InteropString)]
+  public enum MobileServerStatus
+  {
+    StatusDisconnected,
+    StatusConnected,
+    StatusConnectError
+  }
+}

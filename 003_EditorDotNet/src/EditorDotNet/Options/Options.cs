@@ -1,0 +1,9 @@
+namespace EditorDotNet.Options
+{
+    public enum ThumbnailSize
+    {
+        SmallThumbnails,
+        MediumThumbnails,
+        LargeThumbnails
+    }
+}

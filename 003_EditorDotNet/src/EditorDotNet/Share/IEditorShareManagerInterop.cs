@@ -1,0 +1,15 @@
+using CodeGeneration;
+using SnagitCommonDotNet.ProgramOutput;
+
+namespace EditorDotNet.Share
+{
+  [GenerateInterop(GenerateWrappers.Interface)]
+  public interface IEditorShareManagerInterop
+  {
+    ProgramOutputSettings ShowSelectProgramOutputDialog();
+
+    void OnShareLinkHotkey();
+
+    bool IsSharingOngoing();
+  }
+}

@@ -1,0 +1,41 @@
+using EditorDotNet.Draw;
+using EditorDotNet.Effects;
+using EditorDotNet.Panels;
+using EditorDotNet.Utils;
+using Panels;
+using ToolsManager;
+
+namespace EditorDotNet.SidePanel
+{
+    class DotNetSidePanel : DotNetCommonPanel, ISidePanelInterop
+    {
+        public DotNetSidePanel(ISidePanelController controller, EditorStateManager editorState,
+            EditorEffectsVm editorEffectsVm, ToolControlsVm toolsVm)
+        {
+            var sidePanelControls = new SidePanelControls()
+            {
+                DataContext = new SidePanelControlsVm(editorState, editorEffectsVm, toolsVm)
+            };
+            SetPanelController(controller);
+            SetPanelControls(sidePanelControls);
+        }
+
+        public override bool IsPanelSizeToContent()
+        {
+            return true;
+        }
+
+        public override PanelSizing GetPanelSizing()
+        {
+            return PanelSizing.Height;
+        }
+
+        public void SetFocus()
+        {
+            if (GetPanelControls() is SidePanelControls controls)
+            {
+                controls.SetFocus();
+            }
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using System.Windows.Controls;
+using SnagitCommonDotNet.Controls;
+using SnagitCommonDotNet.Utilities;
+
+namespace EditorDotNet.Simplify
+{
+    public partial class SaveColorPaletteDialog : CommonWindow
+    {
+        public SaveColorPaletteDialog()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using CodeGeneration;
+
+namespace EditorDotNet.ToolGallery
+{
+  [GenerateInteropInterface()]
+  public interface IFavoritesInterop
+  {
+    void LoadDefaultsForVfi();
+    void RestoreAfterVfi();
+  }
+}

@@ -1,0 +1,10 @@
+using System;
+
+
+namespace EditorDotNet.Utils
+{
+    public class WindowClosingEventArgs : EventArgs
+    {
+        public bool KeepEditorOpen { get; set; }
+    }
+}

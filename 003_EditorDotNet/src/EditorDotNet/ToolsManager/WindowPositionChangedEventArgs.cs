@@ -1,0 +1,19 @@
+using System;
+using System.Windows;
+using ObsaDex.DependencyInjection;
+using SnagitCommonDotNet.Utilities;
+
+
+namespace EditorDotNet.Utils
+{
+    public class WindowPositionChangedEventArgs : EventArgs
+    {
+        public bool IsMaximized { get; private set; }
+
+
+        public WindowPositionChangedEventArgs(bool isMaximized)
+        {
+            IsMaximized = isMaximized;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace EditorDotNet.Utils
+{
+    public interface IForegroundStateProvider
+    {
+        bool IsWindowForegroundedAndVisible();
+    }
+}

@@ -1,0 +1,32 @@
+namespace EditorDotNet.VideoFromImages
+{
+    public enum VideoFromImagesRecorderListenerError
+    {
+        None,
+        SnagItExpired,
+        EngineBusy,
+        VideoCaptureSetup,
+        InitRecorderFailed,
+        InitEncoderFailed,
+        RecorderThrownCode,
+        EncoderThrownCode,
+        Starting,
+        Pausing,
+        Resuming,
+        Stopping,
+        DiskSpaceLow,
+        InvalidRecordingRect,
+        SystemAudioNotAvailable,
+        SystemAudioSetupFailed,
+        NoWebcamSamples,
+        NoScreenSamples,
+        NoAudioSamples,
+        AudioDeviceAccessDenied,
+        MFAudioWriteFailed,
+        SnagitDied,
+        Unknown,
+        AudioFileOpenFailed,
+        AudioWriteFailed,
+        AudioDeviceFailed,
+    }
+}

@@ -1,0 +1,11 @@
+using CodeGeneration;
+
+namespace EditorDotNet.Utils.DeepLink
+{
+    [GenerateInteropInterface]
+    public interface IDeepLinkInterop
+    {
+        void ProcessUrl(string url);
+
+    }
+}

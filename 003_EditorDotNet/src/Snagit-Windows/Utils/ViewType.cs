@@ -1,0 +1,13 @@
+using CodeGeneration;
+
+namespace EditorDotNet.Utils
+{
+    [GenerateInteropDataObject]
+    public enum ViewType
+    {
+        NoView,
+        ImageView,
+        VideoView,
+        LibraryView
+    }
+}

@@ -1,0 +1,9 @@
+namespace EditorDotNet.TopPanel.LibraryConversion
+{
+    public interface ILibraryConvertProgressListener
+    {
+        void OnProgressChanged(LibraryConvertProgressEventArgs args);
+
+        void OnConversionStopped(bool cancelled);
+    }
+}

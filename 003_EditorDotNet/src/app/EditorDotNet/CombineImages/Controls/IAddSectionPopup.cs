@@ -1,0 +1,8 @@
+namespace EditorDotNet.CombineImages.Controls
+{
+  public interface IAddSectionPopup
+  {
+    void Show(int x, int y);
+    void Hide();
+  }
+}

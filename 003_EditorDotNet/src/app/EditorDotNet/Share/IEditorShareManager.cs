@@ -1,0 +1,8 @@
+namespace EditorDotNet.Share
+{
+  // for constructor injection
+  internal interface IEditorShareManager
+  {
+    EditorShareViewModel ViewModel { get; }
+  }
+}

@@ -1,0 +1,10 @@
+using Panels;
+
+namespace EditorDotNet.SidePanel
+{
+  [CodeGeneration.GenerateInteropInterface]
+  public interface ISidePanelInterop : IPanelInterop
+  {
+    void SetFocus();
+  }
+}

@@ -1,0 +1,11 @@
+namespace BottomPanel
+{
+	[CodeGeneration.GenerateInteropDataObject()]
+	public enum SizeUnits: int
+	{
+		Pixels,
+		Inches,
+		Centimeters,
+		Percent,
+	}
+}

@@ -1,0 +1,21 @@
+namespace EditorShareManager
+{
+    using SnagitCommonDotNet.ProgramOutput;
+    using ObsaDex.DependencyInjection.Dependency;
+
+    public class EditorShareManagerInterop : IEditorShareManagerInterop
+    {
+        public void SetController(IEditorShareManagerController pEditorShareManagerController)
+        {
+            EditorShareVm.Instance().SetController(pEditorShareManagerController);
+        }
+
+        public ProgramOutputSettings ShowSelectProgramOutputDialog()
+        {
+            var programOutputManager = DependencyContainer.Resolve<ProgramOutputManager>();
+            var currentType = AccessoryManager.DotNetAccessoryManager.Instance().AccessoriesVm.CurrentDocumentShareType;
+            var parentHandle = EditorDotNet.TopPanel.DotNetTopPanel.GetViewModel().ParentHandle;
+            return programOutputManager.ShowSelectProgramOutputDialog(currentType, parentHandle);
+        }
+    }
+}

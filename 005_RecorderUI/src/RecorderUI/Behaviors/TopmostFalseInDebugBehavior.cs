@@ -1,0 +1,19 @@
+using System.Windows;
+using System.Windows.Interactivity;
+
+namespace RecorderUI.Behaviors
+{
+    public class TopmostFalseInDebugBehavior : Behavior<Window>
+    {
+        protected override void OnAttached()
+        {
+            var owner = AssociatedObject;
+        }
+
+        protected override void OnDetaching()
+        {
+            if (AssociatedObject == null) { return; }
+            AssociatedObject.Topmost = true;
+        }
+    }
+}

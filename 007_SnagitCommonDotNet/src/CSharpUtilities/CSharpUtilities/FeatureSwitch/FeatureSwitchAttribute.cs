@@ -1,0 +1,9 @@
+using System;
+
+namespace SnagitCommonDotNet.FeatureSwitch
+{
+    public class FeatureSwitchAttribute : Attribute
+    {
+        public string Name { get; set; }
+    }
+}

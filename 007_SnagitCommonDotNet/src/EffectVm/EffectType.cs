@@ -1,0 +1,86 @@
+using System;
+
+namespace SnagitCommonDotNet.EffectVms
+{
+    public enum EffectType
+    {
+        EffectNone,
+        EffectFilter,
+        EffectBorder,
+        EffectShadow,
+        EffectCaption,
+        EffectColorReplacement,
+        EffectScale,
+        EffectEdge,
+        EffectTrim,
+        EffectColorAdjustment,
+        EffectRotation,
+        EffectWatermark,
+        EffectPerspectiveShear,
+        EffectPageCurl,
+        EffectSpotlightMagnify,
+        EffectImageResolution
+    }
+
+    public enum FilterType
+    {
+        Soften,
+        Sharpen,
+        Opacity,
+        Monochrome,
+        Grayscale,
+        Invert
+    }
+
+    public enum EdgeType
+    {
+        Torn,
+        Wave,
+        Saw,
+        Sharktooth,
+        Fade,
+        Bevel,
+        NoEdge
+    }
+
+    public enum ColorReplacementMode
+    {
+        Replace,
+        Swap
+    }
+
+    public enum ScaleType
+    {
+        PercentageScale,
+        ScaleToWidth,
+        ScaleToHeight,
+        ScaleToWidthHeight
+    }
+
+    public enum TimeStampOrder
+    {
+        TimeThenDate,
+        TimeOnly,
+        DateThenTime,
+        DateOnly
+    }
+
+    public enum CaptionOutsidePosition
+    {
+        Left,
+        Right,
+        Top,
+        Bottom
+    }
+
+    public enum PerspectiveType
+    {
+        Perspective,
+        Shear
+    }
+
+    public interface IEffectPreviewer
+    {
+        System.Windows.Input.ICommand PreviewEffectCommand { get; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace SnagitCommonDotNet.Registry
+{
+    public enum RegistryKeyRoot
+    {
+        HKLM,
+        HKCU
+    }
+}

@@ -1,0 +1,25 @@
+using System.Windows;
+using System.Windows.Interactivity;
+
+namespace SnagitCommonDotNet.Behaviors
+{
+	public class FocusOnLoadedBehavior : Behavior<FrameworkElement>
+	{
+		protected override void OnAttached()
+		{
+			AssociatedObject.Loaded += OnLoaded;
+			base.OnAttached();
+		}
+
+		protected override void OnDetaching()
+		{
+			AssociatedObject.Loaded -= OnLoaded;
+			base.OnDetaching();
+		}
+
+		private void OnLoaded(object sender, RoutedEventArgs routedEventArgs)
+		{
+			AssociatedObject.Focus();
+		}
+	}
+}

@@ -1,0 +1,25 @@
+using System.Windows;
+using System.Windows.Interactivity;
+
+using SnagitCommonDotNet.Registry;
+
+namespace SnagitCommonDotNet.Behaviors
+{
+	public class RegistryConfigVisibilityBehavior : Behavior<UIElement>
+	{
+		public RegistryConfigVisibilityBehavior()
+		{
+			VisibleValue = true;
+		}
+
+		public BoolItem RegistryItem { get; set; }
+
+		public bool VisibleValue { get; set; }
+
+		protected override void OnAttached()
+		{
+			var isVisible = RegistryConfig.GetValue(RegistryItem) == VisibleValue;
+			AssociatedObject.Visibility = isVisible ? Visibility.Visible : Visibility.Collapsed;
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace SnagitCommonDotNet.Outputs.Dialogs
+{
+    public enum UninstallOutputDialogResult
+    {
+        Cancel,
+        Uninstall,
+        UninstallAndRestart
+    }
+}

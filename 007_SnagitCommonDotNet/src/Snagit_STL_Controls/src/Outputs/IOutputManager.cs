@@ -1,0 +1,15 @@
+using ObsaDex.ExtensibilityFramework;
+
+namespace SnagitCommonDotNet.Outputs
+{
+    public interface IOutputManager
+    {
+        OutputsViewModel ViewModel { get; }
+        string GetOutputTitleById(string pluginId);
+        OutputViewModel GetOutputVmById(string outputId);
+        bool IdSupportsDocType(string outputId, DocumentShareType docType);
+        void RefreshRegistryOutputOptions();
+        void CommitRegistryOutputOptions();
+        string ConvertPluginIdToOutputId(string pluginId);
+    }
+}

@@ -1,0 +1,9 @@
+namespace SnagitCommonDotNet.Outputs
+{
+    public interface IOutputterInterop
+    {
+        void OutputAsync(string id, DocumentInfo docInfo);
+
+        void ForceCleanupAfterOutput();
+    }
+}

@@ -1,0 +1,10 @@
+using System.Security;
+
+namespace SnagitCommonDotNet.ProgramOutput
+{
+    [SecurityCritical]
+    public interface IProgramOutputManagerController
+    {
+        bool ProgramExists(string executable);
+    }
+}

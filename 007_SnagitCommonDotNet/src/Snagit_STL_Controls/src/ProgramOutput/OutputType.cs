@@ -1,0 +1,10 @@
+namespace SnagitCommonDotNet.ProgramOutput
+{
+    public enum OutputType
+    {
+        Image,
+        AnimatedGIF,
+        Video,
+        ImageAndVideo
+    }
+}

@@ -1,0 +1,9 @@
+#pragma warning disable 1591 // Missing XML comment for publicly visible type or member
+
+namespace SnagitCommonDotNet.ShareHistory
+{
+    public interface IShareHistoryInterop
+    {
+        void Refresh();
+    }
+}

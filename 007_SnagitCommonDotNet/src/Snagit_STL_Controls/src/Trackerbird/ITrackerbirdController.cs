@@ -1,0 +1,12 @@
+namespace SnagitCommonDotNet.Trackerbird
+{
+    public interface ITrackerbirdController
+    {
+        void TrackEventUnderGroup(TrackerGroup trackerGroup, TrackerEvent trackerEvent);
+        void TrackEventUnderGroupNum(TrackerGroup trackerGroup, TrackerEvent trackerEvent, double num);
+        void SetCustomProperty(int index, string propertyValue);
+        string GetNextManualReachOutMessage();
+        bool SyncWithServer(bool forceSync);
+        void RestartTracking();
+    }
+}

@@ -1,0 +1,12 @@
+namespace SnagitCommonDotNet.Utilities
+{
+    public enum ColorPickerMode
+    {
+        Unset,
+        Classic,
+        MyColors,
+        CustomColors,
+        ThemeSettingColor,
+        ThemeSelectingColor
+    }
+}

@@ -1,0 +1,9 @@
+namespace SnagitCommonDotNet.Utilities
+{
+    public enum ContextSensitiveError
+    {
+        PluginNotSigned,
+        PluginOutputError,
+        UnableToDownloadAsset,
+    }
+}

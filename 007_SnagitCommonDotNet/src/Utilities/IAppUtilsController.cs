@@ -1,0 +1,9 @@
+namespace SnagitCommonDotNet.Utilities
+{
+    public interface IAppUtilsController
+    {
+        bool IsBetaActive();
+        bool AllowRegistrationDialog();
+        bool AllowAutoUpdateSupport();
+    }
+}

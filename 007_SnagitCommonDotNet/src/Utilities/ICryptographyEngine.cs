@@ -1,0 +1,9 @@
+namespace SnagitCommonDotNet.Utilities
+{
+    public interface ICryptographyEngine
+    {
+        string Encrypt(string plainText);
+
+        string Decrypt(string encryptedText);
+    }
+}

@@ -1,0 +1,10 @@
+using System.Windows;
+
+namespace SnagitCommonDotNet.Utilities
+{
+    public interface IErrorDialog
+    {
+        MessageBoxResult Show(GenericError errorType);
+        MessageBoxResult Show(ContextSensitiveError errorType, string data);
+    }
+}

@@ -1,0 +1,10 @@
+namespace SnagitCommonDotNet.Utilities
+{
+    public interface IEventWaitHandle
+    {
+        bool Set();
+        bool Reset();
+
+        bool WaitOne();
+    }
+}

@@ -1,0 +1,9 @@
+namespace SnagitCommonDotNet.Utilities
+{
+    public interface IMyColorsSerialization
+    {
+        string Serialize(MyColors myColors);
+
+        MyColors Deserialize(string json);
+    }
+}

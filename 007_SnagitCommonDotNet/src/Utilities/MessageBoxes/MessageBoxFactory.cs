@@ -1,0 +1,61 @@
+using System.Collections.Generic;
+
+namespace SnagitCommonDotNet.Utilities.MessageBoxes
+{
+    internal sealed class MessageBoxFactory : IMessageBoxFactory
+    {
+        private readonly ParentHandleProvider _parentHandleProvider;
+
+        public MessageBoxFactory(ParentHandleProvider parentHandleProvider)
+        {
+            _parentHandleProvider = parentHandleProvider;
+        }
+
+        public bool? CreateMessageBox(string message, string title, MessageBoxType boxType)
+        {
+            switch (boxType)
+            {
+                case MessageBoxType.YesNo:
+                    return new YesNoMessageBox(message, title).ShowDialog();
+                case MessageBoxType.Ok:
+                    return new OkMessageBox(message, title).ShowDialog();
+                case MessageBoxType.RestartConfirmation:
+                    return new RestartConfirmationMessageBox(message, title).ShowDialog();
+                case MessageBoxType.DeleteConfirmation:
+                    return new DeleteConfirmationMessageBox(message, title).ShowDialog();
+                default:
+                    return null;
+            }
+        }
+
+        public uint CreateVersatileMessageBox(string message, string title, List<MessageBoxButton> buttons, bool topMost)
+        {
+            var messageBox = new VersatileCustomMessageBox(message, title, null, null);
+
+            foreach (var button in buttons)
+            {
+                messageBox.AddButton(button.text, button.id, button.isCancel, button.isDefault);
+            }
+
+            return messageBox.ShowDialog();
+        }
+
+        public bool? CreateConfirmationDialog(string titleText, string bodyText)
+        {
+            var dialog = new ConfirmationDialog(titleText, bodyText);
+            return dialog.ShowDialog(_parentHandleProvider.Handle);
+        }
+
+        public bool? CreateConfirmationDialog(string titleText, string bodyText, string leftButtonText, string rightButtonText)
+        {
+            var dialog = new ConfirmationDialog(titleText, bodyText, leftButtonText, rightButtonText);
+            return dialog.ShowDialog(_parentHandleProvider.Handle);
+        }
+
+        public bool? CreateConfirmationDialogWithCancel(string titleText, string bodyText, string leftButtonText, string rightButtonText, out bool cancel)
+        {
+            var dialog = new ConfirmationDialog(titleText, bodyText, leftButtonText, rightButtonText);
+            return dialog.ShowDialogWithCancel(_parentHandleProvider.Handle, out cancel);
+        }
+    }
+}

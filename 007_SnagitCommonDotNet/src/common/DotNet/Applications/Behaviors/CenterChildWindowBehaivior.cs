@@ -1,0 +1,30 @@
+using System.Windows;
+using System.Windows.Interactivity;
+using SnagitCommonDotNet.Utilities;
+using ObsaDex.DependencyInjection;
+
+namespace SnagitCommonDotNet.Behaviors
+{
+    public sealed class CenterChildWindowBehaivior : Behavior<Window>
+    {
+        private readonly ParentHandleProvider _parentHandlerProvider = Dependency.DependencyContainer.Resolve<ParentHandleProvider>();
+
+        protected override void OnAttached()
+        {
+            if (_parentHandlerProvider.IsMaximized)
+            {
+                AssociatedObject.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+            }
+            else
+            {
+                AssociatedObject.WindowStartupLocation = WindowStartupLocation.CenterOwner;
+            }
+            base.OnAttached();
+        }
+
+        protected override void OnDetaching()
+        {
+            base.OnDetaching();
+        }
+    }
+}
