@@ -1,0 +1,26 @@
+// Stand-in for the maker's WPFCommonControls.Direction (library not available).
+// The nine positions in compass order, Center in the middle; the compass names are the same values.
+namespace WPFCommonControls
+{
+    public enum Direction
+    {
+        Undefined = -1,
+        TopLeft = 0,
+        Top = 1,
+        TopRight = 2,
+        Left = 3,
+        Center = 4,
+        Right = 5,
+        BottomLeft = 6,
+        Bottom = 7,
+        BottomRight = 8,
+        NorthWest = TopLeft,
+        North = Top,
+        NorthEast = TopRight,
+        West = Left,
+        East = Right,
+        SouthWest = BottomLeft,
+        South = Bottom,
+        SouthEast = BottomRight
+    }
+}
