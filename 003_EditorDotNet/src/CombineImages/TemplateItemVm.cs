@@ -12,7 +12,7 @@ using System.Windows.Interop;
 using System.Windows.Media.Imaging;
 using SnagitCommonDotNet.Localization;
 using SnagitCommonDotNet.Utilities;
-using ObsaDex.DependencyInjection.Dependency;
+using static TechSmith.DependencyInjection.Dependency;
 using WPFCommonViewModel.ViewModel;
 
 #endregion

@@ -3,7 +3,7 @@
 using System.Windows;
 
 using SnagitCommonDotNet.Utilities;
-using ObsaDex.DependencyInjection.Dependency;
+using static TechSmith.DependencyInjection.Dependency;
 
 #endregion
 

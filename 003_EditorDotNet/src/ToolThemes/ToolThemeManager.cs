@@ -8,7 +8,7 @@ namespace EditorDotNet.ToolThemes
     using System.Windows.Media;
     using System.Windows.Threading;
     using global::CodeGeneration;
-    using ToolsManager;
+    using global::ToolsManager;
     using WPFCommonControls;
     using WPFCommonViewModel.Command;
     using SnagitCommonDotNet;
@@ -29,11 +29,11 @@ namespace EditorDotNet.ToolThemes
 
     using System.ComponentModel;
 
-    using ObsaDex.DependencyInjection.Dependency;
+    using static TechSmith.DependencyInjection.Dependency;
 
     using EditorDotNet.Utils;
 
-    using ObsaDex.Win32;
+    using TechSmith.Win32;
 
    /// <summary>
    /// Tool Organization: Tool Themes <br/>

@@ -7,7 +7,7 @@ using SnagitCommonDotNet.Utilities;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using ObsaDex.DependencyInjection.Dependency;
+using static TechSmith.DependencyInjection.Dependency;
 using WPFCommonControls.ExtensionMethods;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;

@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Interactivity;
+using Microsoft.Xaml.Behaviors;
 
 namespace EditorDotNet.Behaviors
 {

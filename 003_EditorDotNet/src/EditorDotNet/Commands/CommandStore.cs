@@ -1,5 +1,5 @@
 using SnagitCommonDotNet.Registry;
-using TechSmith.DependencyInjection.Dependency;
+using static TechSmith.DependencyInjection.Dependency;
 
 namespace EditorDotNet.Commands
 {

@@ -6,8 +6,8 @@ using System.Windows;
 using System.Windows.Data;
 using System.Windows.Interop;
 using System.Windows.Media.Imaging;
-using ObsaDex.DependencyInjection;
-using ObsaDex.Win32;
+using TechSmith.DependencyInjection;
+using TechSmith.Win32;
 
 namespace EditorDotNet.Converters
 {

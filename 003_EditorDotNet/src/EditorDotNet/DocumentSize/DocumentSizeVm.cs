@@ -9,7 +9,7 @@ using EditorDotNet.Utils;
 using ToolsManager;
 using SnagitCommonDotNet.FeatureSwitch;
 using SnagitCommonDotNet.Utilities;
-using ObsaDex.DependencyInjection.Dependency;
+using static TechSmith.DependencyInjection.Dependency;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 

@@ -4,7 +4,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using EditorDotNet.Controllers;
 using EditorDotNet.Utils;
-using ObsaDex.DependencyInjection.Dependency;
+using static TechSmith.DependencyInjection.Dependency;
 using WPFCommonViewModel.CommandWrappers;
 
 namespace EditorDotNet.Effects

@@ -2,7 +2,7 @@ using EditorDotNet.Utils;
 using SnagitCommonDotNet.Trackerbird;
 using SnagitCommonDotNet.Utilities;
 using System.Windows.Media;
-using TechSmith.DependencyInjection.Dependency;
+using static TechSmith.DependencyInjection.Dependency;
 
 namespace EditorDotNet.NewImageDialog
 {

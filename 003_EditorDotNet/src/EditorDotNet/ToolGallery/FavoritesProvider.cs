@@ -10,7 +10,7 @@ using SnagitCommonDotNet.Registry;
 using Microsoft.Win32;
 using SnagitCommonDotNet.Utilities;
 using SnagitCommonDotNet.Utilities.Wrappers;
-using ObsaDex.Win32;
+using TechSmith.Win32;
 using SnagitCommonDotNet.Trackerbird;
 
 namespace EditorDotNet.ToolGallery
@@ -51,7 +51,7 @@ namespace EditorDotNet.ToolGallery
 
 		private void LoadStampFavoriteThumbnails()
 		{
-			var stampsWithoutThumbnails = _favorites.Quickstyles.Where(x => x.ToolMode == ToolsManager.ToolMode.Stamp);
+			var stampsWithoutThumbnails = _favorites.Quickstyles.Where(x => x.ToolMode == global::ToolsManager.ToolMode.Stamp);
 			foreach (var stampWithout in stampsWithoutThumbnails)
 			{
 				var thumbnail = _galleryController.GetStampThumbnail(stampWithout.StampFile);
@@ -86,7 +86,7 @@ namespace EditorDotNet.ToolGallery
 			// Check that the stamps still exist in our install directory.
 			foreach (var quickstyle in favorites.Quickstyles)
 			{
-				if (quickstyle.ToolMode != ToolsManager.ToolMode.Stamp)
+				if (quickstyle.ToolMode != global::ToolsManager.ToolMode.Stamp)
 				{
 					continue;
 				}
@@ -225,25 +225,25 @@ namespace EditorDotNet.ToolGallery
 			await Task.Run(() => _favoritesSettingsSerializer.Serialize(FavoritesFileName, _favorites));
 		}
 
-		public static bool CanBeFavorited(ToolsManager.ToolMode mode)
+		public static bool CanBeFavorited(global::ToolsManager.ToolMode mode)
 		{
 			switch (mode)
 			{
-				case ToolsManager.ToolMode.Callouts:
-				case ToolsManager.ToolMode.Pen:
-				case ToolsManager.ToolMode.Highlight:
-				case ToolsManager.ToolMode.Arrow:
-				case ToolsManager.ToolMode.Shape:
-				case ToolsManager.ToolMode.Line:
-				case ToolsManager.ToolMode.Fill:
-				case ToolsManager.ToolMode.Eraser:
-				case ToolsManager.ToolMode.Step:
-				case ToolsManager.ToolMode.Stamp:
-				case ToolsManager.ToolMode.Blur:
-				case ToolsManager.ToolMode.CutOut:
-				case ToolsManager.ToolMode.Text:
-				case ToolsManager.ToolMode.Magnify:
-				case ToolsManager.ToolMode.Cursor:
+				case global::ToolsManager.ToolMode.Callouts:
+				case global::ToolsManager.ToolMode.Pen:
+				case global::ToolsManager.ToolMode.Highlight:
+				case global::ToolsManager.ToolMode.Arrow:
+				case global::ToolsManager.ToolMode.Shape:
+				case global::ToolsManager.ToolMode.Line:
+				case global::ToolsManager.ToolMode.Fill:
+				case global::ToolsManager.ToolMode.Eraser:
+				case global::ToolsManager.ToolMode.Step:
+				case global::ToolsManager.ToolMode.Stamp:
+				case global::ToolsManager.ToolMode.Blur:
+				case global::ToolsManager.ToolMode.CutOut:
+				case global::ToolsManager.ToolMode.Text:
+				case global::ToolsManager.ToolMode.Magnify:
+				case global::ToolsManager.ToolMode.Cursor:
 					return true;
 				default:
 					return false;

@@ -1,6 +1,6 @@
 using System;
 using System.Windows;
-using ObsaDex.DependencyInjection;
+using TechSmith.DependencyInjection;
 using SnagitCommonDotNet.Utilities;
 
 

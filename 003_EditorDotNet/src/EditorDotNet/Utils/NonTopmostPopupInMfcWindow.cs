@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Interop;
-using TechSmith.DependencyInjection.Dependency;
+using static TechSmith.DependencyInjection.Dependency;
 using TechSmith.Win32;
 using SnagitCommonDotNet.Utilities;
 

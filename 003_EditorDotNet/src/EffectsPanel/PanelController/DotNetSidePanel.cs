@@ -5,7 +5,7 @@ using System.Windows.Interop;
 using EditorDotNet.Panels;
 using SnagitCommonDotNet.EffectVms;
 
-using ObsaDexWin32 = ObsaDex.Win32;
+using ObsaDexWin32 = TechSmith.Win32;
 using EditorDotNet.SidePanel;
 
 namespace EffectsPanel

@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using EditorDotNet.Utils;
-using ObsaDex.Win32;
+using TechSmith.Win32;
 using WPFCommonControls.CustomShapes;
 
 namespace EffectsPanel

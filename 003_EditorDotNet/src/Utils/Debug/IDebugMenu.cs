@@ -1,4 +1,4 @@
-using ObsaDex.Hyde.Common;
+using TechSmith.Hyde.Common;
 using CodeGeneration;
 using System.Collections.Generic;
 

@@ -1,7 +1,7 @@
 namespace EditorShareManager
 {
     using SnagitCommonDotNet.ProgramOutput;
-    using ObsaDex.DependencyInjection.Dependency;
+    using static TechSmith.DependencyInjection.Dependency;
 
     public class EditorShareManagerInterop : IEditorShareManagerInterop
     {

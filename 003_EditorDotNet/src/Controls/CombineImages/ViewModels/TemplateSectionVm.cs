@@ -244,7 +244,7 @@ namespace EditorDotNet.CombineImages.ViewModels
         /// ignored in JSON serialization
         /// </summary>
         [JsonIgnore]
-        public int DropZoneCount => SectionGraphics?.Count(sg => sg != null && sg.ToolMode == ToolsManager.ToolMode.DropZone) ?? 0;
+        public int DropZoneCount => SectionGraphics?.Count(sg => sg != null && sg.ToolMode == global::ToolsManager.ToolMode.DropZone) ?? 0;
 
         #endregion // Public
     }

@@ -9,7 +9,7 @@ using EditorDotNet.Utils;
 using SnagitCommonDotNet.Controls;
 using SnagitCommonDotNet.EnhancedTooltip;
 using SnagitCommonDotNet.Outputs;
-using TechSmith.DependencyInjection.Dependency;
+using static TechSmith.DependencyInjection.Dependency;
 
 namespace EditorDotNet.Share.Controls
 {

@@ -1,7 +1,7 @@
 using System.Collections.ObjectModel;
 using System.Windows;
 using EditorDotNet.Utils;
-using SnagitCommonDotNet.Commands;
+using EditorDotNet.Commands;
 using SnagitCommonDotNet.Registry;
 using SnagitCommonDotNet.Utilities;
 using WPFCommonViewModel.Command;

@@ -2,7 +2,7 @@ using System.Windows.Interop;
 using EditorDotNet.TranslationTargetLanguageDialog;
 using SnagitCommonDotNet.Utilities;
 using SnagitCommonDotNetRes;
-using TechSmith.DependencyInjection.Dependency;
+using static TechSmith.DependencyInjection.Dependency;
 
 namespace EditorDotNet.Translation
 {

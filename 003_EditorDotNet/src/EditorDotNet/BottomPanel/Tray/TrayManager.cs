@@ -16,7 +16,7 @@ using EditorDotNet.TopPanel.Menu;
 using EditorDotNet.Utils;
 using Library;
 using Library.Moving;
-using SnagitCommonDotNet.Commands;
+using EditorDotNet.Commands;
 using SnagitCommonDotNet.FeatureSwitch;
 using SnagitCommonDotNet.Registry;
 using SnagitCommonDotNet.Settings;

@@ -1,5 +1,5 @@
 using SnagitCommonDotNet.Utilities;
-using ObsaDex.DependencyInjection.Dependency;
+using static TechSmith.DependencyInjection.Dependency;
 
 namespace EditorDotNet.CreateGifDialog
 {

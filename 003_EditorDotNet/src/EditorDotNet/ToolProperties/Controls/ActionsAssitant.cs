@@ -1,5 +1,5 @@
 using SnagitCommonDotNet.FeatureSwitch;
-using ObsaDex.DependencyInjection;
+using TechSmith.DependencyInjection;
 
 namespace EditorDotNet.ToolProperties
 {
@@ -7,25 +7,25 @@ namespace EditorDotNet.ToolProperties
 	{
 		private static IFeatureSwitch _featureSwitch;
 
-		public static bool ToolSupportsActions(ToolsManager.ToolMode mode)
+		public static bool ToolSupportsActions(global::ToolsManager.ToolMode mode)
 		{
 			_featureSwitch ??= Dependency.DependencyContainer?.Resolve<IFeatureSwitch>();
 			return _featureSwitch == null
-				? mode is ToolsManager.ToolMode.Blur
-				: mode is ToolsManager.ToolMode.Callouts
-					or ToolsManager.ToolMode.Pen
-					or ToolsManager.ToolMode.Highlight
-					or ToolsManager.ToolMode.Arrow
-					or ToolsManager.ToolMode.Shape
-					or ToolsManager.ToolMode.Line
-					or ToolsManager.ToolMode.Step
-					or ToolsManager.ToolMode.Stamp
-					or ToolsManager.ToolMode.Blur
-					or ToolsManager.ToolMode.Text
-					or ToolsManager.ToolMode.Magnify
-					or ToolsManager.ToolMode.SimplifiedUI
-					or ToolsManager.ToolMode.Favorites
-					or ToolsManager.ToolMode.Cursor;
+				? mode is global::ToolsManager.ToolMode.Blur
+				: mode is global::ToolsManager.ToolMode.Callouts
+					or global::ToolsManager.ToolMode.Pen
+					or global::ToolsManager.ToolMode.Highlight
+					or global::ToolsManager.ToolMode.Arrow
+					or global::ToolsManager.ToolMode.Shape
+					or global::ToolsManager.ToolMode.Line
+					or global::ToolsManager.ToolMode.Step
+					or global::ToolsManager.ToolMode.Stamp
+					or global::ToolsManager.ToolMode.Blur
+					or global::ToolsManager.ToolMode.Text
+					or global::ToolsManager.ToolMode.Magnify
+					or global::ToolsManager.ToolMode.SimplifiedUI
+					or global::ToolsManager.ToolMode.Favorites
+					or global::ToolsManager.ToolMode.Cursor;
 		}
 	}
 }

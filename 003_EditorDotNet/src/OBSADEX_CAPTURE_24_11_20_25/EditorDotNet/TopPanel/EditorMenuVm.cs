@@ -7,7 +7,7 @@ using System.Linq;
 using System.Resources;
 using System.Windows;
 using System.Windows.Threading;
-using ObsaDex.DependencyInjection.Dependency;
+using static TechSmith.DependencyInjection.Dependency;
 using ToolsManager;
 using WPFCommonControls.ExtensionMethods;
 using WPFCommonViewModel.Command;

@@ -1,8 +1,8 @@
 using EditorDotNet.CombineImages;
 using System.Reflection.Emit;
-using ObsaDex.Hyde.Common;
-using ObsaDex.SnagitEditor.Core.Templates;
-using ObsaDex.SnagitEditor.Documents;
+using TechSmith.Hyde.Common;
+using TechSmith.SnagitEditor.Core.Templates;
+using TechSmith.SnagitEditor.Documents;
 
 namespace EditorDotNet.TopPanel.Menu
 {

@@ -29,35 +29,35 @@ namespace EditorDotNet.ToolProperties
         {
             get
             {
-                ToolsManager.ToolMode tool = CurrentToolMode == ToolsManager.ToolMode.Favorites ? SelectedToolMode : CurrentToolMode;
+                global::ToolsManager.ToolMode tool = CurrentToolMode == global::ToolsManager.ToolMode.Favorites ? SelectedToolMode : CurrentToolMode;
 
                 switch (tool)
                 {
-                    case ToolsManager.ToolMode.Arrow:
+                    case global::ToolsManager.ToolMode.Arrow:
                         return Resources.SelectAllArrow;
-                    case ToolsManager.ToolMode.Blur:
+                    case global::ToolsManager.ToolMode.Blur:
                         return Resources.SelectAllBlur;
-                    case ToolsManager.ToolMode.Callouts:
+                    case global::ToolsManager.ToolMode.Callouts:
                         return Resources.SelectAllCallout;
-                    case ToolsManager.ToolMode.Highlight:
+                    case global::ToolsManager.ToolMode.Highlight:
                         return Resources.SelectAllHighlighter;
-                    case ToolsManager.ToolMode.Line:
+                    case global::ToolsManager.ToolMode.Line:
                         return Resources.SelectAllLine;
-                    case ToolsManager.ToolMode.Magnify:
+                    case global::ToolsManager.ToolMode.Magnify:
                         return Resources.SelectAllMagnify;
-                    case ToolsManager.ToolMode.Pen:
+                    case global::ToolsManager.ToolMode.Pen:
                         return Resources.SelectAllPen;
-                    case ToolsManager.ToolMode.Shape:
+                    case global::ToolsManager.ToolMode.Shape:
                         return Resources.SelectAllShape;
-                    case ToolsManager.ToolMode.SimplifiedUI:
+                    case global::ToolsManager.ToolMode.SimplifiedUI:
                         return Resources.SelectAllSimplify;
-                    case ToolsManager.ToolMode.Stamp:
+                    case global::ToolsManager.ToolMode.Stamp:
                         return Resources.SelectAllStamps;
-                    case ToolsManager.ToolMode.Step:
+                    case global::ToolsManager.ToolMode.Step:
                         return Resources.SelectAllSteps;
-                    case ToolsManager.ToolMode.Text:
+                    case global::ToolsManager.ToolMode.Text:
                         return Resources.SelectAllText;
-                    case ToolsManager.ToolMode.Cursor:
+                    case global::ToolsManager.ToolMode.Cursor:
                         return Resources.SelectAllCursor;
                     default:
                         return string.Empty;
@@ -95,8 +95,8 @@ namespace EditorDotNet.ToolProperties
             }
         }
 
-        public ToolsManager.ToolMode CurrentToolMode { get; set; }
-        public ToolsManager.ToolMode SelectedToolMode { get; set; }
+        public global::ToolsManager.ToolMode CurrentToolMode { get; set; }
+        public global::ToolsManager.ToolMode SelectedToolMode { get; set; }
 
         public void ResetSelections()
         {

@@ -89,7 +89,7 @@ namespace EditorDotNet.TopPanel
         /// </summary>
         public void TrackerbirdOnboardingCheckCompletedSets()
         {
-            var trackerbird = ObsaDex.DependencyInjection.Dependency.DependencyContainer.Resolve<ITopPanelController>();
+            var trackerbird = TechSmith.DependencyInjection.Dependency.DependencyContainer.Resolve<ITopPanelController>();
             if (!RegistryConfig.GetValue(BoolItem.OnboardingGettingStartedCopmleted))
             {
                 if (GettingStartedItems.Where(i => i.OnboardingType != OnboardingType.Buy).All(i => i.IsChecked))
@@ -138,7 +138,7 @@ namespace EditorDotNet.TopPanel
 
         private void OnboardingItemLearnMore(OnboardingItemVm itemVm)
         {
-            var help = ObsaDex.DependencyInjection.Dependency.DependencyContainer.Resolve<IHelpController>();
+            var help = TechSmith.DependencyInjection.Dependency.DependencyContainer.Resolve<IHelpController>();
             switch (itemVm.OnboardingType)
             {
                 case OnboardingType.ImageCapture:
@@ -173,7 +173,7 @@ namespace EditorDotNet.TopPanel
 
         private void ShowOnboardingWindow(OnboardingItemVm itemVm)
         { 
-            var trackerbird = ObsaDex.DependencyInjection.Dependency.DependencyContainer.Resolve<ITopPanelController>();
+            var trackerbird = TechSmith.DependencyInjection.Dependency.DependencyContainer.Resolve<ITopPanelController>();
             IsPopupOpen = false;
             if (itemVm.OnboardingType == OnboardingType.Buy)
             {

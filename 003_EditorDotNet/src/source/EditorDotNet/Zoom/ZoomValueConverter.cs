@@ -1,7 +1,7 @@
 using System;
 using System.Globalization;
 using System.Windows.Data;
-using TechSmith.DependencyInjection.Dependency;
+using static TechSmith.DependencyInjection.Dependency;
 
 namespace EditorDotNet.Zoom
 {

@@ -6,7 +6,7 @@ using System.Windows.Input;
 using EditorDotNet.ToolProperties;
 using EditorDotNet.ToolThemes;
 using EditorDotNet.Utils;
-using ObsaDex.DependencyInjection.Dependency;
+using static TechSmith.DependencyInjection.Dependency;
 using ToolsManager;
 using WPFCommonControls.AttachedBehaviors;
 using WPFCommonViewModel.Command;

@@ -12,7 +12,7 @@ using Newtonsoft.Json;
 using SnagitCommonDotNet.Localization;
 using SnagitCommonDotNet.Utilities;
 using SnagitCommonDotNet.Utilities.Wrappers;
-using ObsaDex.Win32;
+using TechSmith.Win32;
 using SnagitCommonDotNetRes;
 
 namespace EditorDotNet

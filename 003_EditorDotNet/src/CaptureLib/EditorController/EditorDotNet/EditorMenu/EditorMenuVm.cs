@@ -11,7 +11,7 @@ using EditorDotNet.Utils;
 using EditorDotNet.Zoom;
 using SnagitCommonDotNet;
 using SnagitCommonDotNet.About;
-using SnagitCommonDotNet.Commands;
+using EditorDotNet.Commands;
 using SnagitCommonDotNet.EffectVms;
 using SnagitCommonDotNet.IdentityIntegration;
 using SnagitCommonDotNet.OCR;

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using SnagitCommonDotNet.Utilities;
 using SnagitCommonDotNetRes;
 
-using ObsaDex.DependencyInjection.Dependency;
+using static TechSmith.DependencyInjection.Dependency;
 
 namespace EditorDotNet.Utils
 {

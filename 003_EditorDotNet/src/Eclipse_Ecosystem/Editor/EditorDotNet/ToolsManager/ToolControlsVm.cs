@@ -30,7 +30,7 @@ using SnagitCommonDotNet.Utilities;
 using SnagitCommonDotNet.Utilities.GenericMsg;
 using SnagitCommonDotNet.Utilities.MessageBoxes;
 using SnagitCommonDotNetRes;
-using TechSmith.DependencyInjection.Dependency;
+using static TechSmith.DependencyInjection.Dependency;
 using WPFCommonControls.ExtensionMethods;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;

@@ -3,7 +3,7 @@ using EditorDotNet.Translation;
 using EditorDotNet.Utils;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
-using TechSmith.DependencyInjection.Dependency;
+using static TechSmith.DependencyInjection.Dependency;
 
 namespace EditorDotNet.Onboarding
 {

@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
-using ObsaDex.Win32;
+using TechSmith.Win32;
 
 namespace EditorDotNet.BottomPanel.Tray.DragDrop
 {

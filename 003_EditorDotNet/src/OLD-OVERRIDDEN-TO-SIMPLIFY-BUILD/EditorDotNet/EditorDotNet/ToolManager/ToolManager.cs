@@ -9,7 +9,7 @@ using EditorDotNet.TopPanel;
 using EditorDotNet.VideoFromImages;
 using SnagitCommonDotNet;
 using SnagitCommonDotNet.Utilities;
-using TechSmith.DependencyInjection.Dependency;
+using static TechSmith.DependencyInjection.Dependency;
 using SnagitCommonDotNet.Outputs;
 using TechSmith.Logging;
 using WPFCommonControls.ExtensionMethods;

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using SnagitCommonDotNet.Utilities.MessageBoxes;
-using TechSmith.DependencyInjection.Dependency;
+using static TechSmith.DependencyInjection.Dependency;
 using WPFCommonViewModel.Command;
 
 namespace EditorDotNet.TopPanel.Menu.Debug;

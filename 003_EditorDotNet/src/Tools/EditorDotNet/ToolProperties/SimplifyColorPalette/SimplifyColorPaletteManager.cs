@@ -9,7 +9,7 @@ using SnagitCommonDotNet;
 using SnagitCommonDotNet.Utilities;
 using SnagitCommonDotNet.Utilities.Wrappers;
 using SnagitCommonDotNetRes;
-using ObsaDex.DependencyInjection.Dependency;
+using static TechSmith.DependencyInjection.Dependency;
 using WPFCommonControls;
 using WPFCommonViewModel.Command;
 

@@ -40,7 +40,7 @@ namespace EditorDotNet.CombineVideos.Behaviors
 		/// </summary>
 		public TrayDragDropBehavior()
 		{
-			_trackerbirdController = ObsaDex.DependencyInjection.Dependency.DependencyContainer.Resolve<ITrackerbirdController>();
+			_trackerbirdController = TechSmith.DependencyInjection.Dependency.DependencyContainer.Resolve<ITrackerbirdController>();
 		}
 
 		/// <summary>

@@ -17,7 +17,7 @@ namespace EditorDotNet
     [GenerateInteropController]
     public interface IPaintControlPropertiesController
     {
-        void SelectAllObjects(ToolsManager.ToolMode toolMode );
+        void SelectAllObjects(global::ToolsManager.ToolMode toolMode );
         void DeselectAllObjects();
         void BatchChangeBegin(System.Boolean livePreview );
         void BatchChangeEnd();

@@ -14,11 +14,11 @@ namespace EditorDotNet
     [GenerateInteropInterface]
     public interface IPaintControlPropertiesInterop : IPaintPropertiesInterop
     {
-        void SetToolMode(ToolsManager.ToolMode toolMode, System.Boolean forceSwitchGlobalToolMode );
+        void SetToolMode(global::ToolsManager.ToolMode toolMode, System.Boolean forceSwitchGlobalToolMode );
         void SyncGlobalPropsWithCurrentPaintControlBegin();
         void SyncGlobalPropsWithCurrentPaintControlEnd();
-        void CreateQuickstyle(ToolsManager.ToolMode mode );
-        System.Boolean CanCreateQuickstyle(ToolsManager.ToolMode mode );
+        void CreateQuickstyle(global::ToolsManager.ToolMode mode );
+        System.Boolean CanCreateQuickstyle(global::ToolsManager.ToolMode mode );
         System.Boolean SyncPaintControlWithCurrentGlobalProps();
         void SetVectorSelectionSmartMoveMode(System.Boolean vectorSelectionSmartMoveMode );
         void SetVectorSelectionSmartMoveTolerance(System.Int32 vectorSelectionSmartMoveTolerance );
@@ -34,7 +34,7 @@ namespace EditorDotNet
     {
         void ObjectSelectionChanged(System.Int32 count );
         void SetTailCount(System.Int32 tailCount );
-        void SetToolMode(ToolsManager.ToolMode toolMode );
+        void SetToolMode(global::ToolsManager.ToolMode toolMode );
         void SetThumbnail(System.IntPtr hBitmap );
         void SetSelectionToolShape(SelectionShape shape );
         void SetOpacity(System.Int32 opacity );
@@ -129,7 +129,7 @@ namespace EditorDotNet
     [GenerateInteropInterface]
     public interface IQuickstylesPaintProperties : IPaintPropertiesInterop
     {
-        void AddToQuickstyles(ToolsManager.ToolMode toolMode );
+        void AddToQuickstyles(global::ToolsManager.ToolMode toolMode );
         void AddToStampGroup(System.String group );
         void AddToFilteredStampGroup(System.String group );
     }

@@ -18,7 +18,7 @@ namespace EditorDotNet
     public interface IPaintProperties
     {
         Nullable<System.Int32> TailCount { get; }
-        ToolsManager.ToolMode ToolMode { get; }
+        global::ToolsManager.ToolMode ToolMode { get; }
         System.Windows.Media.Imaging.BitmapSource Thumbnail { get; }
         System.Int32 Opacity { get; }
         System.Double StrokeWidth { get; }
@@ -115,8 +115,8 @@ namespace EditorDotNet
         event EventHandler<QuickstyleAddedEventArgs> QuickstyleAdded;
         event EventHandler<GalleryEventArgs> QuickstyleDeleted;
         System.Boolean QuickstyleExists(PaintPropertiesVm properties);
-        QuickstyleListVm GetGallery(ToolsManager.ToolMode mode);
-        void LoadGallery(ToolsManager.ToolMode mode, List<ColorVm> colors);
+        QuickstyleListVm GetGallery(global::ToolsManager.ToolMode mode);
+        void LoadGallery(global::ToolsManager.ToolMode mode, List<ColorVm> colors);
         IEnumerable<QuickstyleListVm> GetGalleriesThatCanHaveQuickStyles();
         void CreateNewQuickstyle(PaintPropertiesVm properties, System.Boolean addToFront = false);
         void RemoveQuickstyle(PaintPropertiesVm properties);

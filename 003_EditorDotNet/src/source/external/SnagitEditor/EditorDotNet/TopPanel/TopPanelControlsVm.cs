@@ -17,7 +17,7 @@ using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 using EditorDotNet.InAppMessaging;
 using SnagitCommonDotNetRes;
-using ObsaDex.Win32;
+using TechSmith.Win32;
 
 namespace EditorDotNet.TopPanel
 {

@@ -1,7 +1,7 @@
 using Newtonsoft.Json;
 using System;
 using ToolsManager;
-using TechSmith.DependencyInjection.Dependency;
+using static TechSmith.DependencyInjection.Dependency;
 using TechSmith.WPF.PerceptiveCommon.Models.Common;
 
 namespace EditorDotNet.ToolProperties.JsonConverters
@@ -10,20 +10,20 @@ namespace EditorDotNet.ToolProperties.JsonConverters
     {
         public override void WriteJson(JsonWriter writer, Object value, JsonSerializer serializer)
         {
-            // the incoming value is a ToolsManager.ToolMode enum
+            // the incoming value is a global::ToolsManager.ToolMode enum
             // we need to convert it to a string to write it to D4J and persist it
             IToolsManagerController toolsManagerController = DependencyContainer.Resolve<IToolsManagerController>();
 
             try
             {
-                string cppToolMode = toolsManagerController.CrossPlatToolModeStringFromDotNetInterop((ToolsManager.ToolMode)value);
+                string cppToolMode = toolsManagerController.CrossPlatToolModeStringFromDotNetInterop((global::ToolsManager.ToolMode)value);
                 writer.WriteValue(cppToolMode);
             }
             catch(Exception e)
             {
                 // this is possible if .NET manager doesn't think a tool is currently available because if the user isn't an advanced user.
                 // so we'll attempt to convert the tool failing back to the arrow tool in this scenario.
-                writer.WriteValue(toolsManagerController.CrossPlatToolModeStringFromDotNetInterop(ToolsManager.ToolMode.Arrow));
+                writer.WriteValue(toolsManagerController.CrossPlatToolModeStringFromDotNetInterop(global::ToolsManager.ToolMode.Arrow));
             }
         }
 
@@ -32,7 +32,7 @@ namespace EditorDotNet.ToolProperties.JsonConverters
             IToolsManagerController toolsManagerController = DependencyContainer.Resolve<IToolsManagerController>();
 
             // .proj files stores a string containing the ToolMode name
-            // we need to convert it to a ToolsManager.ToolMode enum to use it
+            // we need to convert it to a global::ToolsManager.ToolMode enum to use it
             string toolMode;
             try
             {
@@ -42,7 +42,7 @@ namespace EditorDotNet.ToolProperties.JsonConverters
             }
             catch(Exception e)
             {
-                return ToolsManager.ToolMode.Arrow;
+                return global::ToolsManager.ToolMode.Arrow;
             }
             return toolsManagerController.DotNetInteropToolModeEnumFromString(toolMode);
         }
