@@ -1,6 +1,6 @@
 using System;
 using System.Windows;
-using System.Windows.Interactivity;
+using Microsoft.Xaml.Behaviors;
 using System.Windows.Interop;
 
 using SnagitCommonDotNet.Utilities;

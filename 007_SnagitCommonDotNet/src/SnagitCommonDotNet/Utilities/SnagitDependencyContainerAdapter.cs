@@ -6,6 +6,7 @@ using TechSmith.DependencyInjection;
 using Unity.Lifetime;
 using Unity.Registration;
 using Unity.Resolution;
+using Unity.Injection;
 using UnityContainerExtensions = Unity.UnityContainerExtensions;
 
 namespace SnagitCommonDotNet.Utilities
@@ -27,7 +28,7 @@ namespace SnagitCommonDotNet.Utilities
 			{
 				return null;
 			}
-			return UnityContainerExtensions.RegisterType<TFrom, TTo>(unityContainer.UnityContainer, lifetimeManager, injectionMembers);
+			return UnityContainerExtensions.RegisterType<TFrom, TTo>(unityContainer.UnityContainer, (ITypeLifetimeManager)lifetimeManager, injectionMembers);
 		}
 
 		public static IUnityContainer RegisterType<T>(this IDependencyContainer container, LifetimeManager lifetimeManager = null, params InjectionMember[] injectionMembers)
@@ -40,7 +41,7 @@ namespace SnagitCommonDotNet.Utilities
 			{
 				return null;
 			}
-			return UnityContainerExtensions.RegisterType<T>(unityContainer.UnityContainer, lifetimeManager, injectionMembers);
+			return UnityContainerExtensions.RegisterType<T>(unityContainer.UnityContainer, (ITypeLifetimeManager)lifetimeManager, injectionMembers);
 		}
 
 		public static IUnityContainer RegisterType(this IDependencyContainer container, Type from, Type to, LifetimeManager lifetimeManager = null, params InjectionMember[] injectionMembers)
@@ -49,7 +50,7 @@ namespace SnagitCommonDotNet.Utilities
 			{
 				return null;
 			}
-			return UnityContainerExtensions.RegisterType(unityContainer.UnityContainer, from, to, lifetimeManager, injectionMembers);
+			return UnityContainerExtensions.RegisterType(unityContainer.UnityContainer, from, to, (ITypeLifetimeManager)lifetimeManager, injectionMembers);
 		}
 	}
 
@@ -129,7 +130,7 @@ namespace SnagitCommonDotNet.Utilities
 
 		public object Resolve(Type t, string name)
 		{
-			return UnityContainer.Resolve(t, name);
+			return ((IUnityContainer)UnityContainer).Resolve(t, name);
 		}
 
 		public IEnumerable<object> ResolveAll(Type t)

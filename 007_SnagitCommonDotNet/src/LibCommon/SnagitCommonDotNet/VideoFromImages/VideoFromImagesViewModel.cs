@@ -1,6 +1,6 @@
 using System.Windows.Media;
 using SnagitCommonDotNet.Utilities;
-using TechSmith.DependencyInjection.Dependency;
+using static TechSmith.DependencyInjection.Dependency;
 using WPFCommonViewModel.ViewModel;
 
 namespace SnagitCommonDotNet.VideoFromImages

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Interop;
 using SnagitCommonDotNet.Utilities;
-using ObsaDex.Win32;
+using TechSmith.Win32;
 
 namespace SnagitCommonDotNet.EffectVms
 {

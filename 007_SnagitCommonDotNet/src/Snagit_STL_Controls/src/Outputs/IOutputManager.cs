@@ -1,4 +1,4 @@
-using ObsaDex.ExtensibilityFramework;
+using TechSmith.ExtensibilityFramework;
 
 namespace SnagitCommonDotNet.Outputs
 {

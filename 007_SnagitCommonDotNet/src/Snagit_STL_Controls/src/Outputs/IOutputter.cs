@@ -1,4 +1,4 @@
-using ObsaDex.ExtensibilityFramework.Plugins.Output;
+using TechSmith.ExtensibilityFramework.Plugins.Output;
 using System.Threading.Tasks;
 
 namespace SnagitCommonDotNet.Outputs
@@ -7,7 +7,7 @@ namespace SnagitCommonDotNet.Outputs
     {
         void CancelOutput();
 
-        Task OutputAsync(ObsaDexOutput output, DocumentInfo docInfo);
+        Task OutputAsync(TechSmithOutput output, DocumentInfo docInfo);
 
         void ForceCleanupAfterOutput();
     }

@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using TechSmith.DependencyInjection.Dependency;
+using static TechSmith.DependencyInjection.Dependency;
 
 namespace SnagitCommonDotNet.Outputs.Options
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Interop;
 using System.Windows.Media.Imaging;
-using TechSmith.DependencyInjection.Dependency;
+using static TechSmith.DependencyInjection.Dependency;
 using TechSmith.ExtensibilityFramework.Plugins.Output;
 using SnagitCommonDotNet.Outputs.Resolver;
 using SnagitCommonDotNet.Utilities;

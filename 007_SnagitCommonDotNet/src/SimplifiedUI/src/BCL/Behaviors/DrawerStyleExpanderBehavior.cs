@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
-using System.Windows.Interactivity;
+using Microsoft.Xaml.Behaviors;
 
 namespace SnagitCommonDotNet.Behaviors
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using ObsaDex.ExtensibilityFramework;
+using TechSmith.ExtensibilityFramework;
 
 namespace SnagitCommonDotNet.Outputs.Resolver
 {

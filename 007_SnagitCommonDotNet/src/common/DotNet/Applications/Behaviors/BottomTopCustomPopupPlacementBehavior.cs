@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Controls.Primitives;
-using System.Windows.Interactivity;
+using Microsoft.Xaml.Behaviors;
 
 namespace SnagitCommonDotNet.Behaviors
 {

@@ -1,7 +1,7 @@
 using System.Windows;
-using System.Windows.Interactivity;
+using Microsoft.Xaml.Behaviors;
 using SnagitCommonDotNet.Utilities;
-using ObsaDex.DependencyInjection;
+using TechSmith.DependencyInjection;
 
 namespace SnagitCommonDotNet.Behaviors
 {

@@ -1,9 +1,9 @@
 using System;
 using System.Windows;
-using System.Windows.Interactivity;
+using Microsoft.Xaml.Behaviors;
 using System.Windows.Interop;
 using System.Windows.Shell;
-using ObsaDex.Win32;
+using TechSmith.Win32;
 
 namespace SnagitCommonDotNet.Behaviors
 {

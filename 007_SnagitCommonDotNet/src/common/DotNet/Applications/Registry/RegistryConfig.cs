@@ -1,4 +1,4 @@
-using ObsaDex.DependencyInjection;
+using TechSmith.DependencyInjection;
 
 namespace SnagitCommonDotNet.Registry
 {
