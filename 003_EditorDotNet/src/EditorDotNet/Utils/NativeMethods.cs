@@ -54,6 +54,9 @@ namespace EditorDotNet.Utils
         [DllImport("user32.dll", ExactSpelling = true)]
         public static extern IntPtr GetAncestor(IntPtr hwnd, GetAncestorFlags flags);
 
+        [DllImport("user32.dll")]
+        public static extern IntPtr GetForegroundWindow();
+
         public static bool IsKeyPressed(VirtualKeys key)
         {
             return (GetKeyState(key) & KEY_PRESSED) != 0;
