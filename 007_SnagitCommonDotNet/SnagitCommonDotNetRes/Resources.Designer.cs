@@ -146,6 +146,9 @@ namespace SnagitCommonDotNetRes
         /// <summary>Looks up "Wave".</summary>
         public static string CutOutWave => ResourceManager.GetString("CutOutWave", resourceCulture);
 
+        /// <summary>Looks up "Delete".</summary>
+        public static string Delete => ResourceManager.GetString("Delete", resourceCulture);
+
         /// <summary>Looks up "Delete the color palette "{0}"?".</summary>
         public static string DeleteColorPaletteDialogText => ResourceManager.GetString("DeleteColorPaletteDialogText", resourceCulture);
 
@@ -229,6 +232,60 @@ namespace SnagitCommonDotNetRes
 
         /// <summary>Looks up "Snagit Editor".</summary>
         public static string EditorProductName => ResourceManager.GetString("EditorProductName", resourceCulture);
+
+        /// <summary>Looks up "Snagit".</summary>
+        public static string ErrorDialogTitle => ResourceManager.GetString("ErrorDialogTitle", resourceCulture);
+
+        /// <summary>Looks up "This share destination was made for a newer version of Snagit. Update Snagit to use it.".</summary>
+        public static string ErrorIncompatiblePluginPluginIsNewer => ResourceManager.GetString("ErrorIncompatiblePluginPluginIsNewer", resourceCulture);
+
+        /// <summary>Looks up "This share destination was made for an older version of Snagit and cannot be used.".</summary>
+        public static string ErrorIncompatiblePluginSnagitIsNewer => ResourceManager.GetString("ErrorIncompatiblePluginSnagitIsNewer", resourceCulture);
+
+        /// <summary>Looks up "This file is not a valid share destination package.".</summary>
+        public static string ErrorInvalidPlugin => ResourceManager.GetString("ErrorInvalidPlugin", resourceCulture);
+
+        /// <summary>Looks up "The translation file is not valid.".</summary>
+        public static string ErrorInvalidTranslationData => ResourceManager.GetString("ErrorInvalidTranslationData", resourceCulture);
+
+        /// <summary>Looks up "This share destination was made for a newer version of Snagit. Update Snagit to install it.".</summary>
+        public static string ErrorNewPlugin => ResourceManager.GetString("ErrorNewPlugin", resourceCulture);
+
+        /// <summary>Looks up "You do not have permission to install share destinations. Ask your administrator.".</summary>
+        public static string ErrorNoPermissionToInstallPlugin => ResourceManager.GetString("ErrorNoPermissionToInstallPlugin", resourceCulture);
+
+        /// <summary>Looks up "This share destination was made for an older version of Snagit and cannot be installed.".</summary>
+        public static string ErrorOldPlugin => ResourceManager.GetString("ErrorOldPlugin", resourceCulture);
+
+        /// <summary>Looks up "Panoramic capture is turned off.".</summary>
+        public static string ErrorPanoramicDisabled => ResourceManager.GetString("ErrorPanoramicDisabled", resourceCulture);
+
+        /// <summary>Looks up "The share destination "{0}" is not signed. Install it anyway?".</summary>
+        public static string ErrorPluginNotSigned => ResourceManager.GetString("ErrorPluginNotSigned", resourceCulture);
+
+        /// <summary>Looks up "{0}".</summary>
+        public static string ErrorPluginOutputError => ResourceManager.GetString("ErrorPluginOutputError", resourceCulture);
+
+        /// <summary>Looks up "The share destination could not be updated. Try again later.".</summary>
+        public static string ErrorPluginUpdateError => ResourceManager.GetString("ErrorPluginUpdateError", resourceCulture);
+
+        /// <summary>Looks up "The translation file names no target language.".</summary>
+        public static string ErrorTargetLanguagesMissing => ResourceManager.GetString("ErrorTargetLanguagesMissing", resourceCulture);
+
+        /// <summary>Looks up "The asset "{0}" could not be downloaded.".</summary>
+        public static string ErrorUnableToDownloadAsset => ResourceManager.GetString("ErrorUnableToDownloadAsset", resourceCulture);
+
+        /// <summary>Looks up "The download could not be started.".</summary>
+        public static string ErrorUnableToStartDownload => ResourceManager.GetString("ErrorUnableToStartDownload", resourceCulture);
+
+        /// <summary>Looks up "This XLIFF version is not supported.".</summary>
+        public static string ErrorUnsupportedXliffVersion => ResourceManager.GetString("ErrorUnsupportedXliffVersion", resourceCulture);
+
+        /// <summary>Looks up "Video capture is turned off.".</summary>
+        public static string ErrorVideoDisabled => ResourceManager.GetString("ErrorVideoDisabled", resourceCulture);
+
+        /// <summary>Looks up "Video needs the Windows Media Feature Pack, which is not installed.".</summary>
+        public static string ErrorVideoMediaPackNotInstalled => ResourceManager.GetString("ErrorVideoMediaPackNotInstalled", resourceCulture);
 
         /// <summary>Looks up "All Fonts".</summary>
         public static string FontComboAllFonts => ResourceManager.GetString("FontComboAllFonts", resourceCulture);
@@ -478,6 +535,9 @@ namespace SnagitCommonDotNetRes
 
         /// <summary>Looks up "Reset quick effects".</summary>
         public static string ResetToDefaultQuickEffectsTitle => ResourceManager.GetString("ResetToDefaultQuickEffectsTitle", resourceCulture);
+
+        /// <summary>Looks up "Restart now".</summary>
+        public static string RestartNow => ResourceManager.GetString("RestartNow", resourceCulture);
 
         /// <summary>Looks up "arrows".</summary>
         public static string SelectAllArrow => ResourceManager.GetString("SelectAllArrow", resourceCulture);

@@ -85,7 +85,7 @@ namespace SnagitCommonDotNet.Outputs
         {
             try
             {
-                string[] dirs = _directory.GetDirectories(_snagitPaths.OutputInstallDirectory);
+                var dirs = _directory.GetDirectories(_snagitPaths.OutputInstallDirectory);
                 var list = dirs.Where(dir => System.IO.Path.GetFileName(dir) != "PendingInstall").ToList();
                 await _resolver.ResolveFeaturesInDirectoriesAsync(list);
             }
@@ -134,7 +134,7 @@ namespace SnagitCommonDotNet.Outputs
                         {
                             var outputVm = new OutputViewModel(output);
                             outputVm.ShowOptionsCommand = new RelayCommand(() => ShowOutputOptions(output), () => outputVm.HasOptions);
-                            outputVm.UninstallOutputCommand = new RelayCommand(() => { outputVm.IsPendingUninstall = _outputInstaller.UninstallOutput(outputVm.PluginId); });
+                            outputVm.UninstallOutputCommand = new RelayCommand(() => { outputVm.IsPendingUninstall = _outputInstaller.UninstallOutput(outputVm.PluginId, true); });
                             outputVm.UpdateOutputCommand = new RelayCommand(() => { _outputUpdater.UpdateOutputAsync(outputVm); });
                             ViewModel.Outputs.Add(outputVm);
                         }

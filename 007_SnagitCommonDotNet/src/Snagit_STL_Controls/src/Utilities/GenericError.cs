@@ -16,6 +16,7 @@ namespace SnagitCommonDotNet.Utilities
         PanoramicDisabled,
 
         UnableToStartDownload,
+        NewPlugin,
 
     }
 }

@@ -66,7 +66,7 @@ namespace SnagitCommonDotNet.Behaviors
                 animation = new DoubleAnimation(IsExpanded ? 0 : AssociatedObject.ActualHeight, IsExpanded ? AssociatedObject.ActualHeight : 0, duration);
                 animation.EasingFunction = EasingFunction;
 
-                ContainingStackPanel.BeginAnimation(HeightProperty, animation);
+                ContainingStackPanel.BeginAnimation(FrameworkElement.HeightProperty, animation);
             }
         }
 
@@ -91,7 +91,7 @@ namespace SnagitCommonDotNet.Behaviors
                 _currentSize = AssociatedObject.DesiredSize;
 
                 AssociatedObject.RenderTransform = new TranslateTransform(0, IsExpanded ? 0 : (AssociatedObject.DesiredSize.Height * -1));
-                ContainingStackPanel?.BeginAnimation(HeightProperty, new DoubleAnimation(0, IsExpanded ? AssociatedObject.DesiredSize.Height : 0, TimeSpan.Zero));
+                ContainingStackPanel?.BeginAnimation(FrameworkElement.HeightProperty, new DoubleAnimation(0, IsExpanded ? AssociatedObject.DesiredSize.Height : 0, TimeSpan.Zero));
             }
         }
 

@@ -7,7 +7,8 @@ namespace SnagitCommonDotNet.Outputs.Updater
         None,
         Available,
         InProgress,
-        PendingRestart
+        PendingRestart,
+        UpToDate
     }
 
     public interface IOutputUpdateInfo
