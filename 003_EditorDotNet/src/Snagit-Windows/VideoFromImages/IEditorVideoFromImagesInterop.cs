@@ -18,5 +18,7 @@ namespace EditorDotNet.VideoFromImages
         Pausing,
         Stopping,
         Reselecting,
+        Starting,
+        StartReceived,
     }
 }

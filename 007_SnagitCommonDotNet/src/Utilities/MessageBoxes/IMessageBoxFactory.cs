@@ -7,7 +7,8 @@ namespace SnagitCommonDotNet.Utilities.MessageBoxes
         YesNo,
         Ok,
         RestartConfirmation,
-        DeleteConfirmation
+        DeleteConfirmation,
+        OKAssert
     }
 
     /// <summary>Shows the common message boxes and confirmation dialogs (MessageBoxFactory).</summary>

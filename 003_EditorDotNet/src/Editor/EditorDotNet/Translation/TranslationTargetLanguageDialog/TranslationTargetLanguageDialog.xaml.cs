@@ -1,3 +1,4 @@
+using System.Windows;
 using SnagitCommonDotNet.Controls;
 
 namespace EditorDotNet.TranslationTargetLanguageDialog
@@ -7,6 +8,11 @@ namespace EditorDotNet.TranslationTargetLanguageDialog
         public TranslationTargetLanguageDialog()
         {
             InitializeComponent();
+        }
+
+        private void OnOkClicked(object sender, RoutedEventArgs e)
+        {
+            DialogResult = true;
         }
     }
 }

@@ -8,7 +8,6 @@ using System.Windows.Interop;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using EditorDotNet.ToolProperties;
-using EditorDotNet.Utils.JsonConverters;
 using Newtonsoft.Json;
 using SnagitCommonDotNet;
 using ToolsManager;
@@ -171,7 +170,7 @@ namespace EditorDotNet
         }
 
         [JsonProperty]
-        [JsonConverter(typeof(ColorConverter))]
+        [JsonConverter(typeof(Utils.JsonConverters.ColorConverter))]
         public Color ForegroundColor
         {
             get => _foregroundColor;
@@ -179,7 +178,7 @@ namespace EditorDotNet
         }
 
         [JsonProperty]
-        [JsonConverter(typeof(ColorConverter))]
+        [JsonConverter(typeof(Utils.JsonConverters.ColorConverter))]
         public Color BackgroundColor
         {
             get => _backgroundColor;
@@ -187,7 +186,7 @@ namespace EditorDotNet
         }
 
         [JsonProperty]
-        [JsonConverter(typeof(ColorConverter))]
+        [JsonConverter(typeof(Utils.JsonConverters.ColorConverter))]
         public Color ShadowColor
         {
             get => _shadowColor;
@@ -307,7 +306,7 @@ namespace EditorDotNet
         }
 
         [JsonProperty]
-        [JsonConverter(typeof(ColorConverter))]
+        [JsonConverter(typeof(Utils.JsonConverters.ColorConverter))]
         public Color ArrowColor
         {
             get => _arrowColor;
@@ -420,7 +419,7 @@ namespace EditorDotNet
         }
 
         [JsonProperty]
-        [JsonConverter(typeof(ColorConverter))]
+        [JsonConverter(typeof(Utils.JsonConverters.ColorConverter))]
         public Color TextSelectionColor
         {
             get => _textSelectionColor;
@@ -428,7 +427,7 @@ namespace EditorDotNet
         }
 
         [JsonProperty]
-        [JsonConverter(typeof(ColorConverter))]
+        [JsonConverter(typeof(Utils.JsonConverters.ColorConverter))]
         public Color TextOutlineColor
         {
             get => _textOutlineColor;
@@ -840,8 +839,6 @@ namespace EditorDotNet
                 OnPropertyChanged();
             }
         }
-
-        public virtual string ToolTip => PaintPropertiesUtils.GetTooltip(this);
 
         /// <summary>
         /// Copies the paint properties of <paramref name="other"/>. The tool and the stamp (file, folder, thumbnail)

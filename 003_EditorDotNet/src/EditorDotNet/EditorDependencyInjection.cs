@@ -1,0 +1,105 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using CodeGeneration.Classification;
+using EditorDotNet.Commands;
+using EditorDotNet.Stamps;
+using EditorDotNet.Translation;
+using EditorDotNet.Utils;
+using EditorDotNet.Utils.DeepLink;
+using EditorDotNet.VideoFromImages;
+using SnagitCommonDotNet.Progress;
+using SnagitCommonDotNet.Registry;
+using SnagitCommonDotNet.Utilities;
+using TechSmith.DependencyInjection;
+using Unity.Lifetime;
+
+namespace EditorDotNet
+{
+    /// <summary>
+    /// The editor's start: registers the editor's classes in the one container, so that the host can resolve each
+    /// <c>*Interop</c> it calls (and the classes constructor-injected into them). Called where the host starts the
+    /// .NET side, after SnagitCommonDotNet.Utilities.DependencyInjection.Initialize (which registers 007's classes).
+    /// Each editor job adds its classes here.
+    /// </summary>
+    public static class EditorDependencyInjection
+    {
+        /// <summary>Registers the editor's classes in <see cref="Dependency.DependencyContainer"/>.</summary>
+        public static void RegisterEditor()
+        {
+            RegisterEditor(Dependency.DependencyContainer);
+        }
+
+        public static void RegisterEditor(IDependencyContainer container)
+        {
+            // Editor state and the host's window
+            container.RegisterType<EditorStateManager>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IEditorStateManagerInterop, EditorStateManager>();
+            container.RegisterType<ParentWindowWrapper>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IParentWindowWrapper, ParentWindowWrapper>();
+            container.RegisterType<IForegroundStateProvider, ParentWindowWrapper>();
+
+            // "Command already run" flags in the registry
+            container.RegisterType<IRegistryKeyWrapper, RegistryKeyWrapper>();
+            container.RegisterType<ICommandStore, CommandStoreImpl>(new ContainerControlledLifetimeManager());
+            container.RegisterType<CommandHistory>(new ContainerControlledLifetimeManager());
+            container.RegisterType<ICommandHistory, CommandHistory>();
+
+            // Callout translation
+            container.RegisterType<TranslationInterop>(new ContainerControlledLifetimeManager());
+            container.RegisterType<ITranslationInterop, TranslationInterop>();
+
+            // Deep links (asset import from the asset store)
+            container.RegisterType<IProgressBar, AssetStoreProgressBar>();
+            container.RegisterType<IAssetStoreDownloader, AssetStoreDownloader>();
+            container.RegisterType<DeepLinkHandler>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IDeepLinkInterop, DeepLinkHandler>();
+
+            // Stamps
+            container.RegisterType<IStoreStampDirectoryTranslator, StoreStampDirectoryTranslator>();
+
+            // Video from images
+            container.RegisterType<EditorVideoFromImagesViewModel>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IEditorVideoFromImagesInterop, EditorVideoFromImagesViewModel>();
+
+            RegisterDependencyResolutions(container, typeof(EditorDependencyInjection).Assembly);
+        }
+
+        /// <summary>
+        /// Registers each class marked <c>[DependencyResolution(typeof(X))]</c> once (one instance) and under every X it names.
+        /// </summary>
+        public static void RegisterDependencyResolutions(IDependencyContainer container, Assembly assembly)
+        {
+            foreach (var type in LoadableTypes(assembly).Where(t => t.IsClass && !t.IsAbstract))
+            {
+                var resolutions = type.GetCustomAttributes(typeof(DependencyResolutionAttribute), false)
+                                      .Cast<DependencyResolutionAttribute>()
+                                      .ToList();
+                if (resolutions.Count == 0)
+                {
+                    continue;
+                }
+
+                container.RegisterType(type, type, new ContainerControlledLifetimeManager());
+                foreach (var resolution in resolutions)
+                {
+                    container.RegisterType(resolution.ResolvedAs, type);
+                }
+            }
+        }
+
+        private static IEnumerable<Type> LoadableTypes(Assembly assembly)
+        {
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                // Types whose base lives in an assembly that cannot be loaded here (e.g. WPF windows off Windows).
+                return e.Types.Where(t => t != null);
+            }
+        }
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for namespaces of the maker's TechSmith.* libraries that callers import without using any type of them
+// (TechSmith.Hyde.Common, TechSmith.WPF.PerceptiveCommon.Models.Common). A namespace exists for `using` only with a
+// type in it.
+namespace TechSmith.Hyde.Common
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
+
+namespace TechSmith.WPF.PerceptiveCommon.Models.Common
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
