@@ -23,5 +23,9 @@ namespace SnagitCommonDotNet.Registry
 
         [ConfigItem("RevulyticsAesKey", RegistryValueKind.String, "", RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
         RevulyticsAesKey,
+
+        /// <summary>When set, the asset store's address (instead of the server set's); a local server for tests and runs.</summary>
+        [ConfigItem("AssetStoreUrl", RegistryValueKind.String, "", RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        AssetStoreUrl,
     }
 }

@@ -9,8 +9,10 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.IO;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
+using System.Windows.Threading;
 
 namespace EditorDotNet.Utils.DeepLink
 {
@@ -33,6 +35,7 @@ namespace EditorDotNet.Utils.DeepLink
 
         private IProgressBar        _progressBar;
         private ICommonMessageLogger _messageLogger;
+        private readonly SynchronizationContext _uiContext = SynchronizationContext.Current ?? new DispatcherSynchronizationContext(Dispatcher.CurrentDispatcher);
 
         public AssetStoreDownloader(IProgressBar progressBar, ICommonMessageLogger messageLogger)
         {
@@ -90,10 +93,10 @@ namespace EditorDotNet.Utils.DeepLink
         private void OnProgressChanged(object sender, DownloadProgressChangedEventArgs progressChanged)
         {
             // This is a callback on a background thread, so we need to marshal onto the UI thread for updating UI
-            Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+            _uiContext.Post(_ =>
             {
                 _progressBar.UpdateProgressPercent(progressChanged.ProgressPercentage, true, false);
-            }));
+            }, null);
         }
 
         private Uri GetDownloadSourceAddress(DownloadQueryData downloadData)

@@ -10,6 +10,12 @@ namespace SnagitCommonDotNet.Web
     {
         public static Uri GetUri()
         {
+            var configured = Dependency.DependencyContainer.Resolve<IRegistryConfig>().GetValue(StringItem.AssetStoreUrl);
+            if (Uri.TryCreate(configured, UriKind.Absolute, out var configuredUri))
+            {
+                return configuredUri;
+            }
+
             UriBuilder assetStoreUriBuilder = new UriBuilder(Uri.UriSchemeHttps, _serverHostMapping[ActiveTechSmithServer]);
             return assetStoreUriBuilder.Uri;
         }
