@@ -59,7 +59,6 @@ namespace EditorDotNet.Utils
         private int _selectionHeight;
         private bool _selectionSizeInProgress;
         private int _cornerRadius;
-        private VideoFromImagesViewModel _videoFromImages;
 
         public EditorStateManager(IEditorStateManagerController controller)
         {
@@ -358,12 +357,8 @@ namespace EditorDotNet.Utils
             private set => SetProperty(ref _cornerRadius, value);
         }
 
-        /// <summary>The video-from-images mode of the editor (the host's IEditorVideoFromImagesInterop).</summary>
-        public VideoFromImagesViewModel VideoFromImages
-        {
-            get => _videoFromImages ?? (_videoFromImages = DependencyContainer?.Resolve<IEditorVideoFromImagesInterop>() as VideoFromImagesViewModel);
-            set => SetProperty(ref _videoFromImages, value);
-        }
+        /// <summary>The video-from-images mode of the editor (the one IEditorVideoFromImagesInterop the host drives).</summary>
+        public VideoFromImagesViewModel VideoFromImages => DependencyContainer?.Resolve<IEditorVideoFromImagesInterop>() as VideoFromImagesViewModel;
 
         #endregion
 

@@ -14,7 +14,7 @@ namespace EditorDotNet.Utils.DeepLink
     public sealed class AssetStoreProgressBar : IProgressBar
     {
         private readonly IParentWindowWrapper _parentWindow;
-        private ProgressWindow _window;
+        private IProgressView _window; // the window, seen through an interface so that this class loads without WPF
         private bool _canceled;
 
         public AssetStoreProgressBar(IParentWindowWrapper parentWindow)
@@ -27,7 +27,7 @@ namespace EditorDotNet.Utils.DeepLink
         {
             _canceled = false;
             _window?.Close();
-            _window = new ProgressWindow(title, showMessage ? message : null, canCancel, () =>
+            var window = new ProgressWindow(title, showMessage ? message : null, canCancel, () =>
             {
                 _canceled = true;
                 controller?.ProgressCanceled();
@@ -41,10 +41,11 @@ namespace EditorDotNet.Utils.DeepLink
             var owner = _parentWindow?.Handle ?? IntPtr.Zero;
             if (owner != IntPtr.Zero)
             {
-                new WindowInteropHelper(_window).Owner = owner;
+                new WindowInteropHelper(window).Owner = owner;
             }
 
-            _window.Show();
+            window.Show();
+            _window = window;
         }
 
         public void UpdateProgressPercent(int percent, bool visible, bool done)
@@ -55,7 +56,7 @@ namespace EditorDotNet.Utils.DeepLink
             }
 
             _window.SetPercent(percent);
-            _window.Visibility = visible ? Visibility.Visible : Visibility.Hidden;
+            _window.SetVisible(visible);
             if (done && _window.CloseWhenDone)
             {
                 _window.Close();
@@ -68,7 +69,15 @@ namespace EditorDotNet.Utils.DeepLink
             return _canceled;
         }
 
-        private sealed class ProgressWindow : Window
+        private interface IProgressView
+        {
+            bool CloseWhenDone { get; }
+            void SetPercent(int percent);
+            void SetVisible(bool visible);
+            void Close();
+        }
+
+        private sealed class ProgressWindow : Window, IProgressView
         {
             private readonly ProgressBar _bar = new ProgressBar { Minimum = 0, Maximum = 100, Height = 16, Margin = new Thickness(0, 8, 0, 8) };
             private readonly Action _cancel;
@@ -108,6 +117,11 @@ namespace EditorDotNet.Utils.DeepLink
             public void SetPercent(int percent)
             {
                 _bar.Value = Math.Max(0, Math.Min(100, percent));
+            }
+
+            public void SetVisible(bool visible)
+            {
+                Visibility = visible ? Visibility.Visible : Visibility.Hidden;
             }
         }
     }
