@@ -63,7 +63,7 @@ namespace EditorDotNet.Utils.DeepLink
                     Dispatcher dispatchHandle = Dispatcher.CurrentDispatcher;
                     if (await _downloader.TryDownloadAssetAsync(queryData, destination))
                     {
-                        dispatchHandle.Invoke( () => { _deepLinkController.InstallDownloadedAsset(destination); });
+                        dispatchHandle.Invoke(new Action(() => { _deepLinkController.InstallDownloadedAsset(destination); }), new object[0]);
                     }
                     else if (File.Exists(destination))
                     {
