@@ -1,4 +1,5 @@
 using System.Windows;
+using MessageBoxResult = SnagitCommonDotNet.Utilities.MessageBoxResult;
 using SnagitCommonDotNetRes;
 
 namespace SnagitCommonDotNet.Utilities
@@ -41,7 +42,7 @@ namespace SnagitCommonDotNet.Utilities
             {
                 var owner = _parentHandleProvider.Handle;
                 var title = Resources.ResourceManager.GetString("ErrorDialogTitle", Resources.Culture);
-                result = MessageBox.Show(message, title, buttons, image);
+                result = (MessageBoxResult)(int)MessageBox.Show(message, title, buttons, image);
             }, true);
             return result;
         }

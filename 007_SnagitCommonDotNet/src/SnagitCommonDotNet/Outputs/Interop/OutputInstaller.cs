@@ -13,6 +13,7 @@ using SnagitCommonDotNet.Utilities;
 using SnagitCommonDotNet.Utilities.Wrappers;
 using TechSmith.ExtensibilityFramework.Plugins.Output;
 using Unity.Interception.Utilities;
+using MessageBoxResult = SnagitCommonDotNet.Utilities.MessageBoxResult;
 
 namespace SnagitCommonDotNet.Outputs
 {
