@@ -57,7 +57,7 @@ namespace Snagit.Tests
             var unity = ((SnagitDependencyContainerAdapter)container).UnityContainer;
             var wpfBound = new[]
             {
-                "ProgramOutputManager", "IAboutDialog", "OutputManager", "IOutputManager", "IOutputManagerInterop", "IOutputter",
+                "ProgramOutputManager", "IAboutDialog", "OutputManager", "IOutputManager", "IOutputManagerInterop", "Outputter", "IOutputter", "IOutputterInterop",
                 "SharingStateViewModel", "ISharingStateInterop", "DotNetToaster", "IToaster", "IToasterInterop",
                 "DotNetShareHistory", "IShareHistory", "IShareHistoryInterop", "VideoFromImagesViewModel", "IVideoFromImagesInterop"
             };

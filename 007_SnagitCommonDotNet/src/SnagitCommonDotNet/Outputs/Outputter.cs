@@ -20,7 +20,7 @@ namespace SnagitCommonDotNet.Outputs
 	/// <summary>
 	///  Class to handle outputting the snagit current document to any of the plugins.
 	/// </summary>
-	public sealed class Outputter : IOutputter, IOutputListener, System.IDisposable
+	public sealed partial class Outputter : IOutputter, IOutputListener, System.IDisposable
 	{
 		private readonly IOutputController _controller;
 		private readonly SharingStateViewModel _sharingState;

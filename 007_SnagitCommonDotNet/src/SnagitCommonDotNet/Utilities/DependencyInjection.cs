@@ -40,7 +40,9 @@ namespace SnagitCommonDotNet.Utilities
 			container.RegisterType<IFeatureResolver, FeatureResolver>(new ContainerControlledLifetimeManager());
 			container.RegisterType<IOutputUpdater, OutputUpdater>();
 			container.RegisterType<IOutputDownloader, OutputDownloader>();
-			container.RegisterType<IOutputter, Outputter>(new ContainerControlledLifetimeManager());
+			container.RegisterType<Outputter>(new ContainerControlledLifetimeManager());
+			container.RegisterType<IOutputter, Outputter>();
+			container.RegisterType<IOutputterInterop, Outputter>();
 			container.RegisterType<ParentHandleProvider>(new ContainerControlledLifetimeManager());
 
 			container.RegisterType<PluginContext>(new ContainerControlledLifetimeManager());
@@ -81,6 +83,9 @@ namespace SnagitCommonDotNet.Utilities
 			container.RegisterType<IVideoFromImagesInterop, VideoFromImagesViewModel>();
 
 			container.RegisterType<ICommonMessageLogger, CommonMessageLogger>();
+
+			container.RegisterType<DotNetAppUtils>(new ContainerControlledLifetimeManager());
+			container.RegisterType<IDotNetAppUtils, DotNetAppUtils>();
 		}
 	}
 }

@@ -1,0 +1,70 @@
+using System;
+using System.Globalization;
+using System.Threading;
+using System.Windows;
+
+namespace SnagitCommonDotNet.Utilities
+{
+    /// <summary>
+    /// The host's start-up services for the .NET side (through the interop module): a WPF Application for the
+    /// hosted windows, the UI language, the colour theme and the colour picker's settings. Parts that draw themes
+    /// or the colour picker follow CurrentTheme / ColorPickerMode and the events.
+    /// </summary>
+    public sealed class DotNetAppUtils : IDotNetAppUtils
+    {
+        public static int CurrentTheme { get; private set; }
+        public static ColorPickerMode ColorPickerMode { get; private set; } = ColorPickerMode.Unset;
+
+        public static event EventHandler ThemeChanged;
+        public static event EventHandler ColorPickerMyColorsReloaded;
+
+        /// <summary>Creates the WPF Application the hosted windows need, once; it lives until the host exits.</summary>
+        public void EnsureApplication()
+        {
+            if (Application.Current == null)
+            {
+                new Application { ShutdownMode = ShutdownMode.OnExplicitShutdown };
+            }
+        }
+
+        /// <summary>Shows text in the given language (e.g. "de-DE"); an unknown code leaves the language as it is.</summary>
+        public void SetUICulture(string languageCode)
+        {
+            CultureInfo culture;
+            try
+            {
+                culture = CultureInfo.GetCultureInfo(languageCode);
+            }
+            catch (CultureNotFoundException)
+            {
+                return;
+            }
+            catch (ArgumentNullException)
+            {
+                return;
+            }
+
+            Thread.CurrentThread.CurrentUICulture = culture;
+            CultureInfo.DefaultThreadCurrentUICulture = culture;
+            SnagitCommonDotNetRes.Resources.Culture = culture;
+        }
+
+        public void LoadThemes(int themeNum)
+        {
+            CurrentTheme = themeNum;
+            ThemeChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void InitializeColorPicker(ColorPickerMode defaultMode)
+        {
+            ColorPickerMode = defaultMode;
+            ReloadColorPickerMyColors();
+        }
+
+        /// <summary>Tells the colour pickers to read "My Colors" again (another process may have saved them).</summary>
+        public void ReloadColorPickerMyColors()
+        {
+            ColorPickerMyColorsReloaded?.Invoke(this, EventArgs.Empty);
+        }
+    }
+}
