@@ -11,11 +11,18 @@ namespace SnagitCommonDotNet.Utilities.Wrappers
             try
             {
                 Directory.Move(source, destination);
-                var directorySecurity = Directory.GetAccessControl(destination);
-                if (directorySecurity != null)
+                try
                 {
-                    directorySecurity.SetAccessRuleProtection(false, false);
-                    Directory.SetAccessControl(destination, directorySecurity);
+                    var directorySecurity = Directory.GetAccessControl(destination);
+                    if (directorySecurity != null)
+                    {
+                        directorySecurity.SetAccessRuleProtection(false, false);
+                        Directory.SetAccessControl(destination, directorySecurity);
+                    }
+                }
+                catch (System.Exception)
+                {
+                    // The folder has moved: failing to re-inherit its permissions does not undo that.
                 }
                 return true;
             }
