@@ -1,0 +1,135 @@
+// Example of the native host's part (the C++ host is not in this repository): start the .NET side through 008 as the
+// host does, register the host's controllers, resolve each *Interop the host calls, and run the jobs that need no WPF
+// on the files given on the command line (.tscplugin: install the output package). Results are printed plainly.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Threading;
+using SnagitCommonDotNet.Outputs;
+using static TechSmith.DependencyInjection.Dependency;
+
+namespace HostExample
+{
+    internal static unsafe class Program
+    {
+        private static int Main(string[] args)
+        {
+            // 1. The host's start: 008's InitializeDependencies (007 DependencyInjection.Initialize: the common registrations).
+            Module1.InitializeDependencies();
+
+            // 2. The editor's registration.
+            // LEAD: call 003's registration of the editor's classes here once it exists, e.g.
+            //       EditorDotNet.…Register(DependencyContainer);  (and add a ProjectReference to 003_EditorDotNet)
+            // Its *Interop interfaces are then resolved below with no other change.
+
+            // 3. The host's own controllers, which the .NET classes call back.
+            var host = new HostControllers();
+            DependencyContainer.RegisterInstance<IOutputController>(host);
+            DependencyContainer.RegisterInstance<IImportController>(host);
+            DependencyContainer.RegisterInstance<IBuiltInOutputHandler>(host);
+            DependencyContainer.RegisterInstance<SnagitCommonDotNet.ProgramOutput.IProgramOutputManagerController>(host);
+            DependencyContainer.RegisterInstance<SnagitCommonDotNet.FeatureSwitch.IFeatureSwitchController>(host);
+            DependencyContainer.RegisterInstance<SnagitCommonDotNet.About.IAboutDialogController>(host);
+            DependencyContainer.RegisterInstance<SnagitCommonDotNet.Utilities.IAppUtilsController>(host);
+            DependencyContainer.RegisterInstance<SnagitCommonDotNet.Utilities.IRedirect>(host);
+            DependencyContainer.RegisterInstance<SnagitCommonDotNet.Trackerbird.ITrackerbirdController>(host);
+
+            // 4. Resolve each interface the host calls: every *Interop of the hosted parts, and the others 008 holds for it.
+            Console.WriteLine("Resolving the interfaces the host calls:");
+            int failures = 0;
+            foreach (Type contract in HostCalledInterfaces())
+            {
+                try
+                {
+                    object instance = DependencyContainer.Resolve(contract);
+                    Console.WriteLine($"  {contract.FullName} -> {instance?.GetType().FullName ?? "null"}");
+                }
+                catch (Exception ex)
+                {
+                    failures++;
+                    Console.WriteLine($"  {contract.FullName} -> not resolved: {Innermost(ex).Message}");
+                }
+            }
+
+            // 5. The jobs on the files given: hold the installer in a native auto_gcroot slot and call it through 008.
+            var installerSlot = (msclr.OutputInstallerAutoHandle*)Marshal.AllocHGlobal(sizeof(msclr.OutputInstallerAutoHandle));
+            installerSlot->Handle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
+            try
+            {
+                foreach (string file in args)
+                {
+                    failures += RunJob(file, installerSlot) ? 0 : 1;
+                }
+            }
+            finally
+            {
+                GCHandle.FromIntPtr(installerSlot->Handle).Free();
+                Marshal.FreeHGlobal((IntPtr)installerSlot);
+            }
+            return failures == 0 ? 0 : 1;
+        }
+
+        private static IEnumerable<Type> HostCalledInterfaces()
+        {
+            var others = new[]
+            {
+                typeof(SnagitCommonDotNet.About.IAboutDialog), typeof(SnagitCommonDotNet.Registry.IRegistryConfig),
+                typeof(SnagitCommonDotNet.FeatureSwitch.IFeatureSwitch), typeof(IOutputIdProvider),
+                typeof(SnagitCommonDotNet.Utilities.IWindowUtil), typeof(SnagitCommonDotNet.Utilities.IDotNetAppUtils)
+            };
+            var hosted = AppDomain.CurrentDomain.GetAssemblies()
+                .Where(a => a.GetName().Name == "SnagitCommonDotNet" || a.GetName().Name == "EditorDotNet")
+                .SelectMany(a => a.GetExportedTypes())
+                .Where(t => t.IsInterface && t.Name.EndsWith("Interop", StringComparison.Ordinal));
+            return hosted.Concat(others).Distinct().OrderBy(t => t.FullName);
+        }
+
+        private static bool RunJob(string file, msclr.OutputInstallerAutoHandle* installerSlot)
+        {
+            Console.WriteLine($"{file}:");
+            if (!File.Exists(file))
+            {
+                Console.WriteLine("  no such file");
+                return false;
+            }
+            if (Path.GetExtension(file) != ".tscplugin")
+            {
+                Console.WriteLine("  no job without WPF for this kind of file");
+                return true;
+            }
+            try
+            {
+                var installer = DependencyContainer.Resolve<IOutputInstaller>();
+                Module1.ResetHandle(installerSlot, installer);
+                using (var done = new ManualResetEventSlim())
+                {
+                    installer.InstallationComplete += (s, e) => done.Set();
+                    Module1.GetHandleTarget((OutputInstallerHandleData*)installerSlot).InstallOutput(Path.GetFullPath(file), false);
+                    if (!done.Wait(TimeSpan.FromSeconds(60)))
+                    {
+                        Console.WriteLine("  install did not finish in 60 s");
+                        return false;
+                    }
+                }
+                Console.WriteLine("  install finished");
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine("  install failed: " + Innermost(ex).Message);
+                return false;
+            }
+        }
+
+        private static Exception Innermost(Exception ex)
+        {
+            while (ex.InnerException != null)
+            {
+                ex = ex.InnerException;
+            }
+            return ex;
+        }
+    }
+}
