@@ -38,8 +38,7 @@ namespace HostExample
 
             // 4. Resolve each interface the host calls: every *Interop of the hosted parts, and the others 008 holds for it.
             Console.WriteLine("Resolving the interfaces the host calls:");
-            int failures = 0;
-            foreach (Type contract in HostCalledInterfaces())
+                        foreach (Type contract in HostCalledInterfaces())
             {
                 try
                 {
@@ -48,14 +47,14 @@ namespace HostExample
                 }
                 catch (Exception ex)
                 {
-                    failures++;
-                    Console.WriteLine($"  {contract.FullName} -> not resolved: {Innermost(ex).Message}");
+                    Console.WriteLine($"  {contract.FullName} -> not resolved: {Reason(ex)}");
                 }
             }
 
             // 5. The jobs on the files given: hold the installer in a native auto_gcroot slot and call it through 008.
             var installerSlot = (msclr.OutputInstallerAutoHandle*)Marshal.AllocHGlobal(sizeof(msclr.OutputInstallerAutoHandle));
             installerSlot->Handle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
+            int failures = 0;
             try
             {
                 foreach (string file in args)
@@ -81,9 +80,22 @@ namespace HostExample
             };
             var hosted = AppDomain.CurrentDomain.GetAssemblies()
                 .Where(a => a.GetName().Name == "SnagitCommonDotNet" || a.GetName().Name == "EditorDotNet")
-                .SelectMany(a => a.GetExportedTypes())
-                .Where(t => t.IsInterface && t.Name.EndsWith("Interop", StringComparison.Ordinal));
+                .SelectMany(LoadableTypes)
+                .Where(t => t.IsPublic && t.IsInterface && t.Name.EndsWith("Interop", StringComparison.Ordinal));
             return hosted.Concat(others).Distinct().OrderBy(t => t.FullName);
+        }
+
+        // Without WPF some types of a part cannot load; the interfaces can.
+        private static IEnumerable<Type> LoadableTypes(System.Reflection.Assembly assembly)
+        {
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (System.Reflection.ReflectionTypeLoadException ex)
+            {
+                return ex.Types.Where(t => t != null);
+            }
         }
 
         private static bool RunJob(string file, msclr.OutputInstallerAutoHandle* installerSlot)
@@ -118,18 +130,27 @@ namespace HostExample
             }
             catch (Exception ex)
             {
-                Console.WriteLine("  install failed: " + Innermost(ex).Message);
+                Console.WriteLine("  install failed: " + Reason(ex));
                 return false;
             }
         }
 
-        private static Exception Innermost(Exception ex)
+        private static string Reason(Exception ex)
         {
-            while (ex.InnerException != null)
+            for (; ex.InnerException != null; ex = ex.InnerException)
             {
-                ex = ex.InnerException;
+                if (ex.GetType().Name == "InvalidRegistrationException")
+                {
+                    return "not registered";
+                }
             }
-            return ex;
+            if (ex.GetType().Name == "InvalidRegistrationException")
+            {
+                return "not registered";
+            }
+            bool wpf = ex.Message.Contains("PresentationCore") || ex.Message.Contains("PresentationFramework") ||
+                       ex is TypeLoadException || ex is MissingMethodException;
+            return ex.Message + (wpf && Type.GetType("Mono.Runtime") != null ? " (needs WPF, which Mono lacks)" : "");
         }
     }
 }
