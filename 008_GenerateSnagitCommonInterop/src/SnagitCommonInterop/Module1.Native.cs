@@ -384,6 +384,7 @@ internal unsafe partial class Module1
     /// <summary>vector&lt;Direction&gt;::emplace_back.</summary>
     internal static void EmplaceBack(std.NativeBlock24B* v, NativeDirection* value)
     {
+        NativeDirection item = *value;
         if (v->Last == v->End)
         {
             ulong size = Count(v);
@@ -401,13 +402,14 @@ internal unsafe partial class Module1
             v->Last = storage + size;
             v->End = storage + capacity;
         }
-        *v->Last = *value;
+        *v->Last = item;
         v->Last++;
     }
 
     /// <summary>vector&lt;shared_ptr&lt;…&gt;&gt;::emplace_back(const shared_ptr&amp;).</summary>
     internal static void EmplaceBack(std.NativeBlock24C* v, std.ObjectItem* value)
     {
+        std.ObjectItem item = *value;
         if (v->Last == v->End)
         {
             ulong size = Count(v);
@@ -422,7 +424,7 @@ internal unsafe partial class Module1
             v->Last = storage + size;
             v->End = storage + capacity;
         }
-        fpk(value, value + 1, v->Last, (std.ObjectAllocator*)v);
+        fpk(&item, &item + 1, v->Last, (std.ObjectAllocator*)v);
         v->Last++;
     }
 
