@@ -115,6 +115,17 @@ namespace Dropbox
                         Properties.Resources.ButtonTextSelectFolder) != ReturnType.ClickedButton1)
                     return false;
 
+                if (!SelectUploadFolder(preferences))
+                    return false;
+            }
+
+            return true;
+        }
+
+        // Apart from EnsureUploadFolderExists so that an upload needs WPF (the dialog) only when a folder is chosen.
+        private static bool SelectUploadFolder(Preferences preferences)
+        {
+            {
                 var fileDialog = new FileSystemFileDialog(DropboxFolderManager.Instance,
                     preferences.UserEmail, "", FileSystemFileDialog.FileSystemApi.Dropbox)
                 {
