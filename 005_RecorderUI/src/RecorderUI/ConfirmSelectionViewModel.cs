@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
-using ObsaDex.Win32;
+using TechSmith.Win32;
 using WPFCommonControls.ViewModels;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;

@@ -23,7 +23,7 @@ namespace RecorderUI
             {
                 var viewModel = (RecordingViewModel)DataContext;
                 var rect = viewModel.RecordingAreaPoints.Rect;
-                ObsaDex.Win32.ScaleUI.ConvertPointsToPixels(ref rect);
+                TechSmith.Win32.ScaleUI.ConvertPointsToPixels(ref rect);
                 double scaleFactor = DpiChecker.GetDpiFromRect(rect).X / 96.0;
                 double currentScaleFactor = DpiChecker.GetDpiFromVisual(DialogPopup).X / 96.0;
                 double ratio = scaleFactor / currentScaleFactor;

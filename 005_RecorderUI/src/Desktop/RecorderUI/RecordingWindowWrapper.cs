@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Interop;
-using DesktopRecorder;
-using ObsaDex.Win32;
+using TechSmith.Win32;
 
 namespace RecorderUI
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Windows.Interop;
-using ObsaDex.Win32;
+using TechSmith.Win32;
 
 namespace RecorderUI
 {

@@ -1,8 +1,8 @@
 using RecorderUI.Utilities;
 using System.Windows;
-using System.Windows.Interactivity;
+using Microsoft.Xaml.Behaviors;
 using Microsoft.Win32;
-using ObsaDex.Win32;
+using TechSmith.Win32;
 using System;
 
 namespace RecorderUI.Behaviors

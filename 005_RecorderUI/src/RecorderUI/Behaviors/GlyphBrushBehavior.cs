@@ -1,7 +1,7 @@
 using RecorderUI.Utilities;
 using System.Windows;
 using System.Windows.Input;
-using System.Windows.Interactivity;
+using Microsoft.Xaml.Behaviors;
 using System.Windows.Media;
 
 namespace RecorderUI.Behaviors

@@ -2,14 +2,14 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
-using System.Windows.Interactivity;
+using Microsoft.Xaml.Behaviors;
 using Microsoft.Win32;
 using WPFCommonControls.ExtensionMethods;
 using WPFCommonControls.ViewModels;
 using RecorderUI.Utilities;
 using System.Windows.Threading;
 using System.Windows.Media;
-using ObsaDex.Win32;
+using TechSmith.Win32;
 
 namespace RecorderUI.Behaviors
 {

@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using System.Windows.Interactivity;
+using Microsoft.Xaml.Behaviors;
 using RecorderUI.Utilities;
 using WPFCommonControls;
 
@@ -253,11 +253,11 @@ namespace RecorderUI.Behaviors
                 var pixels = new Rect(AssociatedObject.GetValue<double>(Canvas.LeftProperty),
                     AssociatedObject.GetValue<double>(Canvas.TopProperty),
                     AssociatedObject.ActualWidth, AssociatedObject.ActualHeight);
-                return ObsaDex.Win32.ScaleUI.PointToPixelTransform.TransformBounds(pixels);
+                return TechSmith.Win32.ScaleUI.PointToPixelTransform.TransformBounds(pixels);
             }
             set
             {
-                var rectPoints = ObsaDex.Win32.ScaleUI.PixelToPointTransform.TransformBounds(value);
+                var rectPoints = TechSmith.Win32.ScaleUI.PixelToPointTransform.TransformBounds(value);
                 AssociatedObject.SetValue(Canvas.LeftProperty, rectPoints.Left);
                 AssociatedObject.SetValue(Canvas.TopProperty, rectPoints.Top);
                 AssociatedObject.Width = rectPoints.Width;
@@ -282,7 +282,7 @@ namespace RecorderUI.Behaviors
 
         public void FireDragCompleted(Rect rect)
         {
-            DragCompletedCommand?.Execute(ObsaDex.Win32.ScaleUI.PixelToPointTransform.TransformBounds(rect));
+            DragCompletedCommand?.Execute(TechSmith.Win32.ScaleUI.PixelToPointTransform.TransformBounds(rect));
         }
     }
 }
