@@ -6,7 +6,7 @@ using System.Text;
 using System.Windows;
 using System.Drawing;
 using System.Windows.Forms;
-using ObsaDex.Win32;
+using TechSmith.Win32;
 
 using Point = System.Windows.Point;
 using Size = System.Drawing.Size;
