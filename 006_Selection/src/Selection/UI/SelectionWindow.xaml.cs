@@ -105,7 +105,18 @@ namespace Selection.UI
                 command.Execute(parameter);
         }
 
-        private Matrix ToDevice => PresentationSource.FromVisual(this)?.CompositionTarget?.TransformToDevice ?? Matrix.Identity;
+        // Window units to pixels; before the window is shown, the DPI scale it will get.
+        private Matrix ToDevice
+        {
+            get
+            {
+                var target = PresentationSource.FromVisual(this)?.CompositionTarget;
+                if (target != null)
+                    return target.TransformToDevice;
+                DpiScale dpi = VisualTreeHelper.GetDpi(this);
+                return new Matrix(dpi.DpiScaleX, 0, 0, dpi.DpiScaleY, 0, 0);
+            }
+        }
 
         private Vector Origin => new Vector(Left, Top);
 
