@@ -3,7 +3,7 @@
 //   DROPBOX_LOCAL_FOLDER      the folder that holds the account's files (default: <LocalApplicationData>/DropboxLocal)
 //   DROPBOX_LOCAL_ALLOCATION  the account's space in bytes (default 2 GiB, a basic account)
 //   DROPBOX_LOCAL_EMAIL       the account's e-mail address (default <user name>@localhost)
-// Upload sessions are kept as files under <temp>/DropboxLocalSessions until they are finished.
+// Upload sessions are kept as files under <temp>/DropboxLocalSessions until they are finished (or a week old).
 using System;
 using System.IO;
 using System.Linq;
@@ -26,6 +26,8 @@ namespace Dropbox.Api
 
             SessionsFolder = Path.Combine(Path.GetTempPath(), "DropboxLocalSessions");
             Directory.CreateDirectory(SessionsFolder);
+            foreach (var stale in new DirectoryInfo(SessionsFolder).GetFiles().Where(f => f.LastWriteTimeUtc < DateTime.UtcNow.AddDays(-7)))
+                stale.Delete(); // Dropbox lets unfinished upload sessions expire after a week
         }
 
         public string Root { get; }
