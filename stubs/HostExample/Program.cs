@@ -1,5 +1,5 @@
 // Example of the native host's part (the C++ host is not in this repository): start the .NET side through 008 as the
-// host does, register the host's controllers, resolve each *Interop the host calls, and run the jobs that need no WPF
+// host does (then the editor's registration), register the host's controllers, resolve each *Interop the host calls, and run the jobs that need no WPF
 // on the files given on the command line (.tscplugin: install the output package). Results are printed plainly.
 using System;
 using System.Collections.Generic;
@@ -19,10 +19,8 @@ namespace HostExample
             // 1. The host's start: 008's InitializeDependencies (007 DependencyInjection.Initialize: the common registrations).
             Module1.InitializeDependencies();
 
-            // 2. The editor's registration.
-            // LEAD: call 003's registration of the editor's classes here once it exists, e.g.
-            //       EditorDotNet.…Register(DependencyContainer);  (and add a ProjectReference to 003_EditorDotNet)
-            // Its *Interop interfaces are then resolved below with no other change.
+            // 2. The editor's registration (003), into the same container.
+            EditorDotNet.EditorDependencyInjection.RegisterEditor();
 
             // 3. The host's own controllers, which the .NET classes call back.
             var host = new HostControllers();
@@ -35,6 +33,7 @@ namespace HostExample
             DependencyContainer.RegisterInstance<SnagitCommonDotNet.Utilities.IAppUtilsController>(host);
             DependencyContainer.RegisterInstance<SnagitCommonDotNet.Utilities.IRedirect>(host);
             DependencyContainer.RegisterInstance<SnagitCommonDotNet.Trackerbird.ITrackerbirdController>(host);
+            HostControllerProxy.RegisterAll(DependencyContainer, typeof(EditorDotNet.EditorDependencyInjection).Assembly);
 
             // 4. Resolve each interface the host calls: every *Interop of the hosted parts, and the others 008 holds for it.
             Console.WriteLine("Resolving the interfaces the host calls:");
@@ -47,9 +46,10 @@ namespace HostExample
                 }
                 catch (Exception ex)
                 {
-                    Console.WriteLine($"  {contract.FullName} -> not resolved: {Reason(ex)}");
+                    Console.WriteLine($"  {contract.FullName} -> not resolved: {Reason(ex, contract)}");
                 }
             }
+            Console.WriteLine($"{resolved} of {total} resolved.");
 
             // 5. The jobs on the files given: hold the installer in a native auto_gcroot slot and call it through 008.
             var installerSlot = (msclr.OutputInstallerAutoHandle*)Marshal.AllocHGlobal(sizeof(msclr.OutputInstallerAutoHandle));
@@ -86,7 +86,7 @@ namespace HostExample
         }
 
         // Without WPF some types of a part cannot load; the interfaces can.
-        private static IEnumerable<Type> LoadableTypes(System.Reflection.Assembly assembly)
+        internal static IEnumerable<Type> LoadableTypes(System.Reflection.Assembly assembly)
         {
             try
             {
@@ -130,23 +130,26 @@ namespace HostExample
             }
             catch (Exception ex)
             {
-                Console.WriteLine("  install failed: " + Reason(ex));
+                Console.WriteLine("  install failed: " + Reason(ex, typeof(IOutputInstaller)));
                 return false;
             }
         }
 
-        private static string Reason(Exception ex)
+        private static string Reason(Exception ex, Type contract)
         {
-            for (; ex.InnerException != null; ex = ex.InnerException)
+            for (Exception e = ex; e != null; e = e.InnerException)
             {
-                if (ex.GetType().Name == "InvalidRegistrationException")
+                var missing = System.Text.RegularExpressions.Regex.Match(e.Message, @"No public constructor is available for type ([^\s]+?)\.(\s|$)");
+                if (missing.Success)
                 {
-                    return "not registered";
+                    return missing.Groups[1].Value == contract.FullName
+                        ? "not registered"
+                        : $"needs {missing.Groups[1].Value}, which is not registered";
                 }
             }
-            if (ex.GetType().Name == "InvalidRegistrationException")
+            while (ex.InnerException != null)
             {
-                return "not registered";
+                ex = ex.InnerException;
             }
             bool wpf = ex.Message.Contains("PresentationCore") || ex.Message.Contains("PresentationFramework") ||
                        ex is TypeLoadException || ex is MissingMethodException;

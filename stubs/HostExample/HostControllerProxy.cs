@@ -1,0 +1,42 @@
+// Stand-in for the rest of the native host's controllers (the C++ host is not in this repository): for each interface a
+// hosted part marks [GenerateInteropController] (the host implements it), a proxy that logs the call and returns the
+// default value, as a host with nothing to do for that call would.
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using TechSmith.DependencyInjection;
+
+namespace HostExample
+{
+    internal sealed class HostControllerProxy : RealProxy
+    {
+        private readonly Type _contract;
+
+        private HostControllerProxy(Type contract) : base(contract) => _contract = contract;
+
+        public override IMessage Invoke(IMessage message)
+        {
+            var call = (IMethodCallMessage)message;
+            var method = (MethodInfo)call.MethodBase;
+            Console.WriteLine($"  host: {_contract.Name}.{method.Name}");
+            object result = method.ReturnType.IsValueType && method.ReturnType != typeof(void) ? Activator.CreateInstance(method.ReturnType) : null;
+            return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+        }
+
+        /// <summary>Registers a proxy for each host controller interface of the assembly.</summary>
+        public static void RegisterAll(IDependencyContainer container, Assembly assembly)
+        {
+            MethodInfo register = typeof(IDependencyContainer).GetMethods()
+                .Single(m => m.Name == nameof(IDependencyContainer.RegisterInstance) && m.GetParameters().Length == 1);
+            foreach (Type contract in Program.LoadableTypes(assembly).Where(IsHostController))
+            {
+                register.MakeGenericMethod(contract).Invoke(container, new[] { new HostControllerProxy(contract).GetTransparentProxy() });
+            }
+        }
+
+        private static bool IsHostController(Type type) =>
+            type.IsInterface && type.GetCustomAttributesData().Any(a => a.AttributeType.Name == "GenerateInteropControllerAttribute");
+    }
+}
