@@ -37,11 +37,14 @@ namespace HostExample
 
             // 4. Resolve each interface the host calls: every *Interop of the hosted parts, and the others 008 holds for it.
             Console.WriteLine("Resolving the interfaces the host calls:");
-                        foreach (Type contract in HostCalledInterfaces())
+            int resolved = 0, total = 0;
+            foreach (Type contract in HostCalledInterfaces())
             {
+                total++;
                 try
                 {
                     object instance = DependencyContainer.Resolve(contract);
+                    resolved++;
                     Console.WriteLine($"  {contract.FullName} -> {instance?.GetType().FullName ?? "null"}");
                 }
                 catch (Exception ex)
