@@ -21,7 +21,14 @@ namespace HostExample
         // IOutputController
         public bool PrepareScreencast() => false;
         public bool PrepareRelay() => false;
-        public void NotifyOutputInstalled(string outputId) => Log("output installed: " + outputId);
+        public void NotifyOutputInstalled(string outputId)
+        {
+            InstalledOutputs.Add(outputId);
+            Log("output installed: " + outputId);
+        }
+
+        /// <summary>The outputs the .NET side reported installed.</summary>
+        public System.Collections.Generic.List<string> InstalledOutputs { get; } = new System.Collections.Generic.List<string>();
         public void TryToRestartSnagit() => Log("restart requested");
         public string GetOutputManifestUrl() => "http://127.0.0.1:0/outputs.xml";
         public void TrackOutput(string outputId) => Log("output used: " + outputId);

@@ -62,7 +62,7 @@ namespace HostExample
             {
                 foreach (string file in args)
                 {
-                    failures += RunJob(file, installerSlot) ? 0 : 1;
+                    failures += RunJob(file, installerSlot, host) ? 0 : 1;
                 }
             }
             finally
@@ -101,7 +101,7 @@ namespace HostExample
             }
         }
 
-        private static bool RunJob(string file, msclr.OutputInstallerAutoHandle* installerSlot)
+        private static bool RunJob(string file, msclr.OutputInstallerAutoHandle* installerSlot, HostControllers host)
         {
             Console.WriteLine($"{file}:");
             if (!File.Exists(file))
@@ -128,7 +128,13 @@ namespace HostExample
                         return false;
                     }
                 }
-                Console.WriteLine("  install finished");
+                if (host.InstalledOutputs.Count == 0)
+                {
+                    Console.WriteLine("  not installed (not a valid output package, or it could not be moved into place)");
+                    return false;
+                }
+                Console.WriteLine("  installed: " + string.Join(", ", host.InstalledOutputs));
+                host.InstalledOutputs.Clear();
                 return true;
             }
             catch (Exception ex)
