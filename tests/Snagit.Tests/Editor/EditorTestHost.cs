@@ -82,8 +82,9 @@ namespace Snagit.Tests
             container.RegisterInstance(HostFake.Of<SnagitCommonDotNet.Logging.ICommonMessageLogger>(out var logger));
             Log = logger;
 
-            var controllers = new[] { typeof(EditorDependencyInjection).Assembly, typeof(DependencyInjection).Assembly }
-                .SelectMany(a => LoadableTypes(a))
+            // The editor's host controllers (007's types are not scanned: loading its WPF types here would change the
+            // errors its own tests expect).
+            var controllers = LoadableTypes(typeof(EditorDependencyInjection).Assembly)
                 .Where(t => t.IsInterface && t.Name.EndsWith("Controller") && !container.UnityContainer.IsRegistered(t));
             foreach (var controller in controllers)
             {
