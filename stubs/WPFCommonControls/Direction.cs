@@ -21,6 +21,7 @@ namespace WPFCommonControls
         East = Right,
         SouthWest = BottomLeft,
         South = Bottom,
-        SouthEast = BottomRight
+        SouthEast = BottomRight,
+        MiddleCenter = Center
     }
 }

@@ -4,6 +4,10 @@ using System.Linq;
 using System.Reflection;
 using CodeGeneration.Classification;
 using EditorDotNet.Commands;
+using EditorDotNet.CreateGifDialog;
+using EditorDotNet.DocumentSize;
+using EditorDotNet.NewImageDialog;
+using EditorDotNet.Zoom;
 using EditorDotNet.Stamps;
 using EditorDotNet.Translation;
 using EditorDotNet.Utils;
@@ -62,6 +66,14 @@ namespace EditorDotNet
             // Video from images
             container.RegisterType<EditorVideoFromImagesViewModel>(new ContainerControlledLifetimeManager());
             container.RegisterType<IEditorVideoFromImagesInterop, EditorVideoFromImagesViewModel>();
+
+            // Menus, top panel, onboarding, messages, share, zoom and document dialogs (issue 12)
+            container.RegisterType<DocumentSizeVm>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IDocumentSizeInterop, DocumentSizeVm>();
+            container.RegisterType<ZoomVm>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IZoomInterop, ZoomVm>();
+            container.RegisterType<INewImageDialog, NewImageDialog.NewImageDialog>();
+            container.RegisterType<ICreateGifDialog, CreateGifDialog.CreateGifDialog>();
 
             RegisterDependencyResolutions(container, typeof(EditorDependencyInjection).Assembly);
         }

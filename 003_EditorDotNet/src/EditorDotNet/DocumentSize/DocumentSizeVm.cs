@@ -10,6 +10,7 @@ using ToolsManager;
 using SnagitCommonDotNet.FeatureSwitch;
 using SnagitCommonDotNet.Utilities;
 using static TechSmith.DependencyInjection.Dependency;
+using TechSmith.DependencyInjection;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 
@@ -346,7 +347,7 @@ namespace EditorDotNet.DocumentSize
 			if (!isResamplingEnabled)
 			{
 				// If Units is not inch or centimeter, set to inch or centimeter based on locale
-				if (Units == SizeUnits.Percent || Units == SizeUnits.Pixel)
+				if (Units == SizeUnits.Percent || Units == SizeUnits.Pixels)
 				{
 					Units = CultureInfo.CurrentUICulture.TextInfo.CultureName == "en-US"
 						? SizeUnits.Inches

@@ -55,6 +55,9 @@ namespace SnagitCommonDotNet.Trackerbird
 		Tools_CalloutWithArrowTail,
 
 		//TEMPLATES EVENTS
-		TemplatesClickedDownloadMoreLink
+		TemplatesClickedDownloadMoreLink,
+
+		//CAPTURE AND EDIT EVENTS
+		CreatedImageFromScratch
 	}
 }

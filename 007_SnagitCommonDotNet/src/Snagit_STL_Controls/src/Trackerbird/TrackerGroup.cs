@@ -16,5 +16,6 @@ namespace SnagitCommonDotNet.Trackerbird
 		VideoFromImages = 5,
 		InitCapture = 6,
 		Templates = 7,
+		CaptureAndEdit = 8,
 	}
 }

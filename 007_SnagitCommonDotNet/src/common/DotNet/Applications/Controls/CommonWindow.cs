@@ -1,5 +1,7 @@
 using System;
 using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 using System.Windows.Interop;
 
 namespace SnagitCommonDotNet.Controls
@@ -14,6 +16,23 @@ namespace SnagitCommonDotNet.Controls
         {
             ShowInTaskbar = false;
             WindowStartupLocation = WindowStartupLocation.CenterOwner;
+            AddHandler(ButtonBase.ClickEvent, new RoutedEventHandler(OnButtonClick));
+        }
+
+        /// <summary>The default button (IsDefault) of a modal dialog accepts it (as IsCancel cancels it).</summary>
+        private void OnButtonClick(object sender, RoutedEventArgs e)
+        {
+            if (e.OriginalSource is Button button && button.IsDefault && !e.Handled && button.Command == null)
+            {
+                try
+                {
+                    DialogResult = true;
+                }
+                catch (InvalidOperationException)
+                {
+                    // Not shown modally: nothing to accept.
+                }
+            }
         }
 
         /// <summary>Shows the window, owned by the native window <paramref name="owner"/>.</summary>
