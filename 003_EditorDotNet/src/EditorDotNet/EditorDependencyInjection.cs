@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using CodeGeneration.Classification;
+using EditorDotNet.Canvas;
 using EditorDotNet.Commands;
 using EditorDotNet.Stamps;
 using EditorDotNet.Translation;
@@ -39,6 +40,12 @@ namespace EditorDotNet
             container.RegisterType<ParentWindowWrapper>(new ContainerControlledLifetimeManager());
             container.RegisterType<IParentWindowWrapper, ParentWindowWrapper>();
             container.RegisterType<IForegroundStateProvider, ParentWindowWrapper>();
+
+            // The canvas tooltip and the Edit menu commands the host forwards to the focused .NET control
+            container.RegisterType<CanvasInterop>(new ContainerControlledLifetimeManager());
+            container.RegisterType<ICanvasInterop, CanvasInterop>();
+            container.RegisterType<WindowCommandManager>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IWindowCommandManagerInterop, WindowCommandManager>();
 
             // "Command already run" flags in the registry
             container.RegisterType<IRegistryKeyWrapper, RegistryKeyWrapper>();
