@@ -5,6 +5,7 @@ using System.Reflection;
 using CodeGeneration.Classification;
 using EditorDotNet.Canvas;
 using EditorDotNet.Commands;
+using EditorDotNet.InformationDialog;
 using EditorDotNet.Stamps;
 using EditorDotNet.Translation;
 using EditorDotNet.Utils;
@@ -46,6 +47,9 @@ namespace EditorDotNet
             container.RegisterType<ICanvasInterop, CanvasInterop>();
             container.RegisterType<WindowCommandManager>(new ContainerControlledLifetimeManager());
             container.RegisterType<IWindowCommandManagerInterop, WindowCommandManager>();
+
+            // The short information dialog over the editor
+            container.RegisterType<IInformationDialog, InformationDialog.InformationDialog>();
 
             // "Command already run" flags in the registry
             container.RegisterType<IRegistryKeyWrapper, RegistryKeyWrapper>();
