@@ -3,11 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using CodeGeneration.Classification;
+using EditorDotNet.Canvas;
 using EditorDotNet.Commands;
 using EditorDotNet.CreateGifDialog;
 using EditorDotNet.DocumentSize;
 using EditorDotNet.NewImageDialog;
 using EditorDotNet.Zoom;
+using EditorDotNet.InformationDialog;
 using EditorDotNet.Stamps;
 using EditorDotNet.Translation;
 using EditorDotNet.Utils;
@@ -43,6 +45,15 @@ namespace EditorDotNet
             container.RegisterType<ParentWindowWrapper>(new ContainerControlledLifetimeManager());
             container.RegisterType<IParentWindowWrapper, ParentWindowWrapper>();
             container.RegisterType<IForegroundStateProvider, ParentWindowWrapper>();
+
+            // The canvas tooltip and the Edit menu commands the host forwards to the focused .NET control
+            container.RegisterType<CanvasInterop>(new ContainerControlledLifetimeManager());
+            container.RegisterType<ICanvasInterop, CanvasInterop>();
+            container.RegisterType<WindowCommandManager>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IWindowCommandManagerInterop, WindowCommandManager>();
+
+            // The short information dialog over the editor
+            container.RegisterType<IInformationDialog, InformationDialog.InformationDialog>();
 
             // "Command already run" flags in the registry
             container.RegisterType<IRegistryKeyWrapper, RegistryKeyWrapper>();
