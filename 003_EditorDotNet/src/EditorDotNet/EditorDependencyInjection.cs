@@ -85,6 +85,7 @@ namespace EditorDotNet
             container.RegisterType<IZoomInterop, ZoomVm>();
             container.RegisterType<INewImageDialog, NewImageDialog.NewImageDialog>();
             container.RegisterType<ICreateGifDialog, CreateGifDialog.CreateGifDialog>();
+            container.RegisterType<Onboarding.OnboardingVm>(new ContainerControlledLifetimeManager());
 
             RegisterDependencyResolutions(container, typeof(EditorDependencyInjection).Assembly);
         }

@@ -140,5 +140,23 @@ namespace SnagitCommonDotNet.Registry
 
         [ConfigItem("OnboardingFavorites", RegistryValueKind.DWord, (bool)false, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
         OnboardingFavorites,
+
+        [ConfigItem("OnboardingRecord", RegistryValueKind.DWord, (bool)false, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        OnboardingRecord,
+
+        [ConfigItem("OnboardingSelectAll", RegistryValueKind.DWord, (bool)false, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        OnboardingSelectAll,
+
+        [ConfigItem("OnboardingGenerativeCamtasiaOnline", RegistryValueKind.DWord, (bool)false, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        OnboardingGenerativeCamtasiaOnline,
+
+        [ConfigItem("OnboardingStepsToCamtasiaEditor", RegistryValueKind.DWord, (bool)false, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        OnboardingStepsToCamtasiaEditor,
+
+        [ConfigItem("OnboardingOpenInCamtasiaOnline", RegistryValueKind.DWord, (bool)false, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        OnboardingOpenInCamtasiaOnline,
+
+        [ConfigItem("OnboardingSeen", RegistryValueKind.DWord, (bool)false, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        OnboardingSeen,
     }
 }

@@ -42,5 +42,10 @@ namespace SnagitCommonDotNet.Utilities
 		public static readonly string HelpTutorialFavorites = "ONBOARDING_FAVORITES";
 		public static readonly string HelpTutorialVideoFromImages = "ONBOARDING_VIDEO_FROM_IMAGES";
 		public static readonly string AssetStoreTemplates = "SNAGIT_ASSET_TEMPLATES";
+		public static readonly string SnagitHelp = "HELP_SNAGIT";
+		public static readonly string HelpTooltipShare = "HELP_TOOLTIP_SHARE";
+		public static readonly string HelpTutorialRecord = "HELP_TUTORIAL_RECORD";
+		public static readonly string HelpTutorialGrabText = "HELP_TUTORIAL_GRABTEXT";
+		public static readonly string HelpTutorialSelectAll = "HELP_TUTORIAL_SELECTALL";
 	}
 }

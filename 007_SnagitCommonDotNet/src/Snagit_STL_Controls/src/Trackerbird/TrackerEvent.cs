@@ -58,6 +58,11 @@ namespace SnagitCommonDotNet.Trackerbird
 		TemplatesClickedDownloadMoreLink,
 
 		//CAPTURE AND EDIT EVENTS
-		CreatedImageFromScratch
+		CreatedImageFromScratch,
+
+		//ONBOARDING EVENTS
+		OnboardingGettingStartedCompleted,
+		OnboardingWhatsNewCompleted,
+		OnboardingTutorialViewed
 	}
 }
