@@ -86,6 +86,11 @@ namespace EditorDotNet
             container.RegisterType<INewImageDialog, NewImageDialog.NewImageDialog>();
             container.RegisterType<ICreateGifDialog, CreateGifDialog.CreateGifDialog>();
             container.RegisterType<Onboarding.OnboardingVm>(new ContainerControlledLifetimeManager());
+            container.RegisterType<Options.OptionsDialogVm>(new ContainerControlledLifetimeManager());
+            container.RegisterType<Options.IEditorOptionsInterop, Options.DotNetEditorOptions>();
+            container.RegisterType<InAppMessaging.InAppMessageProcessor>(new ContainerControlledLifetimeManager());
+            container.RegisterType<InAppMessaging.IInAppMessagingInterop, InAppMessaging.InAppMessageProcessor>();
+            container.RegisterType<InAppMessaging.IInAppMessageProcessor, InAppMessaging.InAppMessageProcessor>();
 
             RegisterDependencyResolutions(container, typeof(EditorDependencyInjection).Assembly);
         }

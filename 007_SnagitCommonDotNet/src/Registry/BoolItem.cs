@@ -158,5 +158,8 @@ namespace SnagitCommonDotNet.Registry
 
         [ConfigItem("OnboardingSeen", RegistryValueKind.DWord, (bool)false, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
         OnboardingSeen,
+
+        [ConfigItem("defaultToolConfigDownloaded", RegistryValueKind.DWord, (bool)false, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        defaultToolConfigDownloaded,
     }
 }

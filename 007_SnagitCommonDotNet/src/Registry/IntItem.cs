@@ -44,5 +44,8 @@ namespace SnagitCommonDotNet.Registry
 
         [ConfigItem("TscServer", RegistryValueKind.DWord, 2, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
         TscServer,
+
+        [ConfigItem("disableInAppMessaging", RegistryValueKind.DWord, 2, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        disableInAppMessaging,
     }
 }

@@ -67,6 +67,7 @@ namespace SnagitCommonDotNet.Utilities
 			container.RegisterType<IShareHistoryInterop, DotNetShareHistory>();
 			container.RegisterType<IDirectory, SafeDirectory>();
 			container.RegisterType<ISnagitPaths, SnagitPaths>(new ContainerControlledLifetimeManager());
+			container.RegisterType(typeof(ISettingsSerializer<>), typeof(SettingsSerializer<>));
 			container.RegisterType<IThreadSafeFeatureProvider, ThreadSafeFeatureProvider>(new ContainerControlledLifetimeManager());
 
 			container.RegisterType<IOutputIdProvider, OutputIdProvider>();

@@ -1,0 +1,34 @@
+using System;
+using CodeGeneration;
+
+namespace EditorDotNet.Options
+{
+    /// <summary>
+    /// The editor's options as the host keeps them (the host sends them through IEditorOptionsInterop and reads
+    /// them back through IEditorOptionsController). <see cref="Current"/> is the last set the host sent.
+    /// </summary>
+    [GenerateInteropDataObject(StringType.InteropString)]
+    public class EditorOptions
+    {
+        public bool ShrinkToFitNewDocuments { get; set; }
+        public ThumbnailSize TrayThumbnailSize { get; set; } = ThumbnailSize.MediumThumbnails;
+        public InAppNotificationBannerPreference NotificationBannerPreference { get; set; } = InAppNotificationBannerPreference.ShowTipsAndPromotions;
+        public DropZoneHintShownState DropZoneHintShownState { get; set; }
+        public bool TrackOnboarding { get; set; } = true;
+        public string ApplicationLanguage { get; set; }
+        public string LibraryFolder { get; set; }
+
+        public static EditorOptions Current { get; private set; } = new EditorOptions();
+
+        /// <summary>Raised after the host sets new options.</summary>
+        public static event EventHandler OptionsChanged;
+
+        public static void SetOptions(EditorOptions options)
+        {
+            Current = options ?? new EditorOptions();
+            OptionsChanged?.Invoke(null, EventArgs.Empty);
+        }
+
+        public EditorOptions Clone() => (EditorOptions)MemberwiseClone();
+    }
+}
