@@ -91,6 +91,10 @@ namespace EditorDotNet
             container.RegisterType<InAppMessaging.InAppMessageProcessor>(new ContainerControlledLifetimeManager());
             container.RegisterType<InAppMessaging.IInAppMessagingInterop, InAppMessaging.InAppMessageProcessor>();
             container.RegisterType<InAppMessaging.IInAppMessageProcessor, InAppMessaging.InAppMessageProcessor>();
+            container.RegisterType<SnagitCommonDotNet.Outputs.IOutputterInterop, SnagitCommonDotNet.Outputs.Outputter>();
+            container.RegisterType<Share.EditorShareManager>(new ContainerControlledLifetimeManager());
+            container.RegisterType<Share.IEditorShareManagerInterop, Share.EditorShareManager>();
+            container.RegisterType<Share.IEditorShareManager, Share.EditorShareManager>();
 
             RegisterDependencyResolutions(container, typeof(EditorDependencyInjection).Assembly);
         }

@@ -3,7 +3,6 @@ using System.Runtime.Remoting;
 using EditorDotNet.CreateGifDialog;
 using EditorDotNet.DocumentSize;
 using EditorDotNet.ResizeCanvasDialog;
-using SnagitCommonDotNet.FeatureSwitch;
 using Xunit;
 
 namespace Snagit.Tests
@@ -15,7 +14,6 @@ namespace Snagit.Tests
         private static (DocumentSizeVm Vm, HostFake Host) Document(int width, int height, SizeUnits units, int dpi, bool keepAspect, bool resample = true)
         {
             var container = EditorTestHost.Start((m, a) => m.Name == "CanResize" ? (object)true : null);
-            container.RegisterInstance(HostFake.Of<IFeatureSwitchController>(out _));
             var vm = (DocumentSizeVm)container.Resolve<IDocumentSizeInterop>();
             vm.UpdateSizeParameters(units, dpi, keepAspect, resample);
             vm.SetDocDimensions(width, height);

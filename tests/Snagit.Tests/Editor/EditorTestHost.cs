@@ -91,6 +91,12 @@ namespace Snagit.Tests
                 container.UnityContainer.RegisterInstance(controller, new HostFake(controller, answer ?? HostFake.EnumsByName).GetTransparentProxy());
             }
 
+            // 007's host controllers that the editor's classes take (feature switches, outputs, program outputs).
+            foreach (var controller in new[] { typeof(SnagitCommonDotNet.FeatureSwitch.IFeatureSwitchController), typeof(SnagitCommonDotNet.Outputs.IOutputController), typeof(SnagitCommonDotNet.ProgramOutput.IProgramOutputManagerController), typeof(SnagitCommonDotNet.Utilities.IAppUtilsController) })
+            {
+                container.UnityContainer.RegisterInstance(controller, new HostFake(controller, answer ?? HostFake.EnumsByName).GetTransparentProxy());
+            }
+
             return container;
         }
 

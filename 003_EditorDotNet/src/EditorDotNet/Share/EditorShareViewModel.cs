@@ -1,0 +1,31 @@
+using System.Windows.Input;
+using SnagitCommonDotNet.Outputs;
+using WPFCommonViewModel.ViewModel;
+
+namespace EditorDotNet.Share
+{
+    /// <summary>What the share menu, the share button and the toolbar bind to: the outputs and the commands on them.</summary>
+    public sealed class EditorShareViewModel : ViewModelBase
+    {
+        public EditorShareViewModel(OutputsViewModel outputsVm, ICommand activateOutputCommand,
+            ICommand showOutputPreferencesCommand, ICommand outputsFileTypeCommand, ICommand helpShareCommand)
+        {
+            OutputsVm = outputsVm;
+            ActivateOutputCommand = activateOutputCommand;
+            ShowOutputPreferencesCommand = showOutputPreferencesCommand;
+            OutputsFileTypeCommand = outputsFileTypeCommand;
+            HelpShareCommand = helpShareCommand;
+        }
+
+        public OutputsViewModel OutputsVm { get; }
+
+        /// <summary>Shares the selected documents through the output given as parameter (an OutputViewModel).</summary>
+        public ICommand ActivateOutputCommand { get; }
+
+        public ICommand ShowOutputPreferencesCommand { get; }
+
+        public ICommand OutputsFileTypeCommand { get; }
+
+        public ICommand HelpShareCommand { get; }
+    }
+}
