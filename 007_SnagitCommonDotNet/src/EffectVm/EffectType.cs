@@ -19,7 +19,20 @@ namespace SnagitCommonDotNet.EffectVms
         EffectPerspectiveShear,
         EffectPageCurl,
         EffectSpotlightMagnify,
-        EffectImageResolution
+        EffectImageResolution,
+
+        // The editor's names for the same effects (003)
+        EnhancedBorder = EffectBorder,
+        Edges = EffectEdge,
+        CaptureInfo = EffectCaption,
+        Perspective = EffectPerspectiveShear,
+        PageCurl = EffectPageCurl,
+        Shadow = EffectShadow,
+        Filters = EffectFilter,
+        ColorAdjustments = EffectColorAdjustment,
+        ColorSwap = EffectColorReplacement,
+        MagnifyingGlass = EffectSpotlightMagnify,
+        Watermark = EffectWatermark,
     }
 
     public enum FilterType
@@ -40,7 +53,8 @@ namespace SnagitCommonDotNet.EffectVms
         Sharktooth,
         Fade,
         Bevel,
-        NoEdge
+        NoEdge,
+        None = NoEdge
     }
 
     public enum ColorReplacementMode

@@ -140,5 +140,21 @@ namespace SnagitCommonDotNet.Registry
 
         [ConfigItem("OnboardingFavorites", RegistryValueKind.DWord, (bool)false, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
         OnboardingFavorites,
+
+        // Used by the editor (003)
+        [ConfigItem("LibraryThemesEnabled", RegistryValueKind.DWord, (bool)false, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        LibraryThemesEnabled,
+        [ConfigItem("ShowScrollingCaptureWarningPopUp", RegistryValueKind.DWord, (bool)true, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        ShowScrollingCaptureWarningPopUp,
+        [ConfigItem("MessageBoxButtonResponse", RegistryValueKind.DWord, (bool)false, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        MessageBoxButtonResponse,
+        [ConfigItem("MessageBoxShowNumber", RegistryValueKind.DWord, (bool)true, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        MessageBoxShowNumber,
+        [ConfigItem("AssetStoreIntegration", RegistryValueKind.DWord, (bool)true, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        AssetStoreIntegration,
+        [ConfigItem("ShowThemeStore", RegistryValueKind.DWord, (bool)true, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        ShowThemeStore,
+        [ConfigItem("defaultToolConfigDownloaded", RegistryValueKind.DWord, (bool)false, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        defaultToolConfigDownloaded,
     }
 }

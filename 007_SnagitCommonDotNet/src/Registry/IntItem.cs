@@ -44,5 +44,17 @@ namespace SnagitCommonDotNet.Registry
 
         [ConfigItem("TscServer", RegistryValueKind.DWord, 2, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
         TscServer,
+
+        // Used by the editor (003)
+        [ConfigItem("TrayThumbSize", RegistryValueKind.DWord, 1, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        TrayThumbSize,
+        [ConfigItem("TrayThumbnailSize", RegistryValueKind.DWord, 1, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        TrayThumbnailSize,
+        [ConfigItem("RegIntGalleryHeight", RegistryValueKind.DWord, 0, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        RegIntGalleryHeight,
+        [ConfigItem("CombineImagesEditHintDisplayValue", RegistryValueKind.DWord, 0, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        CombineImagesEditHintDisplayValue,
+        [ConfigItem("disableInAppMessaging", RegistryValueKind.DWord, 0, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        disableInAppMessaging,
     }
 }

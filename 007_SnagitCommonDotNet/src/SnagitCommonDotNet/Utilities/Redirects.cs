@@ -38,6 +38,7 @@ namespace SnagitCommonDotNet.Utilities
 		public static readonly string NoWebcamSamplesReceived = "webcamfailnosamples";
 		public static readonly string AudioDeviceAccessDenied = "audiodeviceaccessdenied";
 		public static readonly string GetMoreOutputs = "snagitaccessories";
+		public static readonly string AssetStoreThemes = "SNAGIT_ASSET_THEMES";
 		public static readonly string HelpCombine = "HELP_COMBINE";
 		public static readonly string HelpTutorialFavorites = "ONBOARDING_FAVORITES";
 		public static readonly string HelpTutorialVideoFromImages = "ONBOARDING_VIDEO_FROM_IMAGES";

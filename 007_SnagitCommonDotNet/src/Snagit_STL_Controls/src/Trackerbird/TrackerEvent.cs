@@ -55,6 +55,37 @@ namespace SnagitCommonDotNet.Trackerbird
 		Tools_CalloutWithArrowTail,
 
 		//TEMPLATES EVENTS
-		TemplatesClickedDownloadMoreLink
+		TemplatesClickedDownloadMoreLink,
+
+		//EDITOR EVENTS (003)
+		ClickedDownloadMoreTemplates,
+		MaterialDownloadClickDownloadMaterialInNoSearchResults,
+		MaterialDownloadClickDownloadMaterialInStampPanel,
+		MaterialDownloadClickDownloadMaterialInCurrentCategory,
+		MaterialDownloadClickDownloadMaterialInSearchResults,
+		CalloutSwitchedToCalloutTabQuickstylePanel,
+		PinVideo,
+		PinImage,
+		UnpinVideo,
+		UnpinImage,
+		CombineVideosCancel,
+		CombineVideos,
+		CreatedImageFromScratch,
+		ToolProperties_FavoritedStyle,
+		ToolProperties_NotFavoritedStyle,
+		BuiltInCombineTemplateUsed,
+		ToolThemeImportClicked,
+		ThemeCreated,
+		ToolThemesClicked,
+		ThemeFontExported,
+		ToolThemeExported,
+		ToolThemeEntrySelected,
+		SaveVideoFromImagesLibraryMenu,
+		SaveVideoFromImagesFileMenu,
+		SaveVideoFromImagesLibraryLeftButton,
+		SaveVideoFromImagesEditorLeftButton,
+		BlurSensitiveInfoMenuItemClick,
+		VideoMenuAddVideoClips,
+		rearrangeCombineVideos,
 	}
 }

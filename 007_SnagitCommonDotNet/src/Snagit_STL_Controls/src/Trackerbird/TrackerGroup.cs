@@ -16,5 +16,22 @@ namespace SnagitCommonDotNet.Trackerbird
 		VideoFromImages = 5,
 		InitCapture = 6,
 		Templates = 7,
+
+		// Editor groups (003)
+		CombineImages = 8,
+		MaterialDownload = 9,
+		MarkupCallouts = 10,
+		Pinning = 11,
+		LibraryAndWorkFlow = 12,
+		CaptureAndEdit = 13,
+		ToolProperties = 14,
+		SnagitEditor = 15,
+		Downloading = 16,
+		ThemeEditor = 17,
+		AssetStore = 18,
+		Library = 19,
+		BlurSensitiveInfoSnagitEditor = 20,
+		VideoMenu = 21,
+		CombineVideo = 22,
 	}
 }
