@@ -12,11 +12,10 @@ using Xunit;
 
 namespace Snagit.Tests
 {
-    /// <summary>The editor tests share the program's one container, so they run alone.</summary>
-    [CollectionDefinition(Name, DisableParallelization = true)]
-    public sealed class EditorContainerCollection
+    /// <summary>The editor tests share the program's one container: they run in 007's "Container" collection, alone.</summary>
+    public static class EditorContainerCollection
     {
-        public const string Name = "Editor container";
+        public const string Name = "Container";
     }
 
     /// <summary>A host-side interface (a *Controller) faked: records the calls and answers through a function.</summary>
