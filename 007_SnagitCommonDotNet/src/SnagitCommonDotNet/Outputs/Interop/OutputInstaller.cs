@@ -96,11 +96,12 @@ namespace SnagitCommonDotNet.Outputs
             lock (_queueLock)
             {
                 _queuedOutputs.Enqueue(new OutputInstallParameters(packageFilePath, forceInstallOverExisting, showUI));
-            }
-            if (_installationThread == null || !_installationThread.IsAlive)
-            {
-                _installationThread = new Thread(InstallQueuedOutputs);
-                _installationThread.Start();
+                // Under the lock: the worker clears _installationThread under it when it finds the queue empty.
+                if (_installationThread == null || !_installationThread.IsAlive)
+                {
+                    _installationThread = new Thread(InstallQueuedOutputs);
+                    _installationThread.Start();
+                }
             }
         }
 
@@ -112,6 +113,10 @@ namespace SnagitCommonDotNet.Outputs
                 if (_queuedOutputs.Any())
                 {
                     outputToInstall = _queuedOutputs.Dequeue();
+                }
+                else if (_installationThread == Thread.CurrentThread)
+                {
+                    _installationThread = null;
                 }
             }
             if (outputToInstall != null)
