@@ -26,7 +26,7 @@ namespace SnagitCommonDotNet.Outputs.Utilities
         {
             var list = new List<OutputManifestEntry>();
 
-            foreach (XmlNode node in _manifestXml.FirstChild.ChildNodes)
+            foreach (XmlNode node in _manifestXml.DocumentElement.ChildNodes)
             {
                 try
                 {
