@@ -42,7 +42,7 @@ namespace SnagitCommonDotNet.Logging
         public void LogAndMessageVerbose(ContextSensitiveError errorType, string logMsg, string callerPath = null, string callerName = null, int lineNumber = 0) { LogVerbose(logMsg, callerPath, callerName, lineNumber); _errorDialog.Show(errorType, logMsg); }
         public void LogAndMessageVerbose(GenericError errorType, string logMsg, string callerPath = null, string callerName = null, int lineNumber = 0) { LogVerbose(logMsg, callerPath, callerName, lineNumber); _errorDialog.Show(errorType); }
 
-        internal static string Format(string level, string logMsg, string callerPath, string callerName, int lineNumber)
+        public static string Format(string level, string logMsg, string callerPath, string callerName, int lineNumber)
         {
             var where = string.IsNullOrEmpty(callerPath) ? string.Empty : $"{Path.GetFileName(callerPath)}:{lineNumber} ";
             var member = string.IsNullOrEmpty(callerName) ? string.Empty : callerName + ": ";
