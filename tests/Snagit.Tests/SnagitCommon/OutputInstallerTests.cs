@@ -109,6 +109,12 @@ namespace Snagit.Tests
             Assert.Equal("Sample Folder", output.Name);
             Assert.True(output.SupportsImages && output.SupportsVideos && !output.SupportsAnimatedGifs);
 
+            // The host shares by id: the Outputter finds the loaded module by output id or plug-in id.
+            var outputter = new Outputter(null, null, null, null, null, null, _container.Resolve<IThreadSafeFeatureProvider>());
+            Assert.Same(output, outputter.FindOutput(OutputId));
+            Assert.Same(output, outputter.FindOutput(PluginId.ToLowerInvariant()));
+            Assert.Null(outputter.FindOutput("{not-installed}"));
+
             // The output module shares a file through the plug-in context the app gave it.
             var capture = Path.Combine(_env.Root, "capture.png");
             File.WriteAllText(capture, "png");
