@@ -10,6 +10,12 @@ namespace SnagitCommonDotNet.Outputs
         VideoShareType = 0x0002,
         ImageAndVideoShareType = 0x0003,
         AnimatedImageShareType = 0x0004,
-        MultiFileShareType = 0x0008
+        MultiFileShareType = 0x0008,
+        // The shorter names the editor uses.
+        None = NoShareType,
+        Image = ImageShareType,
+        Video = VideoShareType,
+        AnimatedGif = AnimatedImageShareType,
+        Multiple = MultiFileShareType
     }
 }
