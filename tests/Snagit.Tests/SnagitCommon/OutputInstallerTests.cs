@@ -148,6 +148,23 @@ namespace Snagit.Tests
         }
 
         [Fact]
+        public void NextStartLoadsTheInstalledOutput()
+        {
+            Install(MakePackage(), showUI: false);
+            Assert.NotNull(WaitForOutput());
+
+            // A new start: a fresh container over the same folders loads the installed plug-in by its id.
+            var next = DependencyInjectionTests.StartContainer();
+            next.RegisterInstance<IEnvironment>(_env);
+            var provider = next.Resolve<IThreadSafeFeatureProvider>();
+            var added = new ManualResetEventSlim();
+            provider.ModulesAdded += (s, e) => added.Set();
+            next.Resolve<IOutputInstallerInterop>().LoadInstalledOutput(PluginId);
+            Assert.True(added.Wait(TimeSpan.FromSeconds(15)), "ModulesAdded was not raised");
+            Assert.Equal(OutputId, provider.GetModules<TechSmithOutput>().Single().Id);
+        }
+
+        [Fact]
         public void RejectsIncompatibleUnsignedAndOldStylePackages()
         {
             Install(MakePackage("3.0.0"), showUI: true);
