@@ -34,7 +34,7 @@ namespace SnagitCommonDotNet.EffectVms
                 0, 0, (int)ScaleUI.ConvertPointToPixelX(PreviewWidth), (int)ScaleUI.ConvertPointToPixelY(PreviewHeight),
                 hwndParent.Handle, (IntPtr)HOST_ID, IntPtr.Zero,0);
 
-            EffectPreviewHostLoaded(this, new EffectHostLoadedEventArgs(DataContext as EffectSettings));
+            EffectPreviewHostLoaded?.Invoke(this, new EffectHostLoadedEventArgs(DataContext as EffectSettings));
 
             return new HandleRef(this, PreviewHwnd);
         }
