@@ -35,7 +35,8 @@ namespace EditorDotNet.Utils.DeepLink
 
         private IProgressBar        _progressBar;
         private ICommonMessageLogger _messageLogger;
-        private readonly SynchronizationContext _uiContext = SynchronizationContext.Current ?? new DispatcherSynchronizationContext(Dispatcher.CurrentDispatcher);
+        private readonly SynchronizationContext _uiContext = SynchronizationContext.Current;
+        private readonly Dispatcher _uiDispatcher = Dispatcher.CurrentDispatcher;
 
         public AssetStoreDownloader(IProgressBar progressBar, ICommonMessageLogger messageLogger)
         {
@@ -93,10 +94,22 @@ namespace EditorDotNet.Utils.DeepLink
         private void OnProgressChanged(object sender, DownloadProgressChangedEventArgs progressChanged)
         {
             // This is a callback on a background thread, so we need to marshal onto the UI thread for updating UI
-            _uiContext.Post(_ =>
+            PostToUiThread(() =>
             {
                 _progressBar.UpdateProgressPercent(progressChanged.ProgressPercentage, true, false);
-            }, null);
+            });
+        }
+
+        private void PostToUiThread(Action action)
+        {
+            if (_uiContext != null)
+            {
+                _uiContext.Post(_ => action(), null);
+            }
+            else
+            {
+                _uiDispatcher.BeginInvoke(action);
+            }
         }
 
         private Uri GetDownloadSourceAddress(DownloadQueryData downloadData)
