@@ -57,12 +57,38 @@ namespace SnagitCommonDotNet.Trackerbird
 		//TEMPLATES EVENTS
 		TemplatesClickedDownloadMoreLink,
 
-		//CAPTURE AND EDIT EVENTS
+		//EDITOR EVENTS (003)
+		ClickedDownloadMoreTemplates,
+		MaterialDownloadClickDownloadMaterialInNoSearchResults,
+		MaterialDownloadClickDownloadMaterialInStampPanel,
+		MaterialDownloadClickDownloadMaterialInCurrentCategory,
+		MaterialDownloadClickDownloadMaterialInSearchResults,
+		CalloutSwitchedToCalloutTabQuickstylePanel,
+		PinVideo,
+		PinImage,
+		UnpinVideo,
+		UnpinImage,
+		CombineVideosCancel,
+		CombineVideos,
 		CreatedImageFromScratch,
-
-		//ONBOARDING EVENTS
+		ToolProperties_FavoritedStyle,
+		ToolProperties_NotFavoritedStyle,
+		BuiltInCombineTemplateUsed,
+		ToolThemeImportClicked,
+		ThemeCreated,
+		ToolThemesClicked,
+		ThemeFontExported,
+		ToolThemeExported,
+		ToolThemeEntrySelected,
+		SaveVideoFromImagesLibraryMenu,
+		SaveVideoFromImagesFileMenu,
+		SaveVideoFromImagesLibraryLeftButton,
+		SaveVideoFromImagesEditorLeftButton,
+		BlurSensitiveInfoMenuItemClick,
+		VideoMenuAddVideoClips,
+		rearrangeCombineVideos,
 		OnboardingGettingStartedCompleted,
 		OnboardingWhatsNewCompleted,
-		OnboardingTutorialViewed
+		OnboardingTutorialViewed,
 	}
 }
