@@ -32,6 +32,9 @@ namespace SnagitCommonDotNetRes
         /// <summary>Looks up "Unregistered version".</summary>
         public static string AboutUnregisterdVersion => ResourceManager.GetString("AboutUnregisterdVersion", resourceCulture);
 
+        /// <summary>Looks up "Add Stamps".</summary>
+        public static string AddStampsDialogTitle => ResourceManager.GetString("AddStampsDialogTitle", resourceCulture);
+
         /// <summary>Looks up "All stamp files ({0})".</summary>
         public static string AllStampFileTypes => ResourceManager.GetString("AllStampFileTypes", resourceCulture);
 
@@ -112,6 +115,12 @@ namespace SnagitCommonDotNetRes
 
         /// <summary>Looks up "The combined image is too big. Reduce it to under {0}% of the size limit.".</summary>
         public static string CombinedImageTooBigWarningText => ResourceManager.GetString("CombinedImageTooBigWarningText", resourceCulture);
+
+        /// <summary>Looks up "Overwrite".</summary>
+        public static string CopyOverWriteDialogueOverwrite => ResourceManager.GetString("CopyOverWriteDialogueOverwrite", resourceCulture);
+
+        /// <summary>Looks up "Save a Copy".</summary>
+        public static string CopyOverWriteDialogueSaveCopy => ResourceManager.GetString("CopyOverWriteDialogueSaveCopy", resourceCulture);
 
         /// <summary>Looks up "New template".</summary>
         public static string CreateButtonDropDownNewTemplate => ResourceManager.GetString("CreateButtonDropDownNewTemplate", resourceCulture);
@@ -227,6 +236,24 @@ namespace SnagitCommonDotNetRes
         /// <summary>Looks up "videos".</summary>
         public static string DocTypeVideo => ResourceManager.GetString("DocTypeVideo", resourceCulture);
 
+        /// <summary>Looks up "Bevel".</summary>
+        public static string EdgeTypeBevelText => ResourceManager.GetString("EdgeTypeBevelText", resourceCulture);
+
+        /// <summary>Looks up "Fade".</summary>
+        public static string EdgeTypeFadeText => ResourceManager.GetString("EdgeTypeFadeText", resourceCulture);
+
+        /// <summary>Looks up "Saw".</summary>
+        public static string EdgeTypeSawText => ResourceManager.GetString("EdgeTypeSawText", resourceCulture);
+
+        /// <summary>Looks up "Sharktooth".</summary>
+        public static string EdgeTypeSharktoothText => ResourceManager.GetString("EdgeTypeSharktoothText", resourceCulture);
+
+        /// <summary>Looks up "Torn".</summary>
+        public static string EdgeTypeTornText => ResourceManager.GetString("EdgeTypeTornText", resourceCulture);
+
+        /// <summary>Looks up "Wave".</summary>
+        public static string EdgeTypeWaveText => ResourceManager.GetString("EdgeTypeWaveText", resourceCulture);
+
         /// <summary>Looks up "Edit translated language".</summary>
         public static string EditTranslatedLanguageDlgTitle => ResourceManager.GetString("EditTranslatedLanguageDlgTitle", resourceCulture);
 
@@ -241,6 +268,9 @@ namespace SnagitCommonDotNetRes
 
         /// <summary>Looks up "This share destination was made for an older version of Snagit and cannot be used.".</summary>
         public static string ErrorIncompatiblePluginSnagitIsNewer => ResourceManager.GetString("ErrorIncompatiblePluginSnagitIsNewer", resourceCulture);
+
+        /// <summary>Looks up "Some stamps could not be added to the category.".</summary>
+        public static string ErrorInstallingSnagitStamps => ResourceManager.GetString("ErrorInstallingSnagitStamps", resourceCulture);
 
         /// <summary>Looks up "This file is not a valid share destination package.".</summary>
         public static string ErrorInvalidPlugin => ResourceManager.GetString("ErrorInvalidPlugin", resourceCulture);
@@ -301,6 +331,18 @@ namespace SnagitCommonDotNetRes
 
         /// <summary>Looks up "Image and video".</summary>
         public static string ImageAndVideo => ResourceManager.GetString("ImageAndVideo", resourceCulture);
+
+        /// <summary>Looks up "A theme named "{0}" already exists. {1}".</summary>
+        public static string ImportNameExistsMessage => ResourceManager.GetString("ImportNameExistsMessage", resourceCulture);
+
+        /// <summary>Looks up "The imported theme will be saved as a copy.".</summary>
+        public static string ImportNameExistsMessageCopyOnly => ResourceManager.GetString("ImportNameExistsMessageCopyOnly", resourceCulture);
+
+        /// <summary>Looks up "Do you want to overwrite it or save the imported theme as a copy?".</summary>
+        public static string ImportNameExistsMessageCopyOverwrite => ResourceManager.GetString("ImportNameExistsMessageCopyOverwrite", resourceCulture);
+
+        /// <summary>Looks up "Theme Already Exists".</summary>
+        public static string ImportNameExistsTitle => ResourceManager.GetString("ImportNameExistsTitle", resourceCulture);
 
         /// <summary>Looks up "Snagit templates".</summary>
         public static string ImportTemplatesFilterLabel => ResourceManager.GetString("ImportTemplatesFilterLabel", resourceCulture);
@@ -521,6 +563,24 @@ namespace SnagitCommonDotNetRes
         /// <summary>Looks up "Windows Media Player".</summary>
         public static string ProgramOutputWinMediaPlayer => ResourceManager.GetString("ProgramOutputWinMediaPlayer", resourceCulture);
 
+        /// <summary>Looks up "Border: {0} px, color ({1}, {2}, {3}){4}".</summary>
+        public static string QuickEffectToolTipBorder => ResourceManager.GetString("QuickEffectToolTipBorder", resourceCulture);
+
+        /// <summary>Looks up "Edge: {0}, size {1}{2}".</summary>
+        public static string QuickEffectToolTipEdge => ResourceManager.GetString("QuickEffectToolTipEdge", resourceCulture);
+
+        /// <summary>Looks up "Page curl: {0}, size {1}{2}".</summary>
+        public static string QuickEffectToolTipPageCurl => ResourceManager.GetString("QuickEffectToolTipPageCurl", resourceCulture);
+
+        /// <summary>Looks up "Perspective: {0}, {1}{2}".</summary>
+        public static string QuickEffectToolTipPerspective => ResourceManager.GetString("QuickEffectToolTipPerspective", resourceCulture);
+
+        /// <summary>Looks up "Shadow: {0}, size {1}{2}".</summary>
+        public static string QuickEffectToolTipShadow => ResourceManager.GetString("QuickEffectToolTipShadow", resourceCulture);
+
+        /// <summary>Looks up "Shear: {0}, {1}{2}".</summary>
+        public static string QuickEffectToolTipShear => ResourceManager.GetString("QuickEffectToolTipShear", resourceCulture);
+
         /// <summary>Looks up "Remove from library".</summary>
         public static string RemoveFromLibraryDialogTitle => ResourceManager.GetString("RemoveFromLibraryDialogTitle", resourceCulture);
 
@@ -665,6 +725,27 @@ namespace SnagitCommonDotNetRes
         /// <summary>Looks up "Choose the language to translate to".</summary>
         public static string SpecifyTargetLanguage => ResourceManager.GetString("SpecifyTargetLanguage", resourceCulture);
 
+        /// <summary>Looks up "Delete the category "{0}" and all of its stamps?".</summary>
+        public static string StampDeleteCategoryBodyText => ResourceManager.GetString("StampDeleteCategoryBodyText", resourceCulture);
+
+        /// <summary>Looks up "Delete Category".</summary>
+        public static string StampDeleteCategoryTitleText => ResourceManager.GetString("StampDeleteCategoryTitleText", resourceCulture);
+
+        /// <summary>Looks up "A category named "{0}" already exists.".</summary>
+        public static string StampDuplicateCategoryText => ResourceManager.GetString("StampDuplicateCategoryText", resourceCulture);
+
+        /// <summary>Looks up "The category folder could not be created.".</summary>
+        public static string StampFolderCreateFailure => ResourceManager.GetString("StampFolderCreateFailure", resourceCulture);
+
+        /// <summary>Looks up "The category folder could not be renamed.".</summary>
+        public static string StampFolderRenameFailure => ResourceManager.GetString("StampFolderRenameFailure", resourceCulture);
+
+        /// <summary>Looks up "Delete the selected stamps?".</summary>
+        public static string StampsDeleteStampsBodyText => ResourceManager.GetString("StampsDeleteStampsBodyText", resourceCulture);
+
+        /// <summary>Looks up "Delete Stamps".</summary>
+        public static string StampsDeleteStampsTitleText => ResourceManager.GetString("StampsDeleteStampsTitleText", resourceCulture);
+
         /// <summary>Looks up "Circle".</summary>
         public static string StepCircle => ResourceManager.GetString("StepCircle", resourceCulture);
 
@@ -782,6 +863,9 @@ namespace SnagitCommonDotNetRes
         /// <summary>Looks up "Highlight an area with a color.".</summary>
         public static string ToolHighlightDescription => ResourceManager.GetString("ToolHighlightDescription", resourceCulture);
 
+        /// <summary>Looks up "(Ctrl+{0})".</summary>
+        public static string ToolHotkeyTextFormat => ResourceManager.GetString("ToolHotkeyTextFormat", resourceCulture);
+
         /// <summary>Looks up "Line".</summary>
         public static string ToolLine => ResourceManager.GetString("ToolLine", resourceCulture);
 
@@ -853,6 +937,27 @@ namespace SnagitCommonDotNetRes
 
         /// <summary>Looks up "Add text.".</summary>
         public static string ToolTextDescription => ResourceManager.GetString("ToolTextDescription", resourceCulture);
+
+        /// <summary>Looks up "Basic".</summary>
+        public static string ToolThemeBasicMenuOptionLabel => ResourceManager.GetString("ToolThemeBasicMenuOptionLabel", resourceCulture);
+
+        /// <summary>Looks up "Create New Theme...".</summary>
+        public static string ToolThemeCreateMenuOptionLabel => ResourceManager.GetString("ToolThemeCreateMenuOptionLabel", resourceCulture);
+
+        /// <summary>Looks up "New Theme".</summary>
+        public static string ToolThemeCreateWindowDefaultName => ResourceManager.GetString("ToolThemeCreateWindowDefaultName", resourceCulture);
+
+        /// <summary>Looks up "Download More Themes".</summary>
+        public static string ToolThemeDownloadThemesLabel => ResourceManager.GetString("ToolThemeDownloadThemesLabel", resourceCulture);
+
+        /// <summary>Looks up "Import Theme...".</summary>
+        public static string ToolThemeImportMenuOptionLabel => ResourceManager.GetString("ToolThemeImportMenuOptionLabel", resourceCulture);
+
+        /// <summary>Looks up "Starter".</summary>
+        public static string ToolThemeStarterMenuOptionLabel => ResourceManager.GetString("ToolThemeStarterMenuOptionLabel", resourceCulture);
+
+        /// <summary>Looks up "Urban".</summary>
+        public static string ToolThemeUrbanMenuOptionLabel => ResourceManager.GetString("ToolThemeUrbanMenuOptionLabel", resourceCulture);
 
         /// <summary>Looks up "Category: {0}".</summary>
         public static string ToolTipCategory => ResourceManager.GetString("ToolTipCategory", resourceCulture);

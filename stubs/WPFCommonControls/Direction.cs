@@ -21,6 +21,17 @@ namespace WPFCommonControls
         East = Right,
         SouthWest = BottomLeft,
         South = Bottom,
-        SouthEast = BottomRight
+        SouthEast = BottomRight,
+        None = Undefined,
+        Down = Bottom,
+        WC1TopLeft = TopLeft,
+        WC1Top = Top,
+        WC1TopRight = TopRight,
+        WC1Left = Left,
+        WC1Center = Center,
+        WC1Right = Right,
+        WC1BottomLeft = BottomLeft,
+        WC1Bottom = Bottom,
+        WC1BottomRight = BottomRight
     }
 }

@@ -6,14 +6,20 @@ using CodeGeneration.Classification;
 using EditorDotNet.Canvas;
 using EditorDotNet.Commands;
 using EditorDotNet.Stamps;
+using EditorDotNet.ToolGallery;
+using EditorDotNet.ToolProperties;
+using EditorDotNet.ToolThemes;
 using EditorDotNet.Translation;
 using EditorDotNet.Utils;
 using EditorDotNet.Utils.DeepLink;
 using EditorDotNet.VideoFromImages;
+using SnagitCommonDotNet.Localization;
 using SnagitCommonDotNet.Progress;
 using SnagitCommonDotNet.Registry;
 using SnagitCommonDotNet.Utilities;
+using SnagitCommonDotNet.Utilities.Wrappers;
 using TechSmith.DependencyInjection;
+using Unity.Injection;
 using Unity.Lifetime;
 
 namespace EditorDotNet
@@ -69,6 +75,33 @@ namespace EditorDotNet
             // Video from images
             container.RegisterType<EditorVideoFromImagesViewModel>(new ContainerControlledLifetimeManager());
             container.RegisterType<IEditorVideoFromImagesInterop, EditorVideoFromImagesViewModel>();
+
+            // Tools, quickstyles, favourites, stamps, tool themes, crop floaty, context menus (issue 11)
+            container.RegisterType(typeof(ISettingsSerializer<>), typeof(SettingsSerializer<>));
+            container.RegisterType(typeof(ISerializer<>), typeof(JsonSerializerWrapper<>));
+            container.RegisterType<IFontUtils, FontUtilsWrapper>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IPrivateFontCollectionWrapper, PrivateFontCollectionWrapper>();
+            container.RegisterType<IFontFileHelpers, FontFileHelpers>();
+            container.RegisterType<ICultureRetriever, CultureRetiever>();
+            container.RegisterType<IStampSearcher, StampSearcher>();
+            container.RegisterType<StampGalleryManager>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IStampGallery, StampGalleryManager>();
+            container.RegisterType<IStampGalleryInterop, StampGalleryManager>();
+            container.RegisterType<SimplifyGallery>(new ContainerControlledLifetimeManager());
+            container.RegisterType<ISimplifyGallery, SimplifyGallery>();
+            container.RegisterType<FavoritesProvider>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IFavoritesProvider, FavoritesProvider>();
+            container.RegisterType<IFavoritesInterop, FavoritesProvider>();
+            container.RegisterType<QuickstyleProvider>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IQuickstyleProvider, QuickstyleProvider>();
+            container.RegisterType<ToolThemeConstants>(new ContainerControlledLifetimeManager(), new InjectionConstructor(typeof(ISnagitPaths)));
+            container.RegisterType<ToolThemeManager>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IToolThemeManager, ToolThemeManager>();
+            container.RegisterType<IThemeManagerInterop, ToolThemeManager>();
+            container.RegisterType<CropFloatyVm>(new ContainerControlledLifetimeManager());
+            container.RegisterType<ICropFloaty, CropFloatyVm>();
+            container.RegisterType<ISelectAllObjects, SelectAllVm>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IInteropContextMenu, InteropContextMenu>();
 
             RegisterDependencyResolutions(container, typeof(EditorDependencyInjection).Assembly);
         }

@@ -40,7 +40,8 @@ namespace SnagitCommonDotNet.EffectVms
         Sharktooth,
         Fade,
         Bevel,
-        NoEdge
+        NoEdge,
+        None = NoEdge
     }
 
     public enum ColorReplacementMode

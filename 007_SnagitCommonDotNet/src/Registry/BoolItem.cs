@@ -140,5 +140,11 @@ namespace SnagitCommonDotNet.Registry
 
         [ConfigItem("OnboardingFavorites", RegistryValueKind.DWord, (bool)false, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
         OnboardingFavorites,
+
+        [ConfigItem("AssetStoreIntegration", RegistryValueKind.DWord, (bool)true, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        AssetStoreIntegration,
+
+        [ConfigItem("ShowThemeStore", RegistryValueKind.DWord, (bool)true, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        ShowThemeStore,
     }
 }

@@ -91,6 +91,15 @@ namespace Snagit.Tests
                 container.UnityContainer.RegisterInstance(controller, new HostFake(controller, answer ?? HostFake.EnumsByName).GetTransparentProxy());
             }
 
+            // The host's services from 007 that the editor's classes take (tool themes, favourites): faked too.
+            foreach (var service in new[] { typeof(SnagitCommonDotNet.Trackerbird.ITrackerbirdController), typeof(SnagitCommonDotNet.Utilities.IRedirect) })
+            {
+                if (!container.UnityContainer.IsRegistered(service))
+                {
+                    container.UnityContainer.RegisterInstance(service, new HostFake(service, answer ?? HostFake.EnumsByName).GetTransparentProxy());
+                }
+            }
+
             return container;
         }
 

@@ -15,5 +15,14 @@ namespace EditorDotNet.Utils
         {
             IsMaximized = isMaximized;
         }
+
+        /// <summary>The host window was minimized (popups over it hide until it comes back).</summary>
+        public bool IsMinimized { get; private set; }
+
+        public WindowPositionChangedEventArgs(bool isMaximized, bool isMinimized)
+            : this(isMaximized)
+        {
+            IsMinimized = isMinimized;
+        }
     }
 }

@@ -42,5 +42,6 @@ namespace SnagitCommonDotNet.Utilities
 		public static readonly string HelpTutorialFavorites = "ONBOARDING_FAVORITES";
 		public static readonly string HelpTutorialVideoFromImages = "ONBOARDING_VIDEO_FROM_IMAGES";
 		public static readonly string AssetStoreTemplates = "SNAGIT_ASSET_TEMPLATES";
+		public static readonly string AssetStoreThemes = "SNAGIT_ASSET_THEMES";
 	}
 }

@@ -5,6 +5,8 @@ namespace SnagitCommonDotNet.Utilities.MessageBoxes
     {
         /// <summary>Goes to the internal log only; the user is not shown a message.</summary>
         ErrorToInternalLog,
-        CannotReadCustomStampDirectory
+        CannotReadCustomStampDirectory,
+        FontCopyrights,
+        ThemeDelete
     }
 }

@@ -8,7 +8,12 @@ namespace SnagitCommonDotNet.Utilities.MessageBoxes
         Ok,
         RestartConfirmation,
         DeleteConfirmation,
-        OKAssert
+        OKAssert,
+        FailedOnThemeImport,
+        ImportThemeFilePickerFail,
+        NoPermissionsToDeleteStamp,
+        ResetBackupQuickstyles,
+        ResetTheme
     }
 
     /// <summary>Shows the common message boxes and confirmation dialogs (MessageBoxFactory).</summary>

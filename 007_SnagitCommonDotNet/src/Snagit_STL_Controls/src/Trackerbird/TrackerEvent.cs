@@ -55,6 +55,19 @@ namespace SnagitCommonDotNet.Trackerbird
 		Tools_CalloutWithArrowTail,
 
 		//TEMPLATES EVENTS
-		TemplatesClickedDownloadMoreLink
+		TemplatesClickedDownloadMoreLink,
+		CalloutSwitchedToCalloutTabQuickstylePanel,
+		MaterialDownloadClickDownloadMaterialInCurrentCategory,
+		MaterialDownloadClickDownloadMaterialInNoSearchResults,
+		MaterialDownloadClickDownloadMaterialInSearchResults,
+		MaterialDownloadClickDownloadMaterialInStampPanel,
+		ThemeCreated,
+		ThemeFontExported,
+		ToolProperties_FavoritedStyle,
+		ToolProperties_NotFavoritedStyle,
+		ToolThemeEntrySelected,
+		ToolThemeExported,
+		ToolThemeImportClicked,
+		ToolThemesClicked
 	}
 }

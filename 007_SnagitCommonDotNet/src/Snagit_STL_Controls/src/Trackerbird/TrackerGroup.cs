@@ -16,5 +16,11 @@ namespace SnagitCommonDotNet.Trackerbird
 		VideoFromImages = 5,
 		InitCapture = 6,
 		Templates = 7,
+		AssetStore,
+		Downloading,
+		MarkupCallouts,
+		MaterialDownload,
+		ThemeEditor,
+		ToolProperties
 	}
 }

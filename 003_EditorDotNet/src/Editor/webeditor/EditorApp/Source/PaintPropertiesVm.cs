@@ -22,7 +22,7 @@ namespace EditorDotNet
     /// and what the properties panel binds to.
     /// </summary>
     [JsonObject(MemberSerialization.OptIn)]
-    public class PaintPropertiesVm : ViewModelBase, IPaintProperties, IPaintPropertiesInterop
+    public partial class PaintPropertiesVm : ViewModelBase, IPaintProperties, IPaintPropertiesInterop
     {
         private int? _tailCount;
         private ToolMode _toolMode;

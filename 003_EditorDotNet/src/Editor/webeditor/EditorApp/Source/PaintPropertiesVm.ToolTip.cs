@@ -1,0 +1,10 @@
+using EditorDotNet.ToolProperties;
+
+namespace EditorDotNet
+{
+    public partial class PaintPropertiesVm
+    {
+        /// <summary>The quickstyle's tooltip in the tool galleries (tool, colours, sizes); stamp quickstyles add file and category.</summary>
+        public virtual string ToolTip => PaintPropertiesUtils.GetTooltip(this);
+    }
+}
