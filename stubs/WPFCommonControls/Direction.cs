@@ -22,6 +22,17 @@ namespace WPFCommonControls
         SouthWest = BottomLeft,
         South = Bottom,
         SouthEast = BottomRight,
-        MiddleCenter = Center
+        MiddleCenter = Center,
+        None = Undefined,
+        Down = Bottom,
+        WC1TopLeft = TopLeft,
+        WC1Top = Top,
+        WC1TopRight = TopRight,
+        WC1Left = Left,
+        WC1Center = Center,
+        WC1Right = Right,
+        WC1BottomLeft = BottomLeft,
+        WC1Bottom = Bottom,
+        WC1BottomRight = BottomRight
     }
 }
