@@ -140,5 +140,12 @@ namespace SnagitCommonDotNet.Registry
 
         [ConfigItem("OnboardingFavorites", RegistryValueKind.DWord, (bool)false, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
         OnboardingFavorites,
+
+        // the tray's "close items with pinned items" question: whether to ask, and the answer to keep (issue 9)
+        [ConfigItem("MessageBoxButtonResponse", RegistryValueKind.DWord, (bool)false, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        MessageBoxButtonResponse,
+
+        [ConfigItem("MessageBoxShowNumber", RegistryValueKind.DWord, (bool)true, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        MessageBoxShowNumber,
     }
 }

@@ -44,5 +44,9 @@ namespace SnagitCommonDotNet.Registry
 
         [ConfigItem("TscServer", RegistryValueKind.DWord, 2, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
         TscServer,
+
+        // the tray's thumbnail size (TrayThumbnailSize: 0 small, 1 medium, 2 large) (issue 9)
+        [ConfigItem("TrayThumbSize", RegistryValueKind.DWord, 1, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        TrayThumbSize,
     }
 }

@@ -8,7 +8,8 @@ namespace SnagitCommonDotNet.Utilities.MessageBoxes
         Ok,
         RestartConfirmation,
         DeleteConfirmation,
-        OKAssert
+        OKAssert,
+        TrayMultipleWithPinnedItemsClose
     }
 
     /// <summary>Shows the common message boxes and confirmation dialogs (MessageBoxFactory).</summary>
@@ -19,5 +20,11 @@ namespace SnagitCommonDotNet.Utilities.MessageBoxes
         bool? CreateConfirmationDialog(string titleText, string bodyText);
         bool? CreateConfirmationDialog(string titleText, string bodyText, string leftButtonText, string rightButtonText);
         bool? CreateConfirmationDialogWithCancel(string titleText, string bodyText, string leftButtonText, string rightButtonText, out bool cancel);
+
+        /// <summary>Asks one of the product's known questions (<paramref name="type"/>), optionally with "don't show this again".</summary>
+        ShowMessageResult ShowMessageBox(MessageBoxType type, bool showDontShowAgain);
+
+        /// <summary>Shows <paramref name="buttons"/>; the id of the one clicked. <paramref name="dontShowAgainChecked"/> gets the check box's state.</summary>
+        uint ShowMessageBox(string message, string title, List<ButtonInfo> buttons, bool showDontShowAgain, ref bool dontShowAgainChecked);
     }
 }

@@ -57,5 +57,43 @@ namespace SnagitCommonDotNet.Utilities.MessageBoxes
             var dialog = new ConfirmationDialog(titleText, bodyText, leftButtonText, rightButtonText);
             return dialog.ShowDialogWithCancel(_parentHandleProvider.Handle, out cancel);
         }
+
+        public ShowMessageResult ShowMessageBox(MessageBoxType type, bool showDontShowAgain)
+        {
+            const uint yes = 1, no = 2, cancel = 3;
+            string title, message;
+            switch (type)
+            {
+                case MessageBoxType.TrayMultipleWithPinnedItemsClose:
+                    title = "Close Items";
+                    message = "Some of the items you are closing are pinned. Do you want to close the pinned items too?";
+                    break;
+                default:
+                    title = type.ToString();
+                    message = type.ToString();
+                    break;
+            }
+
+            var messageBox = new VersatileCustomMessageBox(message, title, null, null) { EnableDontShowAgainCheck = showDontShowAgain };
+            messageBox.AddButton("Yes", yes, false, true);
+            messageBox.AddButton("No", no, false, false);
+            messageBox.AddButton("Cancel", cancel, true, false);
+            var clicked = messageBox.ShowDialog();
+            var response = clicked == yes ? MessageBoxResponse.Yes : clicked == no ? MessageBoxResponse.No : MessageBoxResponse.Cancel;
+            return new ShowMessageResult(response, messageBox.DontShowAgainChecked);
+        }
+
+        public uint ShowMessageBox(string message, string title, List<ButtonInfo> buttons, bool showDontShowAgain, ref bool dontShowAgainChecked)
+        {
+            var messageBox = new VersatileCustomMessageBox(message, title, null, null) { EnableDontShowAgainCheck = showDontShowAgain };
+            foreach (var button in buttons)
+            {
+                messageBox.AddButton(button.Text, button.Id, button.IsCancel, button.IsDefault);
+            }
+
+            var clicked = messageBox.ShowDialog();
+            dontShowAgainChecked = messageBox.DontShowAgainChecked;
+            return clicked;
+        }
     }
 }

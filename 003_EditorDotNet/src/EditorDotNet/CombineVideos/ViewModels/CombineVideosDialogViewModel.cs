@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Input;
 using SnagitCommonDotNet.Profing;
-using DragState = EditorDotNet.BottomPanel.Tray.ViewModels.TrayDragDropProvider.DragState;
+using DragState = EditorDotNet.CombineVideos.DragState;
 using WPFCommonControls.ExtensionMethods;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;

@@ -55,6 +55,16 @@ namespace SnagitCommonDotNet.Trackerbird
 		Tools_CalloutWithArrowTail,
 
 		//TEMPLATES EVENTS
-		TemplatesClickedDownloadMoreLink
+		TemplatesClickedDownloadMoreLink,
+
+		//PINNING EVENTS (tray)
+		PinImage,
+		PinVideo,
+		UnpinImage,
+		UnpinVideo,
+
+		//COMBINE VIDEOS EVENTS
+		CombineVideos,
+		CombineVideosCancel
 	}
 }
