@@ -70,5 +70,6 @@ namespace HostExample
         public string GetNextManualReachOutMessage() => null;
         public bool SyncWithServer(bool forceSync) => false;
         public void RestartTracking() { }
+        public void TrackEventUnderGroupText(TrackerGroup trackerGroup, TrackerEvent trackerEvent, string text) { }
     }
 }

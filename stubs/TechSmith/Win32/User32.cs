@@ -125,6 +125,12 @@ namespace TechSmith.Win32
     {
         public int X;
         public int Y;
+
+        public POINT(int x, int y)
+        {
+            X = x;
+            Y = y;
+        }
     }
 
     /// <summary>GetWindowLong indexes; the Win32 names and the library's own names are both kept.</summary>

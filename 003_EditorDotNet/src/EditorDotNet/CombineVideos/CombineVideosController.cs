@@ -13,7 +13,7 @@ using Windows.Storage;
 
 namespace EditorDotNet.CombineVideos
 {
-    public class CombineVideosController : ICombineVideosController
+    public class CombineVideosController
     {
         private MediaComposition _composition;
         private readonly ITrackerbirdController _trackerbirdController;

@@ -15,5 +15,13 @@ namespace EditorDotNet.Utils
         {
             IsMaximized = isMaximized;
         }
+
+        public WindowPositionChangedEventArgs(bool isMaximized, bool isMinimized)
+            : this(isMaximized)
+        {
+            IsMinimized = isMinimized;
+        }
+
+        public bool IsMinimized { get; private set; }
     }
 }

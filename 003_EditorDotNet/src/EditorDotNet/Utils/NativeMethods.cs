@@ -57,6 +57,12 @@ namespace EditorDotNet.Utils
         [DllImport("user32.dll")]
         public static extern IntPtr GetForegroundWindow();
 
+        [DllImport("user32.dll")]
+        public static extern bool GetCursorPos(out TechSmith.Win32.POINT point);
+
+        [DllImport("user32.dll")]
+        public static extern IntPtr WindowFromPoint(TechSmith.Win32.POINT point);
+
         public static bool IsKeyPressed(VirtualKeys key)
         {
             return (GetKeyState(key) & KEY_PRESSED) != 0;

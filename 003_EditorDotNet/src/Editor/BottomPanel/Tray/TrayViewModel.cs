@@ -128,7 +128,7 @@ namespace EditorDotNet.BottomPanel.Tray
                 {
                     UpdateTrayItemRect();
 
-                    _registry.SetValue(IntItem.TrayThumbnailSize, (int)value);
+                    _registry.SetValue(IntItem.TrayThumbSize, (int)value);
                 }
             }
         }

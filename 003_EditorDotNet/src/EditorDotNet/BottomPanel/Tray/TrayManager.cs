@@ -158,13 +158,13 @@ namespace EditorDotNet.BottomPanel.Tray
 
         private void OnCombineVideosCompleted(object sender, CombineVideosResultEventArgs e)
         {
-            if (e.Status == CombineVideosStatus.Success)
+            if (e.Status == CombineVideosStatus.Completed)
             {
                 Model.CommandHistory.HaveRunCombineVideos = true;
 
                 _uiThreadDispatcher.BeginInvoke(new Action(() =>
                 {
-                    _controller.AddItem(e.FilePath, false);
+                    _controller.AddItem(e.FilePath, false, -1);
                     SelectItemWithPath(e.FilePath);
                 }));
             }

@@ -8,5 +8,8 @@ namespace SnagitCommonDotNet.Trackerbird
         string GetNextManualReachOutMessage();
         bool SyncWithServer(bool forceSync);
         void RestartTracking();
+
+        /// <summary>Tracks an event with a text detail (e.g. the clips of a combined video).</summary>
+        void TrackEventUnderGroupText(TrackerGroup trackerGroup, TrackerEvent trackerEvent, string text);
     }
 }

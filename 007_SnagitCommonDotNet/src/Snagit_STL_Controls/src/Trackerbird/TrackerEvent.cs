@@ -65,6 +65,7 @@ namespace SnagitCommonDotNet.Trackerbird
 
 		//COMBINE VIDEOS EVENTS
 		CombineVideos,
-		CombineVideosCancel
+		CombineVideosCancel,
+		rearrangeCombineVideos
 	}
 }

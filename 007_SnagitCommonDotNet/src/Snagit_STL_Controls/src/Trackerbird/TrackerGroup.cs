@@ -18,5 +18,6 @@ namespace SnagitCommonDotNet.Trackerbird
 		Templates = 7,
 		Pinning = 8,
 		CombineVideo = 9,
+		LibraryAndWorkFlow = 10,
 	}
 }
