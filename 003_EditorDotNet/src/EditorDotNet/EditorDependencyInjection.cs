@@ -16,6 +16,20 @@ using SnagitCommonDotNet.Registry;
 using SnagitCommonDotNet.Utilities;
 using TechSmith.DependencyInjection;
 using Unity.Lifetime;
+// issue 9: tray, bottom panel, combine videos, file dialogs and the library
+using System.Windows.Threading;
+using EditorDotNet.BottomPanel.Tray;
+using EditorDotNet.CombineVideos;
+using EditorDotNet.DeleteFileDialog;
+using EditorDotNet.DetailsView;
+using EditorDotNet.NavigationPanel;
+using EditorDotNet.Tagging;
+using EditorDotNet.Thumbnail;
+using Library;
+using Library.Moving;
+using Library.UI;
+using SnagitCommonDotNet.Settings;
+using SnagitCommonDotNet.Utilities.Wrappers;
 
 namespace EditorDotNet
 {
@@ -73,6 +87,28 @@ namespace EditorDotNet
             // Video from images
             container.RegisterType<EditorVideoFromImagesViewModel>(new ContainerControlledLifetimeManager());
             container.RegisterType<IEditorVideoFromImagesInterop, EditorVideoFromImagesViewModel>();
+
+            // Tray, bottom panel, combine videos, file dialogs and the library (issue 9).
+            // TrayManager (ITray, ITrayInterop, ITrayToolTipBuilder) registers itself through [DependencyResolution].
+            container.RegisterInstance<IDispatcher>(new DispatcherWrapper(Dispatcher.CurrentDispatcher));
+            container.RegisterType<AppSettingsProvider>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IAppSettingsProvider, AppSettingsProvider>();
+            container.RegisterInstance<ILibraryStore>(new LibraryStore());
+            container.RegisterType<LibraryManager>(new ContainerControlledLifetimeManager());
+            container.RegisterType<ILibraryManager, LibraryManager>();
+            container.RegisterType<IOpenLibraryFileHandler, TrayManager>();
+            container.RegisterType<ThumbnailHelper>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IThumbnailHelper, ThumbnailHelper>();
+            container.RegisterType<CombineVideosController>(new ContainerControlledLifetimeManager());
+            container.RegisterType<CombineVideos.CombineVideos>(new ContainerControlledLifetimeManager());
+            container.RegisterType<ICombineVideos, CombineVideos.CombineVideos>();
+            container.RegisterType<IDeleteFileDialog, DeleteFileDialog.DeleteFileDialog>();
+            container.RegisterType<DetailsViewModel>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IDetailsView, DetailsViewModel>();
+            container.RegisterType<SelectedDocumentTagsVm>(new ContainerControlledLifetimeManager());
+            container.RegisterType<ITaggingInterop, SelectedDocumentTagsVm>();
+            container.RegisterType<DotNetNavigationPanel>(new ContainerControlledLifetimeManager());
+            container.RegisterType<INavigationPanelInterop, DotNetNavigationPanel>();
 
             RegisterDependencyResolutions(container, typeof(EditorDependencyInjection).Assembly);
         }

@@ -432,10 +432,10 @@ namespace EditorDotNet.Utils
             ShowHideChildrenRequested?.Invoke(this, bShow);
         }
 
-        /// <summary>The host asks for a new name for the selected file; the .NET side has no rename dialog of its own here, so the name stays.</summary>
+        /// <summary>The host asks for a new name for the selected file: the new path, or the same path when the user cancels.</summary>
         public string ShowRenameSelectedDialog(string selectedFilePath)
         {
-            return selectedFilePath;
+            return RenameTrayItem.RenameItemDialogPresenter.Show(selectedFilePath, ParentHandle);
         }
 
         public void CommandManagerInvalidateRequerySuggested()

@@ -69,7 +69,8 @@ namespace EditorDotNet.BottomPanel.Tray
             IMessageBoxFactory messageBoxFactory,
             ICombineVideos combineVideos,
             ITrackerbirdController trackerbird,
-            IAppSettingsProvider appSettingsProvider)
+            IAppSettingsProvider appSettingsProvider,
+            IDispatcher uiThreadDispatcher)
         {
             _controller = controller;
             _fileAccessor = fileAccessor;
@@ -80,7 +81,7 @@ namespace EditorDotNet.BottomPanel.Tray
             _combineVideos = combineVideos;
             _trackerbird = trackerbird;
             _appSettingsProvider = appSettingsProvider;
-            _uiThreadDispatcher = new DispatcherWrapper(Application.Current?.Dispatcher ?? Dispatcher.CurrentDispatcher);
+            _uiThreadDispatcher = uiThreadDispatcher;
 
             Model = new TrayViewModel(editorState,
                                       registry,
