@@ -19,7 +19,7 @@ internal sealed class TrayItemViewModel : TrayItemInterop
     private DateTime _lastInteractionTime;
     private string _extension;
     private string _videoDurationString;
-    private BitmapSource _thumbnail;
+    private object _thumbnail; // a BitmapSource; held as object so that the item's logic loads without WPF (Mono)
     private string _toolTip;
     private bool _shouldShowFileType;
 
@@ -104,7 +104,7 @@ internal sealed class TrayItemViewModel : TrayItemInterop
 
         this.Thumbnail = bitmapSource;
         ThumbnailLoaded = true;
-        BitDepth = _thumbnail.Format.BitsPerPixel;
+        BitDepth = Thumbnail.Format.BitsPerPixel;
         FileExists = success;
     }
 
@@ -162,7 +162,7 @@ internal sealed class TrayItemViewModel : TrayItemInterop
 
     public BitmapSource Thumbnail
     {
-        get => _thumbnail;
+        get => (BitmapSource)_thumbnail;
         private set => SetProperty(ref _thumbnail, value);
     }
 

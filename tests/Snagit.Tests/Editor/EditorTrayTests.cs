@@ -1,0 +1,129 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting;
+using System.Windows.Threading;
+using EditorDotNet.BottomPanel.Tray;
+using SnagitCommonDotNet.FeatureSwitch;
+using SnagitCommonDotNet.Registry;
+using SnagitCommonDotNet.Settings;
+using SnagitCommonDotNet.Trackerbird;
+using SnagitCommonDotNet.Utilities.MessageBoxes;
+using SnagitCommonDotNet.Utilities.Wrappers;
+using Xunit;
+
+namespace Snagit.Tests
+{
+    /// <summary>The tray of open files (TrayManager over TrayViewModel), the host's tray controller faked.</summary>
+    [Collection(EditorContainerCollection.Name)]
+    public sealed class EditorTrayTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "tray-" + Guid.NewGuid().ToString("N"));
+        private readonly QueuedDispatcher _dispatcher = new QueuedDispatcher();
+        private MessageBoxResponse _pinnedAnswer = MessageBoxResponse.No;
+        private HostFake _controller;
+
+        public void Dispose() => Directory.Delete(_dir, true);
+
+        private object Answer(MethodInfo method, object[] args)
+        {
+            switch (method.Name)
+            {
+                case "GetFormattedFileSize": return "1 KB";
+                case "GetFormattedCreationDate": return "today";
+                case "ShowMessageBox": return new ShowMessageResult(_pinnedAnswer, false);
+                case "GetValue" when args[0] is BoolItem item: return item == BoolItem.MessageBoxShowNumber;
+                default: return HostFake.EnumsByName(method, args);
+            }
+        }
+
+        private TrayManager Start(int maxItems = 10)
+        {
+            Directory.CreateDirectory(_dir);
+            var container = EditorTestHost.Start(Answer);
+            container.RegisterInstance(HostFake.Of<IRegistryConfig>(out _, Answer));
+            container.RegisterInstance(HostFake.Of<IMessageBoxFactory>(out _, Answer));
+            container.RegisterInstance(HostFake.Of<IFeatureSwitch>(out _));
+            container.RegisterInstance(HostFake.Of<ITrackerbirdController>(out _));
+            container.RegisterInstance<IDispatcher>(_dispatcher);
+            container.RegisterInstance(HostFake.Of<EditorDotNet.DetailsView.IDetailsView>(out _));
+            container.RegisterInstance(HostFake.Of<EditorDotNet.CombineVideos.ICombineVideos>(out _));
+            container.Resolve<IAppSettingsProvider>().Settings.TrayMaxItemCount = maxItems;
+            var tray = (TrayManager)container.Resolve<ITrayInterop>();
+            _controller = (HostFake)RemotingServices.GetRealProxy(container.Resolve<ITrayController>());
+            return tray;
+        }
+
+        private string File(string name)
+        {
+            var path = Path.Combine(_dir, name);
+            System.IO.File.WriteAllText(path, name);
+            return path;
+        }
+
+        private void AddOld(TrayManager tray, string name, int hoursAgo, bool pinned = false) =>
+            tray.AddOldItemToTray(File(name), false, TrayItemType.Image, DateTime.Now.AddHours(-hoursAgo).ToString(System.Globalization.CultureInfo.InvariantCulture), pinned);
+
+        private List<string> Closed() => _controller.Calls.Where(c => c.Method == "CloseItem").Select(c => Path.GetFileName((string)c.Args[0])).ToList();
+
+        [Fact]
+        public void AddingBeyondTheMaximumClosesTheOldestUnpinnedItems()
+        {
+            var tray = Start(maxItems: 2);
+            AddOld(tray, "pinned.png", 10, pinned: true);
+            AddOld(tray, "old.png", 5);
+            AddOld(tray, "older.png", 8);
+            tray.AddNewItemToTray(File("new.png"), false, TrayItemType.Image, -1, false);
+
+            tray.AutoCloseItems(ignoreInteractionTime: false);
+
+            Assert.Equal(new[] { "older.png", "old.png" }, Closed());
+        }
+
+        [Fact]
+        public void PinnedItemsGoFirstAndSurviveClosingAllWhenTheUserSaysNo()
+        {
+            var tray = Start();
+            AddOld(tray, "a.png", 1);
+            AddOld(tray, "b.png", 1);
+            tray.PinItem(Path.Combine(_dir, "b.png"), true);
+
+            tray.Model.CloseAllItemsCommand.Execute(null);
+
+            Assert.Equal(new[] { "b.png", "a.png" }, tray.Model.Items.Select(i => i.FileNameWithExtension));
+            var closed = (List<TrayItemInterop>)_controller.Calls.Single(c => c.Method == "CloseItems").Args[0];
+            Assert.Equal(new[] { "a.png" }, closed.Select(i => Path.GetFileName(i.FilePath)));
+        }
+
+        [Fact]
+        public void MoveAndTooltip()
+        {
+            var tray = Start();
+            AddOld(tray, "a.png", 1);
+            AddOld(tray, "b.png", 1);
+            AddOld(tray, "c.png", 1);
+
+            Assert.Equal(0, tray.MoveItem(Path.Combine(_dir, "c.png"), 0));
+            Assert.Equal(-1, tray.MoveItem(Path.Combine(_dir, "none.png"), 0));
+            Assert.Equal(new[] { "c", "a", "b" }, tray.Model.Items.Select(i => i.FileName));
+
+            var item = tray.Model.Items[1];
+            tray.UpdateDimensions(item.FilePath, 640, 480);
+            Assert.Equal("Name: a.png\nSize: 1 KB\nDate: today\nDimensions: 640 x 480", tray.GetToolTip(item).Replace(Environment.NewLine, "\n"));
+        }
+
+        /// <summary>Keeps what the tray queues on the UI thread; a test runs it when it wants.</summary>
+        private sealed class QueuedDispatcher : IDispatcher
+        {
+            public List<Delegate> Queued { get; } = new List<Delegate>();
+
+            public DispatcherOperation BeginInvoke(Delegate method) { Queued.Add(method); return null; }
+
+            public DispatcherOperation BeginInvoke(Delegate method, DispatcherPriority priority, params object[] args) => BeginInvoke(method);
+
+            public DispatcherOperation BeginInvoke(DispatcherPriority priority, Delegate method, object arg, params object[] args) => BeginInvoke(method);
+        }
+    }
+}
