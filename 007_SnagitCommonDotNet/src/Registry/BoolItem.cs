@@ -147,5 +147,9 @@ namespace SnagitCommonDotNet.Registry
 
         [ConfigItem("MessageBoxShowNumber", RegistryValueKind.DWord, (bool)true, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
         MessageBoxShowNumber,
+
+        // the editor footer's scrolling-capture warning popup (issue 9)
+        [ConfigItem("ShowScrollingCaptureWarningPopUp", RegistryValueKind.DWord, (bool)true, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        ShowScrollingCaptureWarningPopUp,
     }
 }
