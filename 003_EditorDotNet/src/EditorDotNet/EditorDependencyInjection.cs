@@ -109,6 +109,13 @@ namespace EditorDotNet
             container.RegisterType<ITaggingInterop, SelectedDocumentTagsVm>();
             container.RegisterType<DotNetNavigationPanel>(new ContainerControlledLifetimeManager());
             container.RegisterType<INavigationPanelInterop, DotNetNavigationPanel>();
+            // The footer and the bottom panel join here once FooterManager builds (it needs DocumentSizeVm, ZoomVm,
+            // ToolControlsVm and EditorShareManager of issues 11 and 12):
+            //   container.RegisterType<FooterManager>(new ContainerControlledLifetimeManager());
+            //   container.RegisterType<IFooter, FooterManager>();
+            //   container.RegisterType<IFooterInterop, FooterManager>();
+            //   container.RegisterType<DotNetBottomPanel>(new ContainerControlledLifetimeManager());
+            //   container.RegisterType<IBottomPanelInterop, DotNetBottomPanel>();
 
             RegisterDependencyResolutions(container, typeof(EditorDependencyInjection).Assembly);
         }
