@@ -141,15 +141,20 @@ namespace SnagitCommonDotNet.Registry
         [ConfigItem("OnboardingFavorites", RegistryValueKind.DWord, (bool)false, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
         OnboardingFavorites,
 
-        // the tray's "close items with pinned items" question: whether to ask, and the answer to keep (issue 9)
-        [ConfigItem("MessageBoxButtonResponse", RegistryValueKind.DWord, (bool)false, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
-        MessageBoxButtonResponse,
-
-        [ConfigItem("MessageBoxShowNumber", RegistryValueKind.DWord, (bool)true, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
-        MessageBoxShowNumber,
-
-        // the editor footer's scrolling-capture warning popup (issue 9)
+        // Used by the editor (003)
+        [ConfigItem("LibraryThemesEnabled", RegistryValueKind.DWord, (bool)false, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        LibraryThemesEnabled,
         [ConfigItem("ShowScrollingCaptureWarningPopUp", RegistryValueKind.DWord, (bool)true, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
         ShowScrollingCaptureWarningPopUp,
+        [ConfigItem("MessageBoxButtonResponse", RegistryValueKind.DWord, (bool)false, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        MessageBoxButtonResponse,
+        [ConfigItem("MessageBoxShowNumber", RegistryValueKind.DWord, (bool)true, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        MessageBoxShowNumber,
+        [ConfigItem("AssetStoreIntegration", RegistryValueKind.DWord, (bool)true, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        AssetStoreIntegration,
+        [ConfigItem("ShowThemeStore", RegistryValueKind.DWord, (bool)true, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        ShowThemeStore,
+        [ConfigItem("defaultToolConfigDownloaded", RegistryValueKind.DWord, (bool)false, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        defaultToolConfigDownloaded,
     }
 }

@@ -109,6 +109,12 @@ namespace Snagit.Tests
             Assert.Equal("Sample Folder", output.Name);
             Assert.True(output.SupportsImages && output.SupportsVideos && !output.SupportsAnimatedGifs);
 
+            // The host shares by id: the Outputter finds the loaded module by output id or plug-in id.
+            var outputter = new Outputter(null, null, null, null, null, null, _container.Resolve<IThreadSafeFeatureProvider>());
+            Assert.Same(output, outputter.FindOutput(OutputId));
+            Assert.Same(output, outputter.FindOutput(PluginId.ToLowerInvariant()));
+            Assert.Null(outputter.FindOutput("{not-installed}"));
+
             // The output module shares a file through the plug-in context the app gave it.
             var capture = Path.Combine(_env.Root, "capture.png");
             File.WriteAllText(capture, "png");
@@ -139,6 +145,23 @@ namespace Snagit.Tests
             Assert.True(File.Exists(Path.Combine(InstallDir, "SamplePlugin.dll")));
             Assert.False(File.Exists(Path.Combine(InstallDir, "pending.delete")));
             Assert.False(File.Exists(Path.Combine(InstallDir, "pending.install")));
+        }
+
+        [Fact]
+        public void NextStartLoadsTheInstalledOutput()
+        {
+            Install(MakePackage(), showUI: false);
+            Assert.NotNull(WaitForOutput());
+
+            // A new start: a fresh container over the same folders loads the installed plug-in by its id.
+            var next = DependencyInjectionTests.StartContainer();
+            next.RegisterInstance<IEnvironment>(_env);
+            var provider = next.Resolve<IThreadSafeFeatureProvider>();
+            var added = new ManualResetEventSlim();
+            provider.ModulesAdded += (s, e) => added.Set();
+            next.Resolve<IOutputInstallerInterop>().LoadInstalledOutput(PluginId);
+            Assert.True(added.Wait(TimeSpan.FromSeconds(15)), "ModulesAdded was not raised");
+            Assert.Equal(OutputId, provider.GetModules<TechSmithOutput>().Single().Id);
         }
 
         [Fact]

@@ -12,7 +12,11 @@ namespace SnagitCommonDotNet.FeatureSwitch
         FEATURE_D2D11_WARP,
         [FeatureSwitchAttribute(Name = "DebugMenu")]
         FEATURE_DEBUG_MENU,
+        [FeatureSwitchAttribute(Name = "CursorTool")]
+        CursorTool,
         [FeatureSwitchAttribute(Name = "DebugTrayHoverText")]
-        DebugTrayHoverText
+        DebugTrayHoverText,
+        [FeatureSwitchAttribute(Name = "ShowDebugInformation")]
+        ShowDebugInformation
     }
 }

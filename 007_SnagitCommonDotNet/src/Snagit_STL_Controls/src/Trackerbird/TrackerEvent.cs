@@ -57,15 +57,35 @@ namespace SnagitCommonDotNet.Trackerbird
 		//TEMPLATES EVENTS
 		TemplatesClickedDownloadMoreLink,
 
-		//PINNING EVENTS (tray)
-		PinImage,
+		//EDITOR EVENTS (003)
+		ClickedDownloadMoreTemplates,
+		MaterialDownloadClickDownloadMaterialInNoSearchResults,
+		MaterialDownloadClickDownloadMaterialInStampPanel,
+		MaterialDownloadClickDownloadMaterialInCurrentCategory,
+		MaterialDownloadClickDownloadMaterialInSearchResults,
+		CalloutSwitchedToCalloutTabQuickstylePanel,
 		PinVideo,
-		UnpinImage,
+		PinImage,
 		UnpinVideo,
-
-		//COMBINE VIDEOS EVENTS
-		CombineVideos,
+		UnpinImage,
 		CombineVideosCancel,
-		rearrangeCombineVideos
+		CombineVideos,
+		CreatedImageFromScratch,
+		ToolProperties_FavoritedStyle,
+		ToolProperties_NotFavoritedStyle,
+		BuiltInCombineTemplateUsed,
+		ToolThemeImportClicked,
+		ThemeCreated,
+		ToolThemesClicked,
+		ThemeFontExported,
+		ToolThemeExported,
+		ToolThemeEntrySelected,
+		SaveVideoFromImagesLibraryMenu,
+		SaveVideoFromImagesFileMenu,
+		SaveVideoFromImagesLibraryLeftButton,
+		SaveVideoFromImagesEditorLeftButton,
+		BlurSensitiveInfoMenuItemClick,
+		VideoMenuAddVideoClips,
+		rearrangeCombineVideos,
 	}
 }
