@@ -26,6 +26,20 @@ using SnagitCommonDotNet.Utilities.Wrappers;
 using TechSmith.DependencyInjection;
 using Unity.Injection;
 using Unity.Lifetime;
+// issue 9: tray, bottom panel, combine videos, file dialogs and the library
+using System.Windows.Threading;
+using EditorDotNet.BottomPanel.Tray;
+using EditorDotNet.CombineVideos;
+using EditorDotNet.DeleteFileDialog;
+using EditorDotNet.DetailsView;
+using EditorDotNet.NavigationPanel;
+using EditorDotNet.Tagging;
+using EditorDotNet.Thumbnail;
+using Library;
+using Library.Moving;
+using Library.UI;
+using SnagitCommonDotNet.Settings;
+using SnagitCommonDotNet.Utilities.Wrappers;
 
 namespace EditorDotNet
 {
@@ -127,6 +141,34 @@ namespace EditorDotNet
             container.RegisterType<ICropFloaty, CropFloatyVm>();
             container.RegisterType<ISelectAllObjects, SelectAllVm>(new ContainerControlledLifetimeManager());
             container.RegisterType<IInteropContextMenu, InteropContextMenu>();
+            // Tray, bottom panel, combine videos, file dialogs and the library (issue 9).
+            // TrayManager (ITray, ITrayInterop, ITrayToolTipBuilder) registers itself through [DependencyResolution].
+            container.RegisterInstance<IDispatcher>(new DispatcherWrapper(Dispatcher.CurrentDispatcher));
+            container.RegisterType<AppSettingsProvider>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IAppSettingsProvider, AppSettingsProvider>();
+            container.RegisterInstance<ILibraryStore>(new LibraryStore());
+            container.RegisterType<LibraryManager>(new ContainerControlledLifetimeManager());
+            container.RegisterType<ILibraryManager, LibraryManager>();
+            container.RegisterType<IOpenLibraryFileHandler, TrayManager>();
+            container.RegisterType<ThumbnailHelper>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IThumbnailHelper, ThumbnailHelper>();
+            container.RegisterType<CombineVideosController>(new ContainerControlledLifetimeManager());
+            container.RegisterType<CombineVideos.CombineVideos>(new ContainerControlledLifetimeManager());
+            container.RegisterType<ICombineVideos, CombineVideos.CombineVideos>();
+            container.RegisterType<IDeleteFileDialog, DeleteFileDialog.DeleteFileDialog>();
+            container.RegisterType<DetailsViewModel>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IDetailsView, DetailsViewModel>();
+            container.RegisterType<SelectedDocumentTagsVm>(new ContainerControlledLifetimeManager());
+            container.RegisterType<ITaggingInterop, SelectedDocumentTagsVm>();
+            container.RegisterType<DotNetNavigationPanel>(new ContainerControlledLifetimeManager());
+            container.RegisterType<INavigationPanelInterop, DotNetNavigationPanel>();
+            // The footer and the bottom panel join here once FooterManager builds (it needs DocumentSizeVm, ZoomVm,
+            // ToolControlsVm and EditorShareManager of issues 11 and 12):
+            //   container.RegisterType<FooterManager>(new ContainerControlledLifetimeManager());
+            //   container.RegisterType<IFooter, FooterManager>();
+            //   container.RegisterType<IFooterInterop, FooterManager>();
+            //   container.RegisterType<DotNetBottomPanel>(new ContainerControlledLifetimeManager());
+            //   container.RegisterType<IBottomPanelInterop, DotNetBottomPanel>();
 
             RegisterDependencyResolutions(container, typeof(EditorDependencyInjection).Assembly);
         }

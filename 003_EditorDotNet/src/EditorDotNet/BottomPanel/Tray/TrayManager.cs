@@ -69,7 +69,8 @@ namespace EditorDotNet.BottomPanel.Tray
             IMessageBoxFactory messageBoxFactory,
             ICombineVideos combineVideos,
             ITrackerbirdController trackerbird,
-            IAppSettingsProvider appSettingsProvider)
+            IAppSettingsProvider appSettingsProvider,
+            IDispatcher uiThreadDispatcher)
         {
             _controller = controller;
             _fileAccessor = fileAccessor;
@@ -80,7 +81,7 @@ namespace EditorDotNet.BottomPanel.Tray
             _combineVideos = combineVideos;
             _trackerbird = trackerbird;
             _appSettingsProvider = appSettingsProvider;
-            _uiThreadDispatcher = new DispatcherWrapper(Application.Current?.Dispatcher ?? Dispatcher.CurrentDispatcher);
+            _uiThreadDispatcher = uiThreadDispatcher;
 
             Model = new TrayViewModel(editorState,
                                       registry,
@@ -158,13 +159,13 @@ namespace EditorDotNet.BottomPanel.Tray
 
         private void OnCombineVideosCompleted(object sender, CombineVideosResultEventArgs e)
         {
-            if (e.Status == CombineVideosStatus.Success)
+            if (e.Status == CombineVideosStatus.Completed)
             {
                 Model.CommandHistory.HaveRunCombineVideos = true;
 
                 _uiThreadDispatcher.BeginInvoke(new Action(() =>
                 {
-                    _controller.AddItem(e.FilePath, false);
+                    _controller.AddItem(e.FilePath, false, -1);
                     SelectItemWithPath(e.FilePath);
                 }));
             }
