@@ -63,6 +63,13 @@ namespace EditorDotNet
             container.RegisterType<EditorVideoFromImagesViewModel>(new ContainerControlledLifetimeManager());
             container.RegisterType<IEditorVideoFromImagesInterop, EditorVideoFromImagesViewModel>();
 
+            // Combine images into a template (issue 10): the dialog, the section popups, the edit hint, the stored
+            // settings (CombineDialogProperties.json and the editor's other JSON settings in the user's settings folder)
+            container.RegisterType(typeof(ISettingsSerializer<>), typeof(JsonSettingsSerializer<>));
+            container.RegisterType<CombineImages.ICombineImagesEditHint, CombineImages.CombineImagesEditHint>(new ContainerControlledLifetimeManager());
+            container.RegisterType<CombineImages.CombineImagesInterop>(new ContainerControlledLifetimeManager());
+            container.RegisterType<CombineImages.ICombineImagesInterop, CombineImages.CombineImagesInterop>();
+
             RegisterDependencyResolutions(container, typeof(EditorDependencyInjection).Assembly);
         }
 

@@ -140,5 +140,8 @@ namespace SnagitCommonDotNet.Registry
 
         [ConfigItem("OnboardingFavorites", RegistryValueKind.DWord, (bool)false, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
         OnboardingFavorites,
+
+        [ConfigItem("LibraryThemesEnabled", RegistryValueKind.DWord, (bool)true, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        LibraryThemesEnabled,
     }
 }

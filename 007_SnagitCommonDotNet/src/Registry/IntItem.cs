@@ -44,5 +44,8 @@ namespace SnagitCommonDotNet.Registry
 
         [ConfigItem("TscServer", RegistryValueKind.DWord, 2, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
         TscServer,
+
+        [ConfigItem("CombineImagesEditHintDisplayValue", RegistryValueKind.DWord, 0, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        CombineImagesEditHintDisplayValue,
     }
 }

@@ -14,3 +14,18 @@ namespace TechSmith.WPF.PerceptiveCommon.Models.Common
     {
     }
 }
+
+// TechSmith.SnagitEditor.Core.Templates and TechSmith.SnagitEditor.Documents: imported by 003's ITemplateImporter.
+namespace TechSmith.SnagitEditor.Core.Templates
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
+
+namespace TechSmith.SnagitEditor.Documents
+{
+    internal static class NamespaceMarker
+    {
+    }
+}

@@ -1,7 +1,7 @@
 using System.Windows.Media.Imaging;
 using WPFCommonViewModel.ViewModel;
 using EditorDotNet.Thumbnail;
-using SnagitCommonDotNet.Image;
+// using SnagitCommonDotNet.Image; (no such namespace; one would hide System.Drawing.Image/System.Diagnostics.Debug in 007)
 using System.IO;
 using System.Globalization;
 

@@ -14,5 +14,11 @@ namespace EditorDotNet.CombineImages
         {
             InitializeComponent();
         }
+
+        // Save: the command stores the choice; the dialog then closes with a result (CombineImagesDialogVm reads it).
+        private void OnSaveClick(object sender, RoutedEventArgs e)
+        {
+            DialogResult = true;
+        }
     }
 }

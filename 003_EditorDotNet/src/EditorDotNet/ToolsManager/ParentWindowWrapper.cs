@@ -19,6 +19,7 @@ namespace EditorDotNet.Utils
         private const int WM_SHOWWINDOW = 0x0018;
         private const int WM_WINDOWPOSCHANGED = 0x0047;
         private const int SIZE_MAXIMIZED = 2;
+        private const int SIZE_MINIMIZED = 1;
 
         private readonly EditorStateManager _editorState;
         private readonly Func<IntPtr> _findHostWindow;
@@ -123,7 +124,7 @@ namespace EditorDotNet.Utils
                     }
                     break;
                 case WM_SIZE:
-                    WindowPositionChanged?.Invoke(this, new WindowPositionChangedEventArgs(wParam.ToInt64() == SIZE_MAXIMIZED));
+                    WindowPositionChanged?.Invoke(this, new WindowPositionChangedEventArgs(wParam.ToInt64() == SIZE_MAXIMIZED) { IsMinimized = wParam.ToInt64() == SIZE_MINIMIZED });
                     break;
                 case WM_WINDOWPOSCHANGED:
                     WindowPositionChanged?.Invoke(this, new WindowPositionChangedEventArgs(IsMaximized));

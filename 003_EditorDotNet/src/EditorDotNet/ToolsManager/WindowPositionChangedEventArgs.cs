@@ -10,6 +10,9 @@ namespace EditorDotNet.Utils
     {
         public bool IsMaximized { get; private set; }
 
+        /// <summary>The window was minimised (WM_SIZE with SIZE_MINIMIZED).</summary>
+        public bool IsMinimized { get; set; }
+
 
         public WindowPositionChangedEventArgs(bool isMaximized)
         {

@@ -11,6 +11,8 @@ namespace SnagitCommonDotNet.FeatureSwitch
         [FeatureSwitchAttribute(Name = "Direct2D11WARP")]
         FEATURE_D2D11_WARP,
         [FeatureSwitchAttribute(Name = "DebugMenu")]
-        FEATURE_DEBUG_MENU
+        FEATURE_DEBUG_MENU,
+        [FeatureSwitchAttribute(Name = "ShowDebugInformation")]
+        ShowDebugInformation
     }
 }

@@ -5,6 +5,18 @@ namespace SnagitCommonDotNet.Utilities.MessageBoxes
     {
         /// <summary>Goes to the internal log only; the user is not shown a message.</summary>
         ErrorToInternalLog,
-        CannotReadCustomStampDirectory
+        CannotReadCustomStampDirectory,
+
+        // Combine images: installed templates newer than this version ("… Major/MinorVersion"), some others usable ("ButSomeAreAvailable").
+        CombineImagesTemplateGalleryMultipleTemplatesUnavailableDueToMajorVersion,
+        CombineImagesTemplateGalleryMultipleTemplatesUnavailableDueToMinorVersion,
+        CombineImagesTemplateGalleryMultipleTemplatesUnavailableDueToMinorVersionButSomeAreAvailable,
+        CombineImagesTemplateGallerySomeTemplatesUnavailableDueToMajorVersion,
+        CombineImagesTemplateGallerySomeTemplatesUnavailableDueToMinorVersion,
+        CombineImagesTemplateGallerySomeTemplatesUnavailableDueToMinorVersionButSomeAreAvailable,
+
+        // Combine images: the host could not read templates (names) or an object of a template (name).
+        CombineImagesTemplateError,
+        CombineImagesTemplateObjectError
     }
 }

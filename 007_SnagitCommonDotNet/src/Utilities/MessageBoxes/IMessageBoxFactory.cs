@@ -19,5 +19,6 @@ namespace SnagitCommonDotNet.Utilities.MessageBoxes
         bool? CreateConfirmationDialog(string titleText, string bodyText);
         bool? CreateConfirmationDialog(string titleText, string bodyText, string leftButtonText, string rightButtonText);
         bool? CreateConfirmationDialogWithCancel(string titleText, string bodyText, string leftButtonText, string rightButtonText, out bool cancel);
+        ShowMessageResult ShowContextualMessageBox(ContextualMessageBoxType type, string messageParameter);
     }
 }

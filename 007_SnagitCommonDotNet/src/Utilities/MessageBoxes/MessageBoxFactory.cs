@@ -57,5 +57,21 @@ namespace SnagitCommonDotNet.Utilities.MessageBoxes
             var dialog = new ConfirmationDialog(titleText, bodyText, leftButtonText, rightButtonText);
             return dialog.ShowDialogWithCancel(_parentHandleProvider.Handle, out cancel);
         }
-    }
+    
+        /// <summary>
+        /// Shows the message of a context (the resource string named after the type, with the parameter in it);
+        /// <see cref="ContextualMessageBoxType.ErrorToInternalLog"/> shows nothing.
+        /// </summary>
+        public ShowMessageResult ShowContextualMessageBox(ContextualMessageBoxType type, string messageParameter)
+        {
+            var message = ContextualMessages.MessageOf(type, messageParameter);
+            if (message == null)
+            {
+                return new ShowMessageResult { MessageBoxResponse = MessageBoxResponse.Cancel };
+            }
+
+            var answer = new OkMessageBox(message, SnagitCommonDotNetRes.Resources.EditorProductName).ShowDialog();
+            return new ShowMessageResult { MessageBoxResponse = answer == true ? MessageBoxResponse.Yes : answer == false ? MessageBoxResponse.No : MessageBoxResponse.Cancel };
+        }
+}
 }

@@ -55,6 +55,10 @@ namespace SnagitCommonDotNet.Trackerbird
 		Tools_CalloutWithArrowTail,
 
 		//TEMPLATES EVENTS
-		TemplatesClickedDownloadMoreLink
+		TemplatesClickedDownloadMoreLink,
+
+		//COMBINE IMAGES EVENTS
+		ClickedDownloadMoreTemplates,
+		BuiltInCombineTemplateUsed
 	}
 }

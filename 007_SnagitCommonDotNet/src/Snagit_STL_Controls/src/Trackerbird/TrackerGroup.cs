@@ -16,5 +16,7 @@ namespace SnagitCommonDotNet.Trackerbird
 		VideoFromImages = 5,
 		InitCapture = 6,
 		Templates = 7,
+		CombineImages = 8,
+		SnagitEditor = Editor,
 	}
 }

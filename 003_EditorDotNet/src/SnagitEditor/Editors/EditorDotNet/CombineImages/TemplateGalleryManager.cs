@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows;
 using EditorDotNet.CombineImages.ViewModels;
 using EditorDotNet.Utils;
-using SnagitCommonDotNet.Debug;
+// using SnagitCommonDotNet.Debug; (no such namespace; one would hide System.Drawing.Image/System.Diagnostics.Debug in 007)
 using SnagitCommonDotNet.FeatureSwitch;
 using SnagitCommonDotNet.Trackerbird;
 using SnagitCommonDotNet.Utilities;
