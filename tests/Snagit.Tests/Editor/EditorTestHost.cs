@@ -91,6 +91,15 @@ namespace Snagit.Tests
                 container.UnityContainer.RegisterInstance(controller, new HostFake(controller, answer ?? HostFake.EnumsByName).GetTransparentProxy());
             }
 
+            // 007's host controllers that the editor's classes take (the host implements them too).
+            foreach (var controller in new[] { typeof(SnagitCommonDotNet.Trackerbird.ITrackerbirdController), typeof(SnagitCommonDotNet.FeatureSwitch.IFeatureSwitchController) })
+            {
+                if (!container.UnityContainer.IsRegistered(controller))
+                {
+                    container.UnityContainer.RegisterInstance(controller, new HostFake(controller, answer ?? HostFake.EnumsByName).GetTransparentProxy());
+                }
+            }
+
             return container;
         }
 
