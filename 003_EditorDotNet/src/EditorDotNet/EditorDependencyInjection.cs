@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using CodeGeneration.Classification;
+using EditorDotNet.Canvas;
 using EditorDotNet.Commands;
+using EditorDotNet.InformationDialog;
 using EditorDotNet.Stamps;
 using EditorDotNet.Translation;
 using EditorDotNet.Utils;
@@ -39,6 +41,15 @@ namespace EditorDotNet
             container.RegisterType<ParentWindowWrapper>(new ContainerControlledLifetimeManager());
             container.RegisterType<IParentWindowWrapper, ParentWindowWrapper>();
             container.RegisterType<IForegroundStateProvider, ParentWindowWrapper>();
+
+            // The canvas tooltip and the Edit menu commands the host forwards to the focused .NET control
+            container.RegisterType<CanvasInterop>(new ContainerControlledLifetimeManager());
+            container.RegisterType<ICanvasInterop, CanvasInterop>();
+            container.RegisterType<WindowCommandManager>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IWindowCommandManagerInterop, WindowCommandManager>();
+
+            // The short information dialog over the editor
+            container.RegisterType<IInformationDialog, InformationDialog.InformationDialog>();
 
             // "Command already run" flags in the registry
             container.RegisterType<IRegistryKeyWrapper, RegistryKeyWrapper>();

@@ -57,8 +57,35 @@ namespace SnagitCommonDotNet.Trackerbird
 		//TEMPLATES EVENTS
 		TemplatesClickedDownloadMoreLink,
 
-		//COMBINE IMAGES EVENTS
+		//EDITOR EVENTS (003)
 		ClickedDownloadMoreTemplates,
-		BuiltInCombineTemplateUsed
+		MaterialDownloadClickDownloadMaterialInNoSearchResults,
+		MaterialDownloadClickDownloadMaterialInStampPanel,
+		MaterialDownloadClickDownloadMaterialInCurrentCategory,
+		MaterialDownloadClickDownloadMaterialInSearchResults,
+		CalloutSwitchedToCalloutTabQuickstylePanel,
+		PinVideo,
+		PinImage,
+		UnpinVideo,
+		UnpinImage,
+		CombineVideosCancel,
+		CombineVideos,
+		CreatedImageFromScratch,
+		ToolProperties_FavoritedStyle,
+		ToolProperties_NotFavoritedStyle,
+		BuiltInCombineTemplateUsed,
+		ToolThemeImportClicked,
+		ThemeCreated,
+		ToolThemesClicked,
+		ThemeFontExported,
+		ToolThemeExported,
+		ToolThemeEntrySelected,
+		SaveVideoFromImagesLibraryMenu,
+		SaveVideoFromImagesFileMenu,
+		SaveVideoFromImagesLibraryLeftButton,
+		SaveVideoFromImagesEditorLeftButton,
+		BlurSensitiveInfoMenuItemClick,
+		VideoMenuAddVideoClips,
+		rearrangeCombineVideos,
 	}
 }
