@@ -77,7 +77,7 @@ namespace EditorDotNet
             // Combine images into a template (issue 10): the dialog, the section popups, the edit hint, the stored
             // settings (CombineDialogProperties.json and the editor's other JSON settings in the user's settings folder), the
             // culture the template titles are shown in
-            container.RegisterType(typeof(ISettingsSerializer<>), typeof(JsonSettingsSerializer<>));
+            container.RegisterType(typeof(ISettingsSerializer<>), typeof(SettingsSerializer<>));
             container.RegisterType<SnagitCommonDotNet.Localization.ICultureRetriever, SnagitCommonDotNet.Localization.CultureRetiever>();
             container.RegisterType<CombineImages.ICombineImagesEditHint, CombineImages.CombineImagesEditHint>(new ContainerControlledLifetimeManager());
             container.RegisterType<CombineImages.CombineImagesInterop>(new ContainerControlledLifetimeManager());

@@ -27,5 +27,8 @@ namespace SnagitCommonDotNet.Utilities
         string PresetsXmlFilePath { get; }
 
         #endregion
+
+        /// <summary>Fonts installed for Snagit only (from imported tool themes), one folder per family.</summary>
+        string CustomFontsDirectory { get; }
     }
 }

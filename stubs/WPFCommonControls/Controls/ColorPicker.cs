@@ -1,14 +1,33 @@
-// Stand-in for the maker's WPFCommonControls.ColorPicker (library not available): a button showing the chosen colour
-// that opens a popup of the theme colours; SelectedColor and IsPickerOpen are two-way bindable.
+// Stand-in for the maker's WPFCommonControls.ColorPicker (library not available): a colour button whose popup
+// offers the fixed colours plus the theme colours of a named set (ThemeColorsId). The theme colour sets are
+// shared statics: the tool theme manager and the theme editor fill them.
+using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 
 namespace WPFCommonControls
 {
     public class ColorPicker : Control
     {
+        /// <summary>Number of fixed colours (black, white) that come before a set's own theme colours.</summary>
+        public const int NumberFixedThemeColors = 2;
+
+        /// <summary>The id of the theme colour set every picker shows unless it names another.</summary>
+        public const string GlobalThemeColorsId = "GlobalThemeColors";
+
+        private static readonly Dictionary<string, List<Color>> ThemeColorSets = new Dictionary<string, List<Color>>();
+
+        /// <summary>The colours of the classic (pre-theme) palette, after the fixed colours.</summary>
+        public static readonly IReadOnlyList<Color> ClassicColors = new[]
+        {
+            Color.FromRgb(0xEF, 0x3B, 0x3B), Color.FromRgb(0xF5, 0x8A, 0x1F), Color.FromRgb(0xFF, 0xD3, 0x00),
+            Color.FromRgb(0x3D, 0xB5, 0x4A), Color.FromRgb(0x1E, 0x88, 0xE5), Color.FromRgb(0x8E, 0x44, 0xAD),
+        };
+
+        private static readonly Color[] FixedColors = { Colors.Black, Colors.White };
+
         public static readonly DependencyProperty SelectedColorProperty = DependencyProperty.Register(
             nameof(SelectedColor), typeof(Color), typeof(ColorPicker),
             new FrameworkPropertyMetadata(Colors.Black, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
@@ -16,6 +35,9 @@ namespace WPFCommonControls
         public static readonly DependencyProperty IsPickerOpenProperty = DependencyProperty.Register(
             nameof(IsPickerOpen), typeof(bool), typeof(ColorPicker),
             new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+
+        public static readonly DependencyProperty ThemeColorsIdProperty = DependencyProperty.Register(
+            nameof(ThemeColorsId), typeof(string), typeof(ColorPicker), new PropertyMetadata(GlobalThemeColorsId));
 
         public Color SelectedColor
         {
@@ -29,33 +51,65 @@ namespace WPFCommonControls
             set => SetValue(IsPickerOpenProperty, value);
         }
 
-        static ColorPicker()
+        public string ThemeColorsId
         {
-            TemplateProperty.OverrideMetadata(typeof(ColorPicker), new FrameworkPropertyMetadata(CreateTemplate()));
+            get => (string)GetValue(ThemeColorsIdProperty);
+            set => SetValue(ThemeColorsIdProperty, value);
         }
 
-        private static ControlTemplate CreateTemplate()
+        /// <summary>The colours this picker offers: the fixed colours, then its set's theme colours.</summary>
+        public IReadOnlyList<Color> AvailableColors => FixedColors.Concat(GetThemeColorsCopy(ThemeColorsId)).ToList();
+
+        /// <summary>Replaces the theme colours of set <paramref name="id"/>.</summary>
+        public static void SetThemeColors(string id, List<Color> colors)
         {
-            // A toggle showing the colour, and a popup with a few colours to choose from.
-            var toggle = new FrameworkElementFactory(typeof(ToggleButton));
-            toggle.SetBinding(ToggleButton.IsCheckedProperty, new System.Windows.Data.Binding(nameof(IsPickerOpen)) { RelativeSource = System.Windows.Data.RelativeSource.TemplatedParent, Mode = System.Windows.Data.BindingMode.TwoWay });
-            toggle.SetValue(FrameworkElement.MinWidthProperty, 24.0);
-            toggle.SetValue(FrameworkElement.MinHeightProperty, 24.0);
-            var swatch = new FrameworkElementFactory(typeof(Border));
-            swatch.SetBinding(Border.BackgroundProperty, new System.Windows.Data.Binding(nameof(SelectedColor)) { RelativeSource = System.Windows.Data.RelativeSource.TemplatedParent, Converter = new ColorToBrushConverter() });
-            swatch.SetValue(FrameworkElement.WidthProperty, 16.0);
-            swatch.SetValue(FrameworkElement.HeightProperty, 16.0);
-            toggle.AppendChild(swatch);
-            return new ControlTemplate(typeof(ColorPicker)) { VisualTree = toggle };
+            lock (ThemeColorSets)
+            {
+                ThemeColorSets[id] = new List<Color>(colors ?? new List<Color>());
+            }
         }
 
-        private sealed class ColorToBrushConverter : System.Windows.Data.IValueConverter
-        {
-            public object Convert(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture) =>
-                value is Color color ? new SolidColorBrush(color) : null;
+        /// <summary>Sets set <paramref name="id"/> back to the classic colours.</summary>
+        public static void SetThemeColorsToClassicColors(string id) => SetThemeColors(id, ClassicColors.ToList());
 
-            public object ConvertBack(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture) =>
-                value is SolidColorBrush brush ? brush.Color : (object)Colors.Black;
+        /// <summary>The fixed colours followed by set <paramref name="id"/>'s theme colours (a copy).</summary>
+        public static List<Color> GetThemeColorsCopy(string id)
+        {
+            lock (ThemeColorSets)
+            {
+                var result = new List<Color>(FixedColors);
+                if (ThemeColorSets.TryGetValue(id ?? GlobalThemeColorsId, out var colors))
+                {
+                    result.AddRange(colors);
+                }
+
+                return result;
+            }
+        }
+
+        /// <summary>Sets swatch <paramref name="index"/> (counted with the fixed colours first) of set <paramref name="id"/>.</summary>
+        public static void SetThemeColor(string id, int index, Color color)
+        {
+            lock (ThemeColorSets)
+            {
+                if (!ThemeColorSets.TryGetValue(id, out var colors))
+                {
+                    ThemeColorSets[id] = colors = new List<Color>();
+                }
+
+                var position = index - NumberFixedThemeColors;
+                if (position < 0)
+                {
+                    return;
+                }
+
+                while (colors.Count <= position)
+                {
+                    colors.Add(Colors.Transparent);
+                }
+
+                colors[position] = color;
+            }
         }
     }
 }

@@ -7,6 +7,7 @@ using System.Windows;
 using System.Windows.Controls;
 using EditorDotNet.CombineImages.Controls;
 using EditorDotNet.CombineImages.ViewModels;
+using EditorDotNet.Utils;
 using SnagitCommonDotNet.FeatureSwitch;
 using SnagitCommonDotNet.Registry;
 using SnagitCommonDotNet.Trackerbird;
@@ -171,11 +172,17 @@ namespace EditorDotNet.CombineImages
             }
         }
 
-        /// <summary>The settings the dialog stored, when valid.</summary>
+        /// <summary>The settings the dialog stored (until then, those shipped beside the program), when valid.</summary>
         public CombineImagesLayoutParameters StoredSettings()
         {
-            var stored = _serializer.MigrateAndDeserialize(CombineImagesLayoutParameters.CombineJsonFileName);
+            var stored = _serializer.MigrateAndDeserialize(CombineImagesLayoutParameters.CombineJsonFileName) ?? ShippedSettings();
             return stored?.IsValid() == true ? stored : null;
+        }
+
+        private static CombineImagesLayoutParameters ShippedSettings()
+        {
+            var path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, CombineImagesLayoutParameters.CombineJsonFileName);
+            return File.Exists(path) ? JsonUtils<CombineImagesLayoutParameters>.Deserialize(File.ReadAllText(path)) : null;
         }
 
         /// <summary>The dialog's starting values (CombineImagesDialogVm) with its fixed layout measures.</summary>

@@ -9,13 +9,6 @@ namespace SnagitCommonDotNet.Redirect
     }
 }
 
-namespace SnagitCommonDotNet.Configuration
-{
-    internal static class NamespaceMarker
-    {
-    }
-}
-
 namespace SnagitCommonDotNet.Utilities.Cultures
 {
     internal static class NamespaceMarker

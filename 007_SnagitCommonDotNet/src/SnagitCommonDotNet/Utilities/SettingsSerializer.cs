@@ -1,55 +1,68 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Xml.Serialization;
 using Newtonsoft.Json;
 using SnagitCommonDotNet.Logging;
-using SnagitCommonDotNet.Utilities.Wrappers;
 
 namespace SnagitCommonDotNet.Utilities
 {
     /// <summary>
-    /// Reads and writes one kind of settings as a JSON file in the user's settings folder
-    /// (<see cref="ISnagitPaths.UserSettingsDirectory"/>); a file name without a folder is taken from there, and until
-    /// the user's file is written, from the defaults shipped beside the program (if any).
+    /// The settings files of the user's settings folder: ".json" files as JSON, the others as XML.
+    /// A file that cannot be read gives null (and is logged).
     /// </summary>
-    public interface ISettingsSerializer<T>
-    {
-        /// <summary>
-        /// Reads the settings; null when the file is absent or unreadable. <paramref name="migrationResolver"/> updates
-        /// what was read from an older version; <paramref name="filesToDelete"/> are legacy files removed afterwards.
-        /// </summary>
-        T MigrateAndDeserialize(string fileName, Action<T> migrationResolver = null, List<string> filesToDelete = null, ICommonMessageLogger logger = null);
-
-        /// <summary>Reads the settings as they are stored; null when the file is absent or unreadable.</summary>
-        T DeserializeWithoutMigrating(string fileName);
-
-        /// <summary>Writes the settings (creating the folder).</summary>
-        void Serialize(string fileName, T settings);
-    }
-
-    /// <summary>The JSON implementation of <see cref="ISettingsSerializer{T}"/>.</summary>
-    public class JsonSettingsSerializer<T> : ISettingsSerializer<T>
+    public sealed class SettingsSerializer<T> : ISettingsSerializer<T> where T : class
     {
         private readonly ISnagitPaths _paths;
-        private readonly IFileAccessor _fileAccessor;
 
-        public JsonSettingsSerializer(ISnagitPaths paths, IFileAccessor fileAccessor)
+        public SettingsSerializer(ISnagitPaths paths)
         {
             _paths = paths;
-            _fileAccessor = fileAccessor;
+        }
+
+        private string PathOf(string fileName) => Path.IsPathRooted(fileName) ? fileName : Path.Combine(_paths.UserSettingsDirectory, fileName);
+
+        private static bool IsJson(string fileName) => string.Equals(Path.GetExtension(fileName), ".json", StringComparison.OrdinalIgnoreCase);
+
+        public void Serialize(string fileName, T settings)
+        {
+            var path = PathOf(fileName);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            if (IsJson(fileName))
+            {
+                File.WriteAllText(path, JsonConvert.SerializeObject(settings, Formatting.Indented));
+                return;
+            }
+
+            using (var stream = File.Create(path))
+            {
+                new XmlSerializer(typeof(T)).Serialize(stream, settings);
+            }
         }
 
         public T MigrateAndDeserialize(string fileName, Action<T> migrationResolver = null, List<string> filesToDelete = null, ICommonMessageLogger logger = null)
         {
             var settings = Read(fileName, logger);
-            if (settings != null)
+            if (settings == null && filesToDelete != null)
             {
-                migrationResolver?.Invoke(settings);
+                foreach (var olderFile in filesToDelete)
+                {
+                    settings = Read(olderFile, logger);
+                    if (settings != null)
+                    {
+                        migrationResolver?.Invoke(settings);
+                        Serialize(fileName, settings);
+                        break;
+                    }
+                }
             }
 
-            foreach (var file in filesToDelete ?? new List<string>())
+            foreach (var olderFile in filesToDelete ?? new List<string>())
             {
-                _fileAccessor.DeleteIfExists(PathOf(file));
+                if (File.Exists(PathOf(olderFile)))
+                {
+                    File.Delete(PathOf(olderFile));
+                }
             }
 
             return settings;
@@ -57,33 +70,39 @@ namespace SnagitCommonDotNet.Utilities
 
         public T DeserializeWithoutMigrating(string fileName) => Read(fileName, null);
 
-        public void Serialize(string fileName, T settings)
+        public T DeserializeFromXml(string xml)
         {
-            var path = PathOf(fileName);
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            _fileAccessor.WriteAllText(path, JsonConvert.SerializeObject(settings, Formatting.Indented));
+            using (var reader = new StringReader(xml))
+            {
+                return (T)new XmlSerializer(typeof(T)).Deserialize(reader);
+            }
         }
 
         private T Read(string fileName, ICommonMessageLogger logger)
         {
             var path = PathOf(fileName);
-            var shipped = Path.IsPathRooted(fileName) ? null : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, fileName);
-            if (!_fileAccessor.Exists(path) && shipped != null && _fileAccessor.Exists(shipped))
+            if (!File.Exists(path))
             {
-                path = shipped;
+                return null;
             }
 
             try
             {
-                return _fileAccessor.Exists(path) ? JsonConvert.DeserializeObject<T>(_fileAccessor.ReadAllText(path)) : default(T);
+                if (IsJson(fileName))
+                {
+                    return JsonConvert.DeserializeObject<T>(File.ReadAllText(path));
+                }
+
+                using (var stream = File.OpenRead(path))
+                {
+                    return (T)new XmlSerializer(typeof(T)).Deserialize(stream);
+                }
             }
-            catch (Exception e) when (e is JsonException || e is IOException || e is UnauthorizedAccessException)
+            catch (Exception e) when (e is IOException || e is JsonException || e is InvalidOperationException || e is UnauthorizedAccessException)
             {
                 logger?.LogException(e);
-                return default(T);
+                return null;
             }
         }
-
-        private string PathOf(string fileName) => Path.IsPathRooted(fileName) ? fileName : Path.Combine(_paths.UserSettingsDirectory, fileName);
     }
 }

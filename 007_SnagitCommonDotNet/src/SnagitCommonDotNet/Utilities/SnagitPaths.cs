@@ -81,5 +81,7 @@ namespace SnagitCommonDotNet.Utilities
 
 		private const string PresetsXmlFileName = "Presets{0}.xml";
 		public string PresetsXmlFilePath => Path.Combine(UserSettingsDirectory, PresetsXmlFileName);
+
+		public string CustomFontsDirectory => Path.Combine(UserSettingsDirectory, "Fonts");
 	}
 }

@@ -5,11 +5,11 @@ using Newtonsoft.Json.Converters;
 namespace SnagitCommonDotNet.Utilities
 {
     /// <summary>
-    /// Writes an enum as its name and reads it by name or number; a value it does not know (e.g. written by a newer
-    /// version) reads as the fallback given to the converter (<c>[JsonConverter(typeof(TolerantStringEnumConverter), Fallback)]</c>),
-    /// or the enum's default when none is given.
+    /// Reads and writes an enum as its name, and reads a name or number it does not know (a newer or older file) as
+    /// the default value given to the attribute, e.g. <c>[JsonConverter(typeof(TolerantStringEnumConverter), X.Fallback)]</c>.
+    /// (Written for the editor's combine-images settings, issue 9/10.)
     /// </summary>
-    public class TolerantStringEnumConverter : StringEnumConverter
+    public sealed class TolerantStringEnumConverter : StringEnumConverter
     {
         private readonly object _fallback;
 
@@ -26,13 +26,19 @@ namespace SnagitCommonDotNet.Utilities
         {
             try
             {
-                return base.ReadJson(reader, objectType, existingValue, serializer);
+                var value = base.ReadJson(reader, objectType, existingValue, serializer);
+                var enumType = Nullable.GetUnderlyingType(objectType) ?? objectType;
+                if (value == null || Enum.IsDefined(enumType, value))
+                {
+                    return value;
+                }
             }
             catch (JsonSerializationException)
             {
-                var enumType = Nullable.GetUnderlyingType(objectType) ?? objectType;
-                return _fallback != null && _fallback.GetType() == enumType ? _fallback : Activator.CreateInstance(enumType);
             }
+
+            var type = Nullable.GetUnderlyingType(objectType) ?? objectType;
+            return _fallback ?? Activator.CreateInstance(type);
         }
     }
 }

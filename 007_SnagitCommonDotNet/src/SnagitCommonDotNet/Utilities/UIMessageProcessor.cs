@@ -2,10 +2,10 @@ using System.Windows.Threading;
 
 namespace SnagitCommonDotNet.Utilities
 {
-    /// <summary>Lets the UI thread process what is queued (layout, rendering, input) before going on.</summary>
+    /// <summary>Lets the UI thread's dispatcher run what is queued (written for the editor's tray and popups, issue 9).</summary>
     public static class UIMessageProcessor
     {
-        /// <summary>Runs the current dispatcher until every queued item down to background priority has run.</summary>
+        /// <summary>Processes the queued dispatcher work of the current thread, down to background priority.</summary>
         public static void DoEvents()
         {
             var frame = new DispatcherFrame();

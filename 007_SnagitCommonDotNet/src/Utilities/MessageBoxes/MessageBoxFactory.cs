@@ -67,11 +67,11 @@ namespace SnagitCommonDotNet.Utilities.MessageBoxes
             var message = ContextualMessages.MessageOf(type, messageParameter);
             if (message == null)
             {
-                return new ShowMessageResult { MessageBoxResponse = MessageBoxResponse.Cancel };
+                return new ShowMessageResult(MessageBoxResponse.Cancel, false);
             }
 
             var answer = new OkMessageBox(message, SnagitCommonDotNetRes.Resources.EditorProductName).ShowDialog();
-            return new ShowMessageResult { MessageBoxResponse = answer == true ? MessageBoxResponse.Yes : answer == false ? MessageBoxResponse.No : MessageBoxResponse.Cancel };
+            return new ShowMessageResult(answer == true ? MessageBoxResponse.Yes : answer == false ? MessageBoxResponse.No : MessageBoxResponse.Cancel, false);
         }
 }
 }

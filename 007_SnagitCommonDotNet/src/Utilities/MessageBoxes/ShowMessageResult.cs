@@ -1,39 +1,44 @@
 namespace SnagitCommonDotNet.Utilities.MessageBoxes
 {
-    /// <summary>The user's answer to a message box.</summary>
+    /// <summary>The answer to a question box (written for the editor's tray and dialogs, issue 9).</summary>
     public enum MessageBoxResponse
     {
         Yes,
         No,
-        Cancel
+        Cancel,
     }
 
-    /// <summary>What a message box returned: the answer and whether "don't show again" was ticked.</summary>
-    public class ShowMessageResult
+    public sealed class ShowMessageResult
     {
-        public MessageBoxResponse MessageBoxResponse { get; set; }
-
-        public bool DontShowAgain { get; set; }
-    }
-
-    /// <summary>The text of each contextual message: the resource string named after its type, or a plain fallback.</summary>
-    public static class ContextualMessages
-    {
-        /// <summary>The message to show; null for messages that only go to the log.</summary>
-        public static string MessageOf(ContextualMessageBoxType type, string messageParameter)
+        public ShowMessageResult(MessageBoxResponse response, bool dontShowAgain)
         {
-            if (type == ContextualMessageBoxType.ErrorToInternalLog)
-            {
-                return null;
-            }
-
-            var format = SnagitCommonDotNetRes.Resources.ResourceManager.GetString(type.ToString());
-            if (string.IsNullOrEmpty(format))
-            {
-                return string.IsNullOrEmpty(messageParameter) ? type.ToString() : type + ": \"" + messageParameter + "\"";
-            }
-
-            return format.Contains("{0}") ? string.Format(format, messageParameter) : format;
+            MessageBoxResponse = response;
+            DontShowAgain = dontShowAgain;
         }
+
+        public MessageBoxResponse MessageBoxResponse { get; }
+
+        /// <summary>The user ticked "don't show this again".</summary>
+        public bool DontShowAgain { get; }
+    }
+
+    /// <summary>One button of a message box: its text, the id the box returns for it, and its role.</summary>
+    public struct ButtonInfo
+    {
+        public ButtonInfo(string text, uint id, bool isCancel, bool isDefault)
+        {
+            Text = text;
+            Id = id;
+            IsCancel = isCancel;
+            IsDefault = isDefault;
+        }
+
+        public string Text { get; }
+
+        public uint Id { get; }
+
+        public bool IsCancel { get; }
+
+        public bool IsDefault { get; }
     }
 }
