@@ -124,7 +124,7 @@ namespace EditorDotNet.Utils
                     }
                     break;
                 case WM_SIZE:
-                    WindowPositionChanged?.Invoke(this, new WindowPositionChangedEventArgs(wParam.ToInt64() == SIZE_MAXIMIZED) { IsMinimized = wParam.ToInt64() == SIZE_MINIMIZED });
+                    WindowPositionChanged?.Invoke(this, new WindowPositionChangedEventArgs(wParam.ToInt64() == SIZE_MAXIMIZED, wParam.ToInt64() == SIZE_MINIMIZED));
                     break;
                 case WM_WINDOWPOSCHANGED:
                     WindowPositionChanged?.Invoke(this, new WindowPositionChangedEventArgs(IsMaximized));

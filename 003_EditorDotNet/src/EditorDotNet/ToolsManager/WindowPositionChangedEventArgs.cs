@@ -10,13 +10,19 @@ namespace EditorDotNet.Utils
     {
         public bool IsMaximized { get; private set; }
 
-        /// <summary>The window was minimised (WM_SIZE with SIZE_MINIMIZED).</summary>
-        public bool IsMinimized { get; set; }
-
 
         public WindowPositionChangedEventArgs(bool isMaximized)
         {
             IsMaximized = isMaximized;
+        }
+
+        /// <summary>The host window was minimized (popups over it hide until it comes back).</summary>
+        public bool IsMinimized { get; private set; }
+
+        public WindowPositionChangedEventArgs(bool isMaximized, bool isMinimized)
+            : this(isMaximized)
+        {
+            IsMinimized = isMinimized;
         }
     }
 }
