@@ -135,6 +135,8 @@ namespace Snagit.Tests
 
             Assert.Equal(new[] { "One, Two", "Three" }, _messageBoxes.Calls.Select(c => (string)c.Args[1]));
             Assert.Equal(ContextualMessageBoxType.CombineImagesTemplateObjectError, _messageBoxes.Calls[1].Args[0]);
+            Assert.Equal("These templates could not be read: One, Two.", ContextualMessages.MessageOf(ContextualMessageBoxType.CombineImagesTemplateError, "One, Two"));
+            Assert.Null(ContextualMessages.MessageOf(ContextualMessageBoxType.ErrorToInternalLog, "x"));
         }
 
         [Fact]
