@@ -105,6 +105,15 @@ namespace Snagit.Tests
                 }
             }
 
+            // 007's host controllers that the editor's classes take (the host implements them too).
+            foreach (var controller in new[] { typeof(SnagitCommonDotNet.Trackerbird.ITrackerbirdController), typeof(SnagitCommonDotNet.FeatureSwitch.IFeatureSwitchController) })
+            {
+                if (!container.UnityContainer.IsRegistered(controller))
+                {
+                    container.UnityContainer.RegisterInstance(controller, new HostFake(controller, answer ?? HostFake.EnumsByName).GetTransparentProxy());
+                }
+            }
+
             return container;
         }
 

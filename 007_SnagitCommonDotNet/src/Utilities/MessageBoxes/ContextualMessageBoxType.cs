@@ -7,6 +7,18 @@ namespace SnagitCommonDotNet.Utilities.MessageBoxes
         ErrorToInternalLog,
         CannotReadCustomStampDirectory,
         FontCopyrights,
-        ThemeDelete
+        ThemeDelete,
+
+        // Combine images: installed templates newer than this version ("… Major/MinorVersion"), some others usable ("ButSomeAreAvailable").
+        CombineImagesTemplateGalleryMultipleTemplatesUnavailableDueToMajorVersion,
+        CombineImagesTemplateGalleryMultipleTemplatesUnavailableDueToMinorVersion,
+        CombineImagesTemplateGalleryMultipleTemplatesUnavailableDueToMinorVersionButSomeAreAvailable,
+        CombineImagesTemplateGallerySomeTemplatesUnavailableDueToMajorVersion,
+        CombineImagesTemplateGallerySomeTemplatesUnavailableDueToMinorVersion,
+        CombineImagesTemplateGallerySomeTemplatesUnavailableDueToMinorVersionButSomeAreAvailable,
+
+        // Combine images: the host could not read templates (names) or an object of a template (name).
+        CombineImagesTemplateError,
+        CombineImagesTemplateObjectError
     }
 }

@@ -31,5 +31,6 @@ namespace SnagitCommonDotNet.Utilities.MessageBoxes
 
         /// <summary>Shows <paramref name="buttons"/>; the id of the one clicked. <paramref name="dontShowAgainChecked"/> gets the check box's state.</summary>
         uint ShowMessageBox(string message, string title, List<ButtonInfo> buttons, bool showDontShowAgain, ref bool dontShowAgainChecked);
+        ShowMessageResult ShowContextualMessageBox(ContextualMessageBoxType type, string messageParameter);
     }
 }

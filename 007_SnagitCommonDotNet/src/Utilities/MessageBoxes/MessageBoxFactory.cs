@@ -95,5 +95,21 @@ namespace SnagitCommonDotNet.Utilities.MessageBoxes
             dontShowAgainChecked = messageBox.DontShowAgainChecked;
             return clicked;
         }
-    }
+    
+        /// <summary>
+        /// Shows the message of a context (the resource string named after the type, with the parameter in it);
+        /// <see cref="ContextualMessageBoxType.ErrorToInternalLog"/> shows nothing.
+        /// </summary>
+        public ShowMessageResult ShowContextualMessageBox(ContextualMessageBoxType type, string messageParameter)
+        {
+            var message = ContextualMessages.MessageOf(type, messageParameter);
+            if (message == null)
+            {
+                return new ShowMessageResult(MessageBoxResponse.Cancel, false);
+            }
+
+            var answer = new OkMessageBox(message, SnagitCommonDotNetRes.Resources.EditorProductName).ShowDialog();
+            return new ShowMessageResult(answer == true ? MessageBoxResponse.Yes : answer == false ? MessageBoxResponse.No : MessageBoxResponse.Cancel, false);
+        }
+}
 }
