@@ -115,6 +115,9 @@ namespace EditorDotNet
             container.RegisterType<Share.EditorShareManager>(new ContainerControlledLifetimeManager());
             container.RegisterType<Share.IEditorShareManagerInterop, Share.EditorShareManager>();
             container.RegisterType<Share.IEditorShareManager, Share.EditorShareManager>();
+            container.RegisterType<TopPanel.Menu.Debug.DebugMenu>(new ContainerControlledLifetimeManager());
+            container.RegisterType<TopPanel.Menu.Debug.IDebugMenu, TopPanel.Menu.Debug.DebugMenu>();
+            container.RegisterType<TopPanel.Menu.Debug.IDebugMenuInterop, TopPanel.Menu.Debug.DebugMenu>();
             // Tools, quickstyles, favourites, stamps, tool themes, crop floaty, context menus (issue 11)
             container.RegisterType(typeof(ISettingsSerializer<>), typeof(SettingsSerializer<>));
             container.RegisterType(typeof(ISerializer<>), typeof(JsonSerializerWrapper<>));

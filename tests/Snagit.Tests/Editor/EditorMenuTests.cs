@@ -1,5 +1,7 @@
 using System.Linq;
+using System.Collections.Generic;
 using EditorDotNet.TopPanel;
+using EditorDotNet.TopPanel.Menu.Debug;
 using EditorDotNet.TopPanel.Menu;
 using ToolsManager;
 using Xunit;
@@ -42,6 +44,26 @@ namespace Snagit.Tests
             Assert.True(output.IsConsistent(new ToolBarItemVm { ItemType = ToolBarItemType.Output, OutputId = "{abc}" }));
             Assert.False(spacer.IsConsistent(new ToolBarItemVm { ItemType = ToolBarItemType.Spacer }));
             Assert.False(arrow.IsConsistent(null));
+        }
+    
+
+        [Fact]
+        public void DebugMenuSplitsTheHostsUndoStackAndRunsItsTestActions()
+        {
+            var container = EditorTestHost.Start();
+            var debug = (DebugMenu)container.Resolve<IDebugMenu>();
+            var host = (HostFake)System.Runtime.Remoting.RemotingServices.GetRealProxy(container.Resolve<IDebugMenuController>());
+            var stack = new List<UndoStackEntry> { new UndoStackEntry { Name = "Arrow" }, new UndoStackEntry { Name = "Crop" }, new UndoStackEntry { Name = "Text" } };
+
+            debug.UpdateUndoStack(stack, 0);
+            debug.ViewModel.OpenHdrCaptureCommand.Execute(null);
+            debug.ViewModel.SimulatePainterExceptionCommand.Execute(null);
+
+            Assert.False(debug.ShouldUpdateUndoStack()); // no undo stack window open
+            Assert.Equal(new[] { "Arrow" }, debug.UndoStack.UndoStack.Select(e => e.Name));
+            Assert.Equal(new[] { "Crop", "Text" }, debug.UndoStack.RedoStack.Select(e => e.Name));
+            Assert.Equal(new[] { "OpenHdrCapture", "SimulatePainterException" }, host.Calls.Select(c => c.Method));
+            Assert.NotEmpty(debug.FeatureSwitches());
         }
     }
 }

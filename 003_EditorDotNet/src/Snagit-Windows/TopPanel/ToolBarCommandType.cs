@@ -9,7 +9,9 @@ namespace EditorDotNet.TopPanel
         Output,
         Command,
         Spacer,
-        EditMore
+        EditMore,
+        Share,
+        CommandItem = Command
     }
 
     public enum ToolBarCommandType
