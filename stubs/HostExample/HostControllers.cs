@@ -60,6 +60,7 @@ namespace HostExample
         public bool IsBetaActive() => false;
         public bool AllowRegistrationDialog() => false;
         public bool AllowAutoUpdateSupport() => false;
+        public bool AllowUserToRegister() => false;
         public bool LaunchRedirect(string redirect) { Log("redirect " + redirect); return true; }
         public bool LaunchHelpRedirect(string redirect) { Log("help redirect " + redirect); return true; }
 

@@ -118,6 +118,14 @@ namespace EditorDotNet
             container.RegisterType<TopPanel.Menu.Debug.DebugMenu>(new ContainerControlledLifetimeManager());
             container.RegisterType<TopPanel.Menu.Debug.IDebugMenu, TopPanel.Menu.Debug.DebugMenu>();
             container.RegisterType<TopPanel.Menu.Debug.IDebugMenuInterop, TopPanel.Menu.Debug.DebugMenu>();
+            container.RegisterType<Utils.ICanvasColorDialog, Utils.CanvasColorDialog>();
+            container.RegisterType<Effects.EditorEffectsVm>(new ContainerControlledLifetimeManager());
+            container.RegisterType<SnagitCommonDotNet.OCR.OcrResultVm>(new ContainerControlledLifetimeManager());
+            container.RegisterType<TopPanel.LibraryConversion.LibraryConverter>(new ContainerControlledLifetimeManager());
+            container.RegisterType<TopPanel.LibraryConversion.ILibraryConverter, TopPanel.LibraryConversion.LibraryConverter>();
+            container.RegisterType<TopPanel.LibraryConversion.ILibraryConvertHelper, TopPanel.LibraryConversion.LibraryConverter>();
+            // The menu (EditorMenuVm: IEditorMenuInterop, MenuCommandsProvider) and the top panel (DotNetTopPanel: ITopPanelInterop,
+            // TopPanelControlsVm) register themselves with [DependencyResolution] once ToolControlsVm (issue 11) lets them build.
             // Tools, quickstyles, favourites, stamps, tool themes, crop floaty, context menus (issue 11)
             container.RegisterType(typeof(ISettingsSerializer<>), typeof(SettingsSerializer<>));
             container.RegisterType(typeof(ISerializer<>), typeof(JsonSerializerWrapper<>));

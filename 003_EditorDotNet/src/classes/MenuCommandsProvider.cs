@@ -29,6 +29,7 @@ using EditorDotNet.TopPanel.WindowMenu;
 
 namespace EditorDotNet.TopPanel.Menu
 {
+    [CodeGeneration.Classification.DependencyResolution(typeof(MenuCommandsProvider))]
     internal sealed class MenuCommandsProvider
     {
         readonly IEditorMenuController _controller;

@@ -5,5 +5,6 @@ namespace SnagitCommonDotNet.Utilities
         bool IsBetaActive();
         bool AllowRegistrationDialog();
         bool AllowAutoUpdateSupport();
+        bool AllowUserToRegister();
     }
 }

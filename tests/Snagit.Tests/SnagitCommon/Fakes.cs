@@ -55,5 +55,6 @@ namespace Snagit.Tests
         public bool IsBetaActive() => Beta;
         public bool AllowRegistrationDialog() => false;
         public bool AllowAutoUpdateSupport() => AutoUpdate;
+        public bool AllowUserToRegister() => false;
     }
 }

@@ -2,3 +2,19 @@
 namespace SnagitCommonDotNet.Configuration
 {
 }
+
+namespace EditorDotNet.PictureEditor.UnmanagedInterop
+{
+}
+
+namespace SnagitFeature.EditorDotNet.SensitiveInformation
+{
+}
+
+namespace Networking
+{
+}
+
+namespace EditorDotNet.TopPanel.WindowMenu
+{
+}

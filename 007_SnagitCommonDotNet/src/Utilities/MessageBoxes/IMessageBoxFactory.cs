@@ -14,7 +14,8 @@ namespace SnagitCommonDotNet.Utilities.MessageBoxes
         NoPermissionsToDeleteStamp,
         ResetBackupQuickstyles,
         ResetTheme,
-        TrayMultipleWithPinnedItemsClose
+        TrayMultipleWithPinnedItemsClose,
+        OfflineActivationDeactivationSucceeded
     }
 
     /// <summary>Shows the common message boxes and confirmation dialogs (MessageBoxFactory).</summary>

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace SnagitCommonDotNet.Utilities.MessageBoxes
 {
-    internal sealed class MessageBoxFactory : IMessageBoxFactory
+    internal sealed class MessageBoxFactory : IMessageBoxFactory, IMessageBoxFactoryInterop
     {
         private readonly ParentHandleProvider _parentHandleProvider;
 

@@ -4,6 +4,7 @@ using FromPanels = global::Panels;
 
 namespace EditorDotNet.TopPanel
 {
+	[CodeGeneration.Classification.DependencyResolution(typeof(ITopPanelInterop))]
 	internal sealed class DotNetTopPanel : DotNetCommonPanel, ITopPanelInterop, FromPanels.IPanelInterop
 	{
 		private readonly TopPanelControlsVm _model;

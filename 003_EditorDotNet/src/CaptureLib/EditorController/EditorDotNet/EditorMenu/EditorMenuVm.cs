@@ -30,6 +30,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Threading;
 using ToolsManager;
+using EditorDotNet.ToolsManager;
 using WPFCommonControls;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
@@ -37,6 +38,7 @@ using DetailsViewModel = EditorDotNet.DetailsView.DetailsViewModel;
 
 namespace EditorDotNet.TopPanel.Menu
 {
+    [CodeGeneration.Classification.DependencyResolution(typeof(IEditorMenuInterop))]
     internal sealed class EditorMenuVm : ViewModelBase, IEditorMenuInterop
     {
         public ObservableCollection<InteropRecentFile> RecentFiles { get; } = new ObservableCollection<InteropRecentFile>();

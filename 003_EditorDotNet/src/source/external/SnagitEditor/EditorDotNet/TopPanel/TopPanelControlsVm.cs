@@ -13,6 +13,7 @@ using System;
 using System.Windows.Input;
 using System.Windows;
 using ToolsManager;
+using EditorDotNet.ToolsManager;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 using EditorDotNet.InAppMessaging;
@@ -21,6 +22,7 @@ using TechSmith.Win32;
 
 namespace EditorDotNet.TopPanel
 {
+    [CodeGeneration.Classification.DependencyResolution(typeof(TopPanelControlsVm))]
     internal sealed class TopPanelControlsVm : ViewModelBase
     {
         private const int HitTestCaption = 2;
