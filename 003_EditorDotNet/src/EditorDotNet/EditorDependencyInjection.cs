@@ -6,9 +6,11 @@ using CodeGeneration.Classification;
 using EditorDotNet.Canvas;
 using EditorDotNet.Commands;
 using EditorDotNet.InformationDialog;
+using EditorDotNet.Effects;
 using EditorDotNet.Stamps;
 using EditorDotNet.ToolGallery;
 using EditorDotNet.ToolProperties;
+using EditorDotNet.ToolProperties.Document;
 using EditorDotNet.ToolThemes;
 using EditorDotNet.Translation;
 using EditorDotNet.Utils;
@@ -106,6 +108,16 @@ namespace EditorDotNet
             container.RegisterType<ICropFloaty, CropFloatyVm>();
             container.RegisterType<ISelectAllObjects, SelectAllVm>(new ContainerControlledLifetimeManager());
             container.RegisterType<IInteropContextMenu, InteropContextMenu>();
+            container.RegisterType<PaintControlProperties>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IPaintControlProperties, PaintControlProperties>();
+            container.RegisterType<IPaintControlPropertiesInterop, PaintControlProperties>();
+            container.RegisterType<DocumentPropertiesVm>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IDocumentPropertiesInterop, DocumentPropertiesVm>();
+            container.RegisterType<EditorEffectsVm>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IEffectsInterop, EditorEffectsVm>();
+            // The tool controls, tools manager (Tools2.xml), simplify palettes, organize stamps and side panel register
+            // themselves by [DependencyResolution] (below) once they build: ToolControlsVm as IToolControlsVm/IToolSwitcher,
+            // DotNetToolsManager as IToolsManagerInterop, ToolsDataSerializer, SimplifyColorPaletteManager, OrganizeStampsDialogVm, DotNetSidePanel.
 
             RegisterDependencyResolutions(container, typeof(EditorDependencyInjection).Assembly);
         }

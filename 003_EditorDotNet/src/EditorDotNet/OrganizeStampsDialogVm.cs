@@ -15,11 +15,15 @@ using SnagitCommonDotNet.Utilities.MessageBoxes;
 using SnagitCommonDotNet.Utilities.Wrappers;
 using TechSmith.DependencyInjection;
 using ToolsManager;
+using EditorDotNet.ToolsManager;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
+using MessageBoxButton = System.Windows.MessageBoxButton;
+using MessageBoxResult = System.Windows.MessageBoxResult;
 
 namespace EditorDotNet
 {
+    [CodeGeneration.Classification.DependencyResolution(typeof(IOrganizeStamps))]
     internal sealed class OrganizeStampsDialogVm : ViewModelBase, IOrganizeStamps
     {
         #region Constructors

@@ -12,3 +12,7 @@ namespace EditorDotNet.EditorPreferences { }
 namespace EditorDotNet.Panels { }
 namespace EditorDotNet.TopPanel.ContextType { }
 namespace WPFCommonViewModel.CommandWrappers { }
+namespace EditorDotNet.EditorPreferences.EditorPreference { }
+namespace TechSmith.Logging { }
+namespace Identity.Extensions { }
+namespace Library.Interop { }

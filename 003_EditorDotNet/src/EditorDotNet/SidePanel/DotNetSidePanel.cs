@@ -4,9 +4,11 @@ using EditorDotNet.Panels;
 using EditorDotNet.Utils;
 using Panels;
 using ToolsManager;
+using EditorDotNet.ToolsManager;
 
 namespace EditorDotNet.SidePanel
 {
+    [CodeGeneration.Classification.DependencyResolution(typeof(ISidePanelInterop))]
     class DotNetSidePanel : DotNetCommonPanel, ISidePanelInterop
     {
         public DotNetSidePanel(ISidePanelController controller, EditorStateManager editorState,

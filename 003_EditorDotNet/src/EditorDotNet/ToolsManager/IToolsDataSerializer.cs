@@ -23,9 +23,11 @@ namespace EditorDotNet.ToolsManager
     {
         void SaveData(ToolsData data);
         ToolsData LoadData();
+        ToolsData LoadDataFromXml(string xml);
     }
 
     
+    [CodeGeneration.Classification.DependencyResolution(typeof(IToolsDataSerializer))]
     internal sealed class ToolsDataSerializer : IToolsDataSerializer
     {
         public ToolsDataSerializer(ISnagitPaths snagitPaths, IFileAccessor fileAccessor, IOutputManager outputManager, IXmlSerializer<ToolsData> serializer)
@@ -67,6 +69,22 @@ namespace EditorDotNet.ToolsManager
             return data;
         }
 
+
+        /// <summary>Tools data given as XML text (the host's toolbar presets); null when the text is not tools data.</summary>
+        public ToolsData LoadDataFromXml(string xml)
+        {
+            try
+            {
+                using (var reader = new StringReader(xml ?? string.Empty))
+                {
+                    return (ToolsData)new System.Xml.Serialization.XmlSerializer(typeof(ToolsData)).Deserialize(reader);
+                }
+            }
+            catch (InvalidOperationException)
+            {
+                return null;
+            }
+        }
 
         private ToolsData DeserializeData(string filePath)
         {

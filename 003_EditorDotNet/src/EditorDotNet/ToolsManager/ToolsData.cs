@@ -19,6 +19,10 @@ namespace EditorDotNet.ToolsManager
 
 
         public ToolMode CurrentToolMode { get; set; }
+
+
+        /// <summary>The version of the tools data written (2 since Tools2.xml); -1 in files older than the version.</summary>
+        public int Version { get; set; } = -1;
     }
 
 

@@ -31,7 +31,8 @@ namespace ToolsManager
         Favorites,
         DropZone,
         Cursor,
-        LastTool
+        LastTool,
+        Empty
     }
 
     [GenerateInterop(GenerateWrappers.Instance, StringType.NarrowString)]

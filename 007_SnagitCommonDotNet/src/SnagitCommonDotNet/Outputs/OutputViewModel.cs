@@ -211,5 +211,14 @@ namespace SnagitCommonDotNet.Outputs
 		public ICommand UpdateOutputCommand { get; set; }
 
 		#endregion
+
+		private bool _isEnabled = true;
+
+		/// <summary>The output is turned on in the output preferences (shown in share menus and the toolbar).</summary>
+		public bool IsEnabled
+		{
+			get => _isEnabled;
+			set => SetProperty(ref _isEnabled, value);
+		}
 	}
 }

@@ -17,6 +17,21 @@ namespace SnagitCommonDotNet.Outputs
     {
         public OutputsViewModel ViewModel { get; }
 
+        public event EventHandler<OutputEnabledStateChangedEventArgs> OutputEnabledStateChanged;
+
+        /// <summary>Turns an output on or off and tells those listening (the editor's toolbar drops disabled outputs).</summary>
+        public void SetOutputEnabled(string outputId, bool enabled)
+        {
+            var output = GetOutputVmById(outputId);
+            if (output == null || output.IsEnabled == enabled)
+            {
+                return;
+            }
+
+            output.IsEnabled = enabled;
+            OutputEnabledStateChanged?.Invoke(this, new OutputEnabledStateChangedEventArgs(output));
+        }
+
         private readonly IOutputController _controller;
         private readonly IFeatureResolver _resolver;
         private readonly ISnagitPaths _snagitPaths;

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using SnagitCommonDotNet;
 using ToolsManager;
+using EditorDotNet.ToolsManager;
 using WPFCommonControls;
 
 namespace EditorDotNet.ToolProperties.SimplifyColorPalette

@@ -11,5 +11,8 @@ namespace SnagitCommonDotNet.Outputs
         void RefreshRegistryOutputOptions();
         void CommitRegistryOutputOptions();
         string ConvertPluginIdToOutputId(string pluginId);
+
+        /// <summary>Raised when an output is turned on or off in the output preferences.</summary>
+        event System.EventHandler<OutputEnabledStateChangedEventArgs> OutputEnabledStateChanged;
     }
 }

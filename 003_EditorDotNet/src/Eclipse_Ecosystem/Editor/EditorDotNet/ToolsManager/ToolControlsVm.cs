@@ -22,7 +22,7 @@ using EditorDotNet.TopPanel;
 using EditorDotNet.Utils;
 using SnagitCommonDotNet;
 using SnagitCommonDotNet.Behaviors;
-using SnagitCommonDotNet.ExtensionMethods.LinqExtensions;
+using static SnagitCommonDotNet.ExtensionMethods.LinqExtensions;
 using SnagitCommonDotNet.FeatureSwitch;
 using SnagitCommonDotNet.Outputs;
 using SnagitCommonDotNet.Trackerbird;
@@ -34,11 +34,14 @@ using static TechSmith.DependencyInjection.Dependency;
 using WPFCommonControls.ExtensionMethods;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
+using ToolsManager;
 using ContextType = EditorDotNet.TopPanel.ContextType;
 using EditorPreference = EditorDotNet.EditorPreferences.EditorPreference;
 
 namespace EditorDotNet.ToolsManager
 {
+	[CodeGeneration.Classification.DependencyResolution(typeof(IToolControlsVm))]
+	[CodeGeneration.Classification.DependencyResolution(typeof(IToolSwitcher))]
 	internal sealed class ToolControlsVm : ViewModelBase, IToolControlsVm, IToolSwitcher
 	{
 		private readonly Dictionary<ToolMode, PaintPropertiesVm> _toolProperties = new Dictionary<ToolMode, PaintPropertiesVm>();

@@ -14,6 +14,7 @@ using SnagitCommonDotNet.Outputs;
 using TechSmith.Logging;
 using WPFCommonControls.ExtensionMethods;
 using EditorDotNet.ToolThemes;
+using EditorDotNet.ToolsManager;
 
 namespace ToolsManager
 {
@@ -38,6 +39,7 @@ namespace ToolsManager
         public ToolMode CurrentToolMode { get; set; }
     }
 
+    [CodeGeneration.Classification.DependencyResolution(typeof(IToolsManagerInterop))]
     internal sealed class DotNetToolsManager : IToolsManagerInterop
     {
         private const string _legacyToolXmlFileName = "Tools.xml";
@@ -48,10 +50,10 @@ namespace ToolsManager
         private readonly ToolControlsVm _toolsVm;
         private readonly IStampGallery _stampGallery;
         private readonly IOutputManager _outputManager;
-        private readonly ISettingsSerializer<ToolsData> _toolsDataSerializer;
+        private readonly IToolsDataSerializer _toolsDataSerializer;
         private SimpleToolbar _simpleToolbar;
 
-        public DotNetToolsManager(IPaintControlProperties paintControlProperties, ToolControlsVm toolsVm, IStampGallery stampGallery, IOutputManager outputManager, ISettingsSerializer<ToolsData> toolsDataSerializer)
+        public DotNetToolsManager(IPaintControlProperties paintControlProperties, ToolControlsVm toolsVm, IStampGallery stampGallery, IOutputManager outputManager, IToolsDataSerializer toolsDataSerializer)
         {
             _paintControlProperties = paintControlProperties;
             _toolsVm = toolsVm;
@@ -84,7 +86,7 @@ namespace ToolsManager
         {
             var properties = new PaintPropertiesVm(_paintControlProperties);
             var propertyToolModes = _toolsVm.GetAllToolProperties();
-            var data = new ToolsData
+            var data = new EditorDotNet.ToolsManager.ToolsData
             {
                 Version = _currentToolsDataVersion,
 
@@ -95,12 +97,12 @@ namespace ToolsManager
                 CurrentToolMode = _toolsVm.CurrentToolMode
             };
 
-            _toolsDataSerializer.Serialize(_toolXmlFileName, data);
+            _toolsDataSerializer.SaveData(data);
         }
 
         public void LoadToolsConfig(string xml)
         {
-            var data = _toolsDataSerializer.DeserializeFromXml(xml);
+            var data = _toolsDataSerializer.LoadDataFromXml(xml);
             if (data?.ToolBarItems == null || data.ToolBarItems.Count == 0)
                 return;
             _toolsVm.ToolBarItems.Clear();
@@ -113,14 +115,7 @@ namespace ToolsManager
 
             bool loadedActiveTool = false;
 
-            var data = _toolsDataSerializer.MigrateAndDeserialize(
-                _toolXmlFileName,
-                UpdateLegacyData,
-                new List<string>()
-                {
-                    _legacyToolXmlFileName
-                },
-                null);
+            var data = _toolsDataSerializer.LoadData();
 
             if (data == null)
             {

@@ -16,6 +16,8 @@ using WPFCommonViewModel.Command;
 // ReSharper disable once CheckNamespace
 namespace EditorDotNet.ToolProperties.SimplifyColorPalette
 {
+    [CodeGeneration.Classification.DependencyResolution(typeof(ISimplifyColorPaletteManager))]
+    [CodeGeneration.Classification.DependencyResolution(typeof(IColorPaletteManagerInterop))]
     internal class SimplifyColorPaletteManager : ISimplifyColorPaletteManager, IColorPaletteManagerInterop
     {
         private static readonly Dictionary<Guid, string> LocalizedDefaultPalettes = new Dictionary<Guid, string>

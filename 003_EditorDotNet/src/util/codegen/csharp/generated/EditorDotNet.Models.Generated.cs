@@ -103,6 +103,7 @@ namespace EditorDotNet
         ImageColors = 0,
         Custom = 1,
         UserGenerated = 2,
+        Factory = 3
     }
 
     [Flags]

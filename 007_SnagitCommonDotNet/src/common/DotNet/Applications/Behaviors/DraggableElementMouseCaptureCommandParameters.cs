@@ -11,5 +11,8 @@ namespace SnagitCommonDotNet.Behaviors
         }
         public FrameworkElement MouseCaptureElement { get; private set; }
         public object DragData { get; private set; }
+
+        /// <summary>The items control the dragged element belongs to (the toolbar being customized).</summary>
+        public System.Windows.Controls.ItemsControl DraggingHost { get; set; }
     }
 }
