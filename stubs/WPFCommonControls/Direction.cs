@@ -22,6 +22,7 @@ namespace WPFCommonControls
         SouthWest = BottomLeft,
         South = Bottom,
         SouthEast = BottomRight,
+        MiddleCenter = Center,
         None = Undefined,
         Down = Bottom,
         WC1TopLeft = TopLeft,

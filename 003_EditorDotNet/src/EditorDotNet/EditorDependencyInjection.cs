@@ -5,6 +5,10 @@ using System.Reflection;
 using CodeGeneration.Classification;
 using EditorDotNet.Canvas;
 using EditorDotNet.Commands;
+using EditorDotNet.CreateGifDialog;
+using EditorDotNet.DocumentSize;
+using EditorDotNet.NewImageDialog;
+using EditorDotNet.Zoom;
 using EditorDotNet.InformationDialog;
 using EditorDotNet.Effects;
 using EditorDotNet.Stamps;
@@ -24,6 +28,20 @@ using SnagitCommonDotNet.Utilities.Wrappers;
 using TechSmith.DependencyInjection;
 using Unity.Injection;
 using Unity.Lifetime;
+// issue 9: tray, bottom panel, combine videos, file dialogs and the library
+using System.Windows.Threading;
+using EditorDotNet.BottomPanel.Tray;
+using EditorDotNet.CombineVideos;
+using EditorDotNet.DeleteFileDialog;
+using EditorDotNet.DetailsView;
+using EditorDotNet.NavigationPanel;
+using EditorDotNet.Tagging;
+using EditorDotNet.Thumbnail;
+using Library;
+using Library.Moving;
+using Library.UI;
+using SnagitCommonDotNet.Settings;
+using SnagitCommonDotNet.Utilities.Wrappers;
 
 namespace EditorDotNet
 {
@@ -82,6 +100,23 @@ namespace EditorDotNet
             container.RegisterType<EditorVideoFromImagesViewModel>(new ContainerControlledLifetimeManager());
             container.RegisterType<IEditorVideoFromImagesInterop, EditorVideoFromImagesViewModel>();
 
+            // Menus, top panel, onboarding, messages, share, zoom and document dialogs (issue 12)
+            container.RegisterType<DocumentSizeVm>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IDocumentSizeInterop, DocumentSizeVm>();
+            container.RegisterType<ZoomVm>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IZoomInterop, ZoomVm>();
+            container.RegisterType<INewImageDialog, NewImageDialog.NewImageDialog>();
+            container.RegisterType<ICreateGifDialog, CreateGifDialog.CreateGifDialog>();
+            container.RegisterType<Onboarding.OnboardingVm>(new ContainerControlledLifetimeManager());
+            container.RegisterType<Options.OptionsDialogVm>(new ContainerControlledLifetimeManager());
+            container.RegisterType<Options.IEditorOptionsInterop, Options.DotNetEditorOptions>();
+            container.RegisterType<InAppMessaging.InAppMessageProcessor>(new ContainerControlledLifetimeManager());
+            container.RegisterType<InAppMessaging.IInAppMessagingInterop, InAppMessaging.InAppMessageProcessor>();
+            container.RegisterType<InAppMessaging.IInAppMessageProcessor, InAppMessaging.InAppMessageProcessor>();
+            container.RegisterType<SnagitCommonDotNet.Outputs.IOutputterInterop, SnagitCommonDotNet.Outputs.Outputter>();
+            container.RegisterType<Share.EditorShareManager>(new ContainerControlledLifetimeManager());
+            container.RegisterType<Share.IEditorShareManagerInterop, Share.EditorShareManager>();
+            container.RegisterType<Share.IEditorShareManager, Share.EditorShareManager>();
             // Tools, quickstyles, favourites, stamps, tool themes, crop floaty, context menus (issue 11)
             container.RegisterType(typeof(ISettingsSerializer<>), typeof(SettingsSerializer<>));
             container.RegisterType(typeof(ISerializer<>), typeof(JsonSerializerWrapper<>));
@@ -118,6 +153,35 @@ namespace EditorDotNet
             // The tool controls, tools manager (Tools2.xml), simplify palettes, organize stamps and side panel register
             // themselves by [DependencyResolution] (below) once they build: ToolControlsVm as IToolControlsVm/IToolSwitcher,
             // DotNetToolsManager as IToolsManagerInterop, ToolsDataSerializer, SimplifyColorPaletteManager, OrganizeStampsDialogVm, DotNetSidePanel.
+
+            // Tray, bottom panel, combine videos, file dialogs and the library (issue 9).
+            // TrayManager (ITray, ITrayInterop, ITrayToolTipBuilder) registers itself through [DependencyResolution].
+            container.RegisterInstance<IDispatcher>(new DispatcherWrapper(Dispatcher.CurrentDispatcher));
+            container.RegisterType<AppSettingsProvider>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IAppSettingsProvider, AppSettingsProvider>();
+            container.RegisterInstance<ILibraryStore>(new LibraryStore());
+            container.RegisterType<LibraryManager>(new ContainerControlledLifetimeManager());
+            container.RegisterType<ILibraryManager, LibraryManager>();
+            container.RegisterType<IOpenLibraryFileHandler, TrayManager>();
+            container.RegisterType<ThumbnailHelper>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IThumbnailHelper, ThumbnailHelper>();
+            container.RegisterType<CombineVideosController>(new ContainerControlledLifetimeManager());
+            container.RegisterType<CombineVideos.CombineVideos>(new ContainerControlledLifetimeManager());
+            container.RegisterType<ICombineVideos, CombineVideos.CombineVideos>();
+            container.RegisterType<IDeleteFileDialog, DeleteFileDialog.DeleteFileDialog>();
+            container.RegisterType<DetailsViewModel>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IDetailsView, DetailsViewModel>();
+            container.RegisterType<SelectedDocumentTagsVm>(new ContainerControlledLifetimeManager());
+            container.RegisterType<ITaggingInterop, SelectedDocumentTagsVm>();
+            container.RegisterType<DotNetNavigationPanel>(new ContainerControlledLifetimeManager());
+            container.RegisterType<INavigationPanelInterop, DotNetNavigationPanel>();
+            // The footer and the bottom panel join here once FooterManager builds (it needs DocumentSizeVm, ZoomVm,
+            // ToolControlsVm and EditorShareManager of issues 11 and 12):
+            //   container.RegisterType<FooterManager>(new ContainerControlledLifetimeManager());
+            //   container.RegisterType<IFooter, FooterManager>();
+            //   container.RegisterType<IFooterInterop, FooterManager>();
+            //   container.RegisterType<DotNetBottomPanel>(new ContainerControlledLifetimeManager());
+            //   container.RegisterType<IBottomPanelInterop, DotNetBottomPanel>();
 
             RegisterDependencyResolutions(container, typeof(EditorDependencyInjection).Assembly);
         }

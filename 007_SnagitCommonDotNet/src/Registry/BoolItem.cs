@@ -141,6 +141,24 @@ namespace SnagitCommonDotNet.Registry
         [ConfigItem("OnboardingFavorites", RegistryValueKind.DWord, (bool)false, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
         OnboardingFavorites,
 
+        [ConfigItem("OnboardingRecord", RegistryValueKind.DWord, (bool)false, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        OnboardingRecord,
+
+        [ConfigItem("OnboardingSelectAll", RegistryValueKind.DWord, (bool)false, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        OnboardingSelectAll,
+
+        [ConfigItem("OnboardingGenerativeCamtasiaOnline", RegistryValueKind.DWord, (bool)false, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        OnboardingGenerativeCamtasiaOnline,
+
+        [ConfigItem("OnboardingStepsToCamtasiaEditor", RegistryValueKind.DWord, (bool)false, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        OnboardingStepsToCamtasiaEditor,
+
+        [ConfigItem("OnboardingOpenInCamtasiaOnline", RegistryValueKind.DWord, (bool)false, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        OnboardingOpenInCamtasiaOnline,
+
+        [ConfigItem("OnboardingSeen", RegistryValueKind.DWord, (bool)false, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
+        OnboardingSeen,
+
         // Used by the editor (003)
         [ConfigItem("LibraryThemesEnabled", RegistryValueKind.DWord, (bool)false, RegistryKeyRoot.HKCU, RegistryKeyPath.SnagitVersion)]
         LibraryThemesEnabled,

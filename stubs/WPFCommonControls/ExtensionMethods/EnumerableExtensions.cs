@@ -1,4 +1,4 @@
-// Stand-in for the maker's WPFCommonControls.ExtensionMethods helpers (library not available): ForEach over a sequence, Clamp.
+// Stand-in for the maker's WPFCommonControls.ExtensionMethods helpers (library not available): ForEach over a sequence, IfAnyGetFirst.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -31,9 +31,5 @@ namespace WPFCommonControls.ExtensionMethods
             first = default(T);
             return false;
         }
-
-        public static int Clamp(this int value, int min, int max) => value < min ? min : value > max ? max : value;
-
-        public static double Clamp(this double value, double min, double max) => value < min ? min : value > max ? max : value;
     }
 }

@@ -11,8 +11,7 @@ namespace SnagitCommonDotNet.Outputs
         ImageAndVideoShareType = 0x0003,
         AnimatedImageShareType = 0x0004,
         MultiFileShareType = 0x0008,
-
-        // The editor's names for the same flags (003)
+        // The shorter names the editor uses.
         None = NoShareType,
         Image = ImageShareType,
         Video = VideoShareType,

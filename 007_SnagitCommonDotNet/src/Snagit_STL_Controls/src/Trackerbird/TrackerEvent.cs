@@ -87,5 +87,8 @@ namespace SnagitCommonDotNet.Trackerbird
 		BlurSensitiveInfoMenuItemClick,
 		VideoMenuAddVideoClips,
 		rearrangeCombineVideos,
+		OnboardingGettingStartedCompleted,
+		OnboardingWhatsNewCompleted,
+		OnboardingTutorialViewed,
 	}
 }
