@@ -90,12 +90,18 @@ namespace Snagit.Tests
                 container.UnityContainer.RegisterInstance(controller, new HostFake(controller, answer ?? HostFake.EnumsByName).GetTransparentProxy());
             }
 
-            // 007's host controllers that the editor's classes take (the host implements them too).
-            foreach (var controller in new[] { typeof(SnagitCommonDotNet.Trackerbird.ITrackerbirdController), typeof(SnagitCommonDotNet.FeatureSwitch.IFeatureSwitchController) })
+            // 007's host controllers that the editor's classes take (feature switches, outputs, program outputs).
+            foreach (var controller in new[] { typeof(SnagitCommonDotNet.FeatureSwitch.IFeatureSwitchController), typeof(SnagitCommonDotNet.Outputs.IOutputController), typeof(SnagitCommonDotNet.ProgramOutput.IProgramOutputManagerController), typeof(SnagitCommonDotNet.Utilities.IAppUtilsController) })
             {
-                if (!container.UnityContainer.IsRegistered(controller))
+                container.UnityContainer.RegisterInstance(controller, new HostFake(controller, answer ?? HostFake.EnumsByName).GetTransparentProxy());
+            }
+
+            // The host's services from 007 that the editor's classes take (tool themes, favourites): faked too.
+            foreach (var service in new[] { typeof(SnagitCommonDotNet.Trackerbird.ITrackerbirdController), typeof(SnagitCommonDotNet.Utilities.IRedirect) })
+            {
+                if (!container.UnityContainer.IsRegistered(service))
                 {
-                    container.UnityContainer.RegisterInstance(controller, new HostFake(controller, answer ?? HostFake.EnumsByName).GetTransparentProxy());
+                    container.UnityContainer.RegisterInstance(service, new HostFake(service, answer ?? HostFake.EnumsByName).GetTransparentProxy());
                 }
             }
 
