@@ -133,10 +133,8 @@ namespace Snagit.Tests
             Interop.ShowTemplateError(new List<string> { "One", "Two" });
             Interop.ShowTemplateObjectError("Three");
 
-            Assert.Equal(new[] { "One, Two", "Three" }, _messageBoxes.Calls.Select(c => (string)c.Args[1]));
-            Assert.Equal(ContextualMessageBoxType.CombineImagesTemplateObjectError, _messageBoxes.Calls[1].Args[0]);
-            Assert.Equal("These templates could not be read: One, Two.", ContextualMessages.MessageOf(ContextualMessageBoxType.CombineImagesTemplateError, "One, Two"));
-            Assert.Null(ContextualMessages.MessageOf(ContextualMessageBoxType.ErrorToInternalLog, "x"));
+            Assert.Equal(new[] { "These templates could not be read: One, Two.", "Some objects of the template \"Three\" could not be added." },
+                _messageBoxes.Calls.Where(c => c.Method == nameof(IMessageBoxFactory.CreateMessageBox)).Select(c => (string)c.Args[0]));
         }
 
         [Fact]

@@ -18,8 +18,8 @@ namespace EditorDotNet.Utils
         private const int WM_CLOSE = 0x0010;
         private const int WM_SHOWWINDOW = 0x0018;
         private const int WM_WINDOWPOSCHANGED = 0x0047;
-        private const int SIZE_MAXIMIZED = 2;
         private const int SIZE_MINIMIZED = 1;
+        private const int SIZE_MAXIMIZED = 2;
 
         private readonly EditorStateManager _editorState;
         private readonly Func<IntPtr> _findHostWindow;

@@ -2,18 +2,18 @@ using System.Windows.Threading;
 
 namespace SnagitCommonDotNet.Utilities
 {
-    /// <summary>Lets the UI thread's dispatcher run what is queued (written for the editor's tray and popups, issue 9).</summary>
+    /// <summary>Lets the UI thread's dispatcher run what is queued (layout, rendering) before going on.</summary>
     public static class UIMessageProcessor
     {
-        /// <summary>Processes the queued dispatcher work of the current thread, down to background priority.</summary>
         public static void DoEvents()
         {
             var frame = new DispatcherFrame();
-            Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Background, new DispatcherOperationCallback(f =>
-            {
-                ((DispatcherFrame)f).Continue = false;
-                return null;
-            }), frame);
+            Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Background,
+                new DispatcherOperationCallback(f =>
+                {
+                    ((DispatcherFrame)f).Continue = false;
+                    return null;
+                }), frame);
             Dispatcher.PushFrame(frame);
         }
     }

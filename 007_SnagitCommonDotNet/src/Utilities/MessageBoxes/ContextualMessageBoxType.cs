@@ -6,6 +6,8 @@ namespace SnagitCommonDotNet.Utilities.MessageBoxes
         /// <summary>Goes to the internal log only; the user is not shown a message.</summary>
         ErrorToInternalLog,
         CannotReadCustomStampDirectory,
+        FontCopyrights,
+        ThemeDelete,
 
         // Combine images: installed templates newer than this version ("… Major/MinorVersion"), some others usable ("ButSomeAreAvailable").
         CombineImagesTemplateGalleryMultipleTemplatesUnavailableDueToMajorVersion,

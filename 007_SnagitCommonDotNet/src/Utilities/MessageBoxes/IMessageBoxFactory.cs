@@ -8,7 +8,13 @@ namespace SnagitCommonDotNet.Utilities.MessageBoxes
         Ok,
         RestartConfirmation,
         DeleteConfirmation,
-        OKAssert
+        OKAssert,
+        FailedOnThemeImport,
+        ImportThemeFilePickerFail,
+        NoPermissionsToDeleteStamp,
+        ResetBackupQuickstyles,
+        ResetTheme,
+        TrayMultipleWithPinnedItemsClose
     }
 
     /// <summary>Shows the common message boxes and confirmation dialogs (MessageBoxFactory).</summary>
@@ -19,6 +25,11 @@ namespace SnagitCommonDotNet.Utilities.MessageBoxes
         bool? CreateConfirmationDialog(string titleText, string bodyText);
         bool? CreateConfirmationDialog(string titleText, string bodyText, string leftButtonText, string rightButtonText);
         bool? CreateConfirmationDialogWithCancel(string titleText, string bodyText, string leftButtonText, string rightButtonText, out bool cancel);
-        ShowMessageResult ShowContextualMessageBox(ContextualMessageBoxType type, string messageParameter);
+
+        /// <summary>Asks one of the product's known questions (<paramref name="type"/>), optionally with "don't show this again".</summary>
+        ShowMessageResult ShowMessageBox(MessageBoxType type, bool showDontShowAgain);
+
+        /// <summary>Shows <paramref name="buttons"/>; the id of the one clicked. <paramref name="dontShowAgainChecked"/> gets the check box's state.</summary>
+        uint ShowMessageBox(string message, string title, List<ButtonInfo> buttons, bool showDontShowAgain, ref bool dontShowAgainChecked);
     }
 }

@@ -57,21 +57,43 @@ namespace SnagitCommonDotNet.Utilities.MessageBoxes
             var dialog = new ConfirmationDialog(titleText, bodyText, leftButtonText, rightButtonText);
             return dialog.ShowDialogWithCancel(_parentHandleProvider.Handle, out cancel);
         }
-    
-        /// <summary>
-        /// Shows the message of a context (the resource string named after the type, with the parameter in it);
-        /// <see cref="ContextualMessageBoxType.ErrorToInternalLog"/> shows nothing.
-        /// </summary>
-        public ShowMessageResult ShowContextualMessageBox(ContextualMessageBoxType type, string messageParameter)
+
+        public ShowMessageResult ShowMessageBox(MessageBoxType type, bool showDontShowAgain)
         {
-            var message = ContextualMessages.MessageOf(type, messageParameter);
-            if (message == null)
+            const uint yes = 1, no = 2, cancel = 3;
+            string title, message;
+            switch (type)
             {
-                return new ShowMessageResult(MessageBoxResponse.Cancel, false);
+                case MessageBoxType.TrayMultipleWithPinnedItemsClose:
+                    title = "Close Items";
+                    message = "Some of the items you are closing are pinned. Do you want to close the pinned items too?";
+                    break;
+                default:
+                    title = type.ToString();
+                    message = type.ToString();
+                    break;
             }
 
-            var answer = new OkMessageBox(message, SnagitCommonDotNetRes.Resources.EditorProductName).ShowDialog();
-            return new ShowMessageResult(answer == true ? MessageBoxResponse.Yes : answer == false ? MessageBoxResponse.No : MessageBoxResponse.Cancel, false);
+            var messageBox = new VersatileCustomMessageBox(message, title, null, null) { EnableDontShowAgainCheck = showDontShowAgain };
+            messageBox.AddButton("Yes", yes, false, true);
+            messageBox.AddButton("No", no, false, false);
+            messageBox.AddButton("Cancel", cancel, true, false);
+            var clicked = messageBox.ShowDialog();
+            var response = clicked == yes ? MessageBoxResponse.Yes : clicked == no ? MessageBoxResponse.No : MessageBoxResponse.Cancel;
+            return new ShowMessageResult(response, messageBox.DontShowAgainChecked);
         }
-}
+
+        public uint ShowMessageBox(string message, string title, List<ButtonInfo> buttons, bool showDontShowAgain, ref bool dontShowAgainChecked)
+        {
+            var messageBox = new VersatileCustomMessageBox(message, title, null, null) { EnableDontShowAgainCheck = showDontShowAgain };
+            foreach (var button in buttons)
+            {
+                messageBox.AddButton(button.Text, button.Id, button.IsCancel, button.IsDefault);
+            }
+
+            var clicked = messageBox.ShowDialog();
+            dontShowAgainChecked = messageBox.DontShowAgainChecked;
+            return clicked;
+        }
+    }
 }
