@@ -70,7 +70,7 @@ namespace Snagit.Tests
             Assert.Single(calls[0].Calls);
         }
 
-        [Fact]
+        [WpfFact] // ToolsData holds PaintPropertiesVm (WPF colours): Mono cannot lay it out once PaintPropertiesVm failed to load
         public void UnreadableToolsFilesGiveNoData()
         {
             var settings = "s";
