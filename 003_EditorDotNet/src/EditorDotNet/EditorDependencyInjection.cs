@@ -10,9 +10,11 @@ using EditorDotNet.DocumentSize;
 using EditorDotNet.NewImageDialog;
 using EditorDotNet.Zoom;
 using EditorDotNet.InformationDialog;
+using EditorDotNet.Effects;
 using EditorDotNet.Stamps;
 using EditorDotNet.ToolGallery;
 using EditorDotNet.ToolProperties;
+using EditorDotNet.ToolProperties.Document;
 using EditorDotNet.ToolThemes;
 using EditorDotNet.Translation;
 using EditorDotNet.Utils;
@@ -119,7 +121,6 @@ namespace EditorDotNet
             container.RegisterType<TopPanel.Menu.Debug.IDebugMenu, TopPanel.Menu.Debug.DebugMenu>();
             container.RegisterType<TopPanel.Menu.Debug.IDebugMenuInterop, TopPanel.Menu.Debug.DebugMenu>();
             container.RegisterType<Utils.ICanvasColorDialog, Utils.CanvasColorDialog>();
-            container.RegisterType<Effects.EditorEffectsVm>(new ContainerControlledLifetimeManager());
             container.RegisterType<SnagitCommonDotNet.OCR.OcrResultVm>(new ContainerControlledLifetimeManager());
             container.RegisterType<TopPanel.LibraryConversion.LibraryConverter>(new ContainerControlledLifetimeManager());
             container.RegisterType<TopPanel.LibraryConversion.ILibraryConverter, TopPanel.LibraryConversion.LibraryConverter>();
@@ -152,6 +153,17 @@ namespace EditorDotNet
             container.RegisterType<ICropFloaty, CropFloatyVm>();
             container.RegisterType<ISelectAllObjects, SelectAllVm>(new ContainerControlledLifetimeManager());
             container.RegisterType<IInteropContextMenu, InteropContextMenu>();
+            container.RegisterType<PaintControlProperties>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IPaintControlProperties, PaintControlProperties>();
+            container.RegisterType<IPaintControlPropertiesInterop, PaintControlProperties>();
+            container.RegisterType<DocumentPropertiesVm>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IDocumentPropertiesInterop, DocumentPropertiesVm>();
+            container.RegisterType<EditorEffectsVm>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IEffectsInterop, EditorEffectsVm>();
+            // The tool controls, tools manager (Tools2.xml), simplify palettes, organize stamps and side panel register
+            // themselves by [DependencyResolution] (below) once they build: ToolControlsVm as IToolControlsVm/IToolSwitcher,
+            // DotNetToolsManager as IToolsManagerInterop, ToolsDataSerializer, SimplifyColorPaletteManager, OrganizeStampsDialogVm, DotNetSidePanel.
+
             // Tray, bottom panel, combine videos, file dialogs and the library (issue 9).
             // TrayManager (ITray, ITrayInterop, ITrayToolTipBuilder) registers itself through [DependencyResolution].
             container.RegisterInstance<IDispatcher>(new DispatcherWrapper(Dispatcher.CurrentDispatcher));
@@ -180,6 +192,7 @@ namespace EditorDotNet
             //   container.RegisterType<IFooterInterop, FooterManager>();
             //   container.RegisterType<DotNetBottomPanel>(new ContainerControlledLifetimeManager());
             //   container.RegisterType<IBottomPanelInterop, DotNetBottomPanel>();
+
             // Combine images into a template (issue 10): the dialog, the section popups, the edit hint, the stored
             // settings (CombineDialogProperties.json and the editor's other JSON settings in the user's settings folder), the
             // culture the template titles are shown in

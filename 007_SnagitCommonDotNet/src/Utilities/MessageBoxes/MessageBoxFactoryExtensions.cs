@@ -65,6 +65,14 @@ namespace SnagitCommonDotNet.Utilities.MessageBoxes
                 { ContextualMessageBoxType.CannotReadCustomStampDirectory, ("Stamps", "The stamp folder {0} cannot be read.", false) },
                 { ContextualMessageBoxType.FontCopyrights, ("Export Theme", "This theme uses fonts that will be included in the exported file:\n{0}\nMake sure their licenses allow sharing them. Continue?", true) },
                 { ContextualMessageBoxType.ThemeDelete, ("Delete Theme", "Delete the theme \"{0}\"?", true) },
+                { ContextualMessageBoxType.CombineImagesTemplateGalleryMultipleTemplatesUnavailableDueToMajorVersion, ("Templates", "The templates \"{0}\" were made with a newer version of Snagit and cannot be used. Update Snagit to use them.", false) },
+                { ContextualMessageBoxType.CombineImagesTemplateGallerySomeTemplatesUnavailableDueToMajorVersion, ("Templates", "The template \"{0}\" was made with a newer version of Snagit and cannot be used. Update Snagit to use it.", false) },
+                { ContextualMessageBoxType.CombineImagesTemplateGalleryMultipleTemplatesUnavailableDueToMinorVersion, ("Templates", "The templates \"{0}\" need a newer version of Snagit. Update Snagit to use them.", false) },
+                { ContextualMessageBoxType.CombineImagesTemplateGallerySomeTemplatesUnavailableDueToMinorVersion, ("Templates", "The template \"{0}\" needs a newer version of Snagit. Update Snagit to use it.", false) },
+                { ContextualMessageBoxType.CombineImagesTemplateGalleryMultipleTemplatesUnavailableDueToMinorVersionButSomeAreAvailable, ("Templates", "The templates \"{0}\" need a newer version of Snagit; the other templates can be used.", false) },
+                { ContextualMessageBoxType.CombineImagesTemplateGallerySomeTemplatesUnavailableDueToMinorVersionButSomeAreAvailable, ("Templates", "The template \"{0}\" needs a newer version of Snagit; the other templates can be used.", false) },
+                { ContextualMessageBoxType.CombineImagesTemplateError, ("Templates", "These templates could not be read: {0}.", false) },
+                { ContextualMessageBoxType.CombineImagesTemplateObjectError, ("Templates", "Some objects of the template \"{0}\" could not be added.", false) },
             };
 
         public static ShowMessageResult ShowMessageBox(this IMessageBoxFactory factory, MessageBoxType type, bool showDontShowAgain = false)

@@ -1,9 +1,8 @@
 namespace EditorDotNet.Fonts
 {
-    /// <summary>Font style settings of a tool theme.</summary>
+    /// <summary>The style a tool theme gives its font (ToolThemeDataVm.FontEmphasis).</summary>
     public static class FontStyle
     {
-        /// <summary>The emphasis a theme's font is drawn with.</summary>
         public enum EmphasisType
         {
             Regular,
