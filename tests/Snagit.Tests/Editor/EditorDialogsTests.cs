@@ -137,3 +137,37 @@ namespace Snagit.Tests
         }
     }
 }
+
+namespace Snagit.Tests
+{
+    using System.Collections.Generic;
+    using EditorDotNet.Zoom;
+
+    [Collection(EditorContainerCollection.Name)]
+    public class EditorZoomTests
+    {
+        [WpfFact] // ZoomVm keeps its slider ticks in a DoubleCollection
+        public void ZoomStepsBetweenTheHostsLevelsOrByTen()
+        {
+            var container = EditorTestHost.Start();
+            var zoom = (ZoomVm)container.Resolve<IZoomInterop>();
+            var host = (HostFake)RemotingServices.GetRealProxy(container.Resolve<IZoomController>());
+
+            zoom.UpdateZoomLevels(new List<int> { 400, 25, 100, 50, 200 }, snapToTicks: true);
+            zoom.SetZoomValue(100);
+            zoom.ZoomInCommand.Execute(null);
+            Assert.Equal(200, zoom.ZoomValue);
+            zoom.ZoomOutCommand.Execute(null);
+            zoom.ZoomOutCommand.Execute(null);
+            Assert.Equal(50, zoom.ZoomValue);
+            zoom.SetZoomValue(180); // snaps to the nearest level
+            Assert.Equal(200, zoom.ZoomValue);
+
+            zoom.UpdateZoomLevels(new List<int> { 25, 400 }, snapToTicks: false);
+            zoom.SetZoomValue(395);
+            zoom.ZoomInCommand.Execute(null);
+            Assert.Equal(400, zoom.ZoomValue); // by ten, kept within the levels
+            Assert.Equal(new object[] { 200, 100, 50, 400 }, host.Calls.Where(c => c.Method == "OnZoomValueChanged").Select(c => c.Args[0]));
+        }
+    }
+}

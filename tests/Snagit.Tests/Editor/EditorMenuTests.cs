@@ -2,6 +2,18 @@ using System.Linq;
 using System.Collections.Generic;
 using EditorDotNet.TopPanel;
 using EditorDotNet.TopPanel.Menu.Debug;
+using EditorDotNet;
+using EditorDotNet.CombineImages;
+using EditorDotNet.Onboarding;
+using EditorDotNet.Share;
+using EditorDotNet.Utils;
+using SnagitCommonDotNet.FeatureSwitch;
+using SnagitCommonDotNet.IdentityIntegration;
+using SnagitCommonDotNet.OCR;
+using SnagitCommonDotNet.OfflineActivation;
+using SnagitCommonDotNet.Trackerbird;
+using SnagitCommonDotNet.Utilities;
+using SnagitCommonDotNet.Utilities.MessageBoxes;
 using EditorDotNet.TopPanel.Menu;
 using ToolsManager;
 using Xunit;
@@ -64,6 +76,38 @@ namespace Snagit.Tests
             Assert.Equal(new[] { "Crop", "Text" }, debug.UndoStack.RedoStack.Select(e => e.Name));
             Assert.Equal(new[] { "OpenHdrCapture", "SimulatePainterException" }, host.Calls.Select(c => c.Method));
             Assert.NotEmpty(debug.FeatureSwitches());
+        }
+    
+
+        [WpfFact] // MenuCommandsProvider holds a RelayCommand<Color>
+        public void MenuCommandsReachTheHostWithTheirArguments()
+        {
+            EditorOnboardingTests.MemoryRegistry(out _, out _);
+            var container = TechSmith.DependencyInjection.Dependency.DependencyContainer;
+            var menu = HostFake.Of<IEditorMenuController>(out var host, (m, a) => m.Name == "EditAlignLeftEnabled" ? (object)true : null);
+            var onboarding = container.Resolve<OnboardingVm>();
+            var commands = new MenuCommandsProvider(menu, HostFake.Of<IOcr>(out var ocr), container.Resolve<EditorStateManager>(),
+                HostFake.Of<IImporter>(out _), HostFake.Of<ICanvasColorDialog>(out _), HostFake.Of<EditorDotNet.ToolsManager.IToolSwitcher>(out _),
+                onboarding, HostFake.Of<ICombineImagesController>(out var combine), HostFake.Of<ITrackerbirdController>(out _),
+                HostFake.Of<IParentWindowWrapper>(out _), HostFake.Of<IOrganizeStamps>(out var stamps), HostFake.Of<ITemplateController>(out _),
+                HostFake.Of<IOfflineActivation>(out _), HostFake.Of<IRegistrationManager>(out _), HostFake.Of<IFeatureSwitch>(out _),
+                HostFake.Of<IMessageBoxFactory>(out _), HostFake.Of<IRedirect>(out _), HostFake.Of<IIdentityService>(out _));
+
+            commands.OpenRecentFileCommand.Execute(new InteropRecentFile { FilePath = @"C:\shots\a.snagx" });
+            Assert.True(commands.EditAlignLeftCommand.CanExecute(null));
+            commands.EditAlignLeftCommand.Execute(null);
+            commands.EditOcrCommand.Execute(null);
+            commands.FileCreateImageFromTemplateCommand.Execute(null);
+            commands.FileImportStampsCommand.Execute(null);
+            commands.ShowLearningCenterCommand.Execute(2);
+
+            Assert.Equal(("OpenFile", @"C:\shots\a.snagx"), (host.Calls[0].Method, host.Calls[0].Args[0]));
+            Assert.Equal(new[] { "OpenFile", "EditAlignLeftEnabled", "EditAlignLeft" }, host.Calls.Select(c => c.Method));
+            Assert.Equal(new object[] { true, true, false, false }, ocr.Calls.Single().Args);
+            Assert.Equal("CombineNewFromTemplate", combine.Calls.Single().Method);
+            Assert.Equal("AddStamp", stamps.Calls.Single().Method);
+            Assert.Same(onboarding.LearningCenterTabs[2], onboarding.SelectedTab);
+            Assert.True(onboarding.IsPopupOpen);
         }
     }
 }
