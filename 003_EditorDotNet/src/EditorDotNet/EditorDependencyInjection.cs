@@ -125,6 +125,7 @@ namespace EditorDotNet
             container.RegisterType<TopPanel.LibraryConversion.LibraryConverter>(new ContainerControlledLifetimeManager());
             container.RegisterType<TopPanel.LibraryConversion.ILibraryConverter, TopPanel.LibraryConversion.LibraryConverter>();
             container.RegisterType<TopPanel.LibraryConversion.ILibraryConvertHelper, TopPanel.LibraryConversion.LibraryConverter>();
+            container.RegisterType<TopPanel.LibraryConversion.ILibraryIconConverter, TopPanel.LibraryConversion.LibraryIconConverter>();
             // The menu (EditorMenuVm: IEditorMenuInterop, MenuCommandsProvider) and the top panel (DotNetTopPanel: ITopPanelInterop,
             // TopPanelControlsVm) register themselves with [DependencyResolution] once ToolControlsVm (issue 11) lets them build.
             // Tools, quickstyles, favourites, stamps, tool themes, crop floaty, context menus (issue 11)

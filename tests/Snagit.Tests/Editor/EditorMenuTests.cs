@@ -109,5 +109,25 @@ namespace Snagit.Tests
             Assert.Same(onboarding.LearningCenterTabs[2], onboarding.SelectedTab);
             Assert.True(onboarding.IsPopupOpen);
         }
+    
+
+        [Fact]
+        public void LibraryConversionReportsProgressAndConvertsIconsWhenItFinishes()
+        {
+            var converter = new EditorDotNet.TopPanel.LibraryConversion.LibraryConverter(
+                HostFake.Of<EditorDotNet.TopPanel.LibraryConversion.ILibraryConverterInterop>(out _), HostFake.Of<IRedirect>(out _),
+                HostFake.Of<EditorDotNet.TopPanel.LibraryConversion.ILibraryIconConverter>(out var icons), () => null);
+
+            converter.UpdateDataStorePathForRestore(@"D:\restore");
+            converter.OnProgressChanged(new EditorDotNet.TopPanel.LibraryConversion.LibraryConvertProgressEventArgs { Completed = 3, Total = 10 });
+            converter.OnConversionStopped(cancelled: true);
+            Assert.Equal(EditorDotNet.TopPanel.LibraryConversion.LibraryConversionState.ReadyToConvert, converter.BannerViewModel.State);
+            Assert.Empty(icons.Calls);
+
+            converter.OnConversionStopped(cancelled: false);
+            Assert.Equal((3, 10), (converter.Progress.CompletedItems, converter.Progress.TotalItems));
+            Assert.Equal(EditorDotNet.TopPanel.LibraryConversion.LibraryConversionState.Complete, converter.BannerViewModel.State);
+            Assert.Equal(@"D:\restore", icons.Calls.Single().Args[0]);
+        }
     }
 }

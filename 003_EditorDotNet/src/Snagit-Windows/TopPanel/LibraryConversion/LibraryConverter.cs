@@ -12,12 +12,23 @@ namespace EditorDotNet.TopPanel.LibraryConversion
     {
         private readonly ILibraryConverterInterop _hostConverter;
         private readonly IRedirect _redirect;
+        private readonly ILibraryIconConverter _iconConverter;
+        private readonly CreateProgressDialog _createProgressDialog;
+        private IConversionProgressWindow _progressWindow;
         private string _restoreDataStorePath = string.Empty;
+        private bool _runHidden;
 
-        public LibraryConverter(ILibraryConverterInterop hostConverter, IRedirect redirect)
+        public LibraryConverter(ILibraryConverterInterop hostConverter, IRedirect redirect, ILibraryIconConverter iconConverter)
+            : this(hostConverter, redirect, iconConverter, () => new ConversionProgressWindow())
+        {
+        }
+
+        internal LibraryConverter(ILibraryConverterInterop hostConverter, IRedirect redirect, ILibraryIconConverter iconConverter, CreateProgressDialog createProgressDialog)
         {
             _hostConverter = hostConverter;
             _redirect = redirect;
+            _iconConverter = iconConverter;
+            _createProgressDialog = createProgressDialog;
             BannerViewModel = new LibraryConversionBannerViewModel
             {
                 StartCommand = new RelayCommand(() => OnConvertSnagArchive()),
@@ -28,6 +39,9 @@ namespace EditorDotNet.TopPanel.LibraryConversion
         }
 
         public LibraryConversionBannerViewModel BannerViewModel { get; }
+
+        /// <summary>The conversion's progress, as its window shows it.</summary>
+        public ConversionProgressViewModel Progress { get; } = new ConversionProgressViewModel();
 
         public bool OnConvertSnagArchive()
         {
@@ -40,6 +54,13 @@ namespace EditorDotNet.TopPanel.LibraryConversion
             if (started)
             {
                 BannerViewModel.State = LibraryConversionState.Collapsed;
+                if (!_runHidden)
+                {
+                    _progressWindow = _createProgressDialog();
+                    _progressWindow.DataContext = Progress;
+                    _progressWindow.Closed += (s, e) => _progressWindow = null;
+                    _progressWindow.GetWindow()?.Show();
+                }
             }
 
             return started;
@@ -51,14 +72,26 @@ namespace EditorDotNet.TopPanel.LibraryConversion
 
         public void OnProgressChanged(LibraryConvertProgressEventArgs args)
         {
-            BannerViewModel.State = LibraryConversionState.Collapsed;
+            Progress.TotalItems = args.Total;
+            Progress.CompletedItems = args.Completed;
         }
 
-        public void OnConversionStopped(bool cancelled) =>
+        /// <summary>The host stopped converting: when it finished, the app and web-site icons are converted too.</summary>
+        public void OnConversionStopped(bool cancelled)
+        {
             BannerViewModel.State = cancelled ? LibraryConversionState.ReadyToConvert : LibraryConversionState.Complete;
+            if (!cancelled)
+            {
+                _iconConverter?.ConvertIcons(_restoreDataStorePath);
+            }
+
+            _progressWindow?.Close();
+            _progressWindow = null;
+        }
 
         public void OnStartConversionCmdLine(bool runHidden)
         {
+            _runHidden = runHidden;
             if (runHidden)
             {
                 BannerViewModel.State = LibraryConversionState.Hidden;
