@@ -171,3 +171,35 @@ namespace Snagit.Tests
         }
     }
 }
+
+namespace Snagit.Tests
+{
+    using EditorDotNet.Options;
+
+    [Collection(EditorContainerCollection.Name)]
+    public class EditorOptionsTests
+    {
+        [Fact]
+        public void OptionsOpenOnATabWithTheHostsOptionsAndApplyingGivesThemBack()
+        {
+            var container = EditorTestHost.Start();
+            var current = new EditorOptions { ApplicationLanguage = "en-US", TrackOnboarding = true };
+            var host = HostFake.Of<IEditorOptionsController>(out var calls, (m, a) => m.Name == "GetCurrentOptions" ? current : null);
+            var options = new OptionsDialogVm(host, container.Resolve<SnagitCommonDotNet.Utilities.IParentWindowWrapper>());
+            var shown = 0;
+            options.ShowRequested += (s, e) => shown++;
+
+            options.ShowOptions(EditorOptionsTab.Advanced);
+            Assert.Equal((1, EditorOptionsTab.Advanced, true), (shown, options.SelectedTab, options.IsOpen));
+            Assert.NotSame(current, options.Options); // edits a copy until applied
+
+            options.Options.ApplicationLanguage = "de-DE";
+            options.ApplyCommand.Execute(null);
+
+            Assert.Equal(new[] { "GetCurrentOptions", "SetEditorOptions", "OnChangeApplicationLanguage" }, calls.Calls.Select(c => c.Method));
+            Assert.Equal("de-DE", calls.Calls[2].Args[0]);
+            Assert.Equal("de-DE", EditorOptions.Current.ApplicationLanguage);
+            Assert.False(options.IsOpen);
+        }
+    }
+}

@@ -16,6 +16,7 @@ namespace EditorDotNet.Options
         private readonly IEditorOptionsController _controller;
         private readonly IParentWindowWrapper _parentWindow;
         private EditorOptions _options = new EditorOptions();
+        private EditorOptions _opened = new EditorOptions();
         private EditorOptionsTab _selectedTab;
         private bool _isOpen;
         private RelayCommand<EditorOptionsTab> _showOptionsCommand;
@@ -61,7 +62,8 @@ namespace EditorDotNet.Options
 
         public void ShowOptions(EditorOptionsTab tab)
         {
-            Options = (_controller.GetCurrentOptions() ?? EditorOptions.Current).Clone();
+            _opened = _controller.GetCurrentOptions() ?? EditorOptions.Current;
+            Options = _opened.Clone();
             SelectedTab = tab;
             OnPropertyChanged(nameof(SelectedTabIndex));
             IsOpen = true;
@@ -78,7 +80,7 @@ namespace EditorDotNet.Options
         /// <summary>Gives the edited options to the host; a new language restarts the application.</summary>
         public void Apply()
         {
-            var before = EditorOptions.Current;
+            var before = _opened;
             _controller.SetEditorOptions(Options);
             EditorOptions.SetOptions(Options.Clone());
             if (!string.IsNullOrEmpty(Options.ApplicationLanguage) && Options.ApplicationLanguage != before.ApplicationLanguage)
