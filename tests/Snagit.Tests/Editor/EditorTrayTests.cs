@@ -24,6 +24,7 @@ namespace Snagit.Tests
         private readonly QueuedDispatcher _dispatcher = new QueuedDispatcher();
         private MessageBoxResponse _pinnedAnswer = MessageBoxResponse.No;
         private HostFake _controller;
+        private HostFake _combineVideos;
 
         public void Dispose() => Directory.Delete(_dir, true);
 
@@ -49,7 +50,9 @@ namespace Snagit.Tests
             container.RegisterInstance(HostFake.Of<ITrackerbirdController>(out _));
             container.RegisterInstance<IDispatcher>(_dispatcher);
             container.RegisterInstance(HostFake.Of<EditorDotNet.DetailsView.IDetailsView>(out _));
-            container.RegisterInstance(HostFake.Of<EditorDotNet.CombineVideos.ICombineVideos>(out _));
+            container.RegisterInstance(HostFake.Of<EditorDotNet.CombineVideos.ICombineVideos>(out _combineVideos));
+            container.RegisterInstance(HostFake.Of<EditorDotNet.Commands.ICommandHistory>(out _));
+            container.RegisterInstance<Library.ILibraryStore>(new Library.LibraryStore(Path.Combine(_dir, "moved"), new WindowsSearch.SearchIndex()));
             container.Resolve<IAppSettingsProvider>().Settings.TrayMaxItemCount = maxItems;
             var tray = (TrayManager)container.Resolve<ITrayInterop>();
             _controller = (HostFake)RemotingServices.GetRealProxy(container.Resolve<ITrayController>());
@@ -112,6 +115,32 @@ namespace Snagit.Tests
             var item = tray.Model.Items[1];
             tray.UpdateDimensions(item.FilePath, 640, 480);
             Assert.Equal("Name: a.png\nSize: 1 KB\nDate: today\nDimensions: 640 x 480", tray.GetToolTip(item).Replace(Environment.NewLine, "\n"));
+        }
+
+        [Fact]
+        public void SelectsAddsCombinedVideosAndRestoresItemsAfterALibraryMove()
+        {
+            var tray = Start();
+            AddOld(tray, "a.png", 1);
+            AddOld(tray, "b.snagx", 1);
+
+            Assert.True(tray.SelectItemByIndex(1));
+            Assert.False(tray.SelectItemWithPath(Path.Combine(_dir, "none.png")));
+            Assert.Equal(new[] { "b" }, tray.Model.SelectedItems.Select(i => i.FileName));
+
+            var completed = (EventHandler<EditorDotNet.CombineVideos.CombineVideosResultEventArgs>)_combineVideos.Calls.Single(c => c.Method == "add_CombineVideosCompleted").Args[0];
+            completed(null, new EditorDotNet.CombineVideos.CombineVideosResultEventArgs(EditorDotNet.CombineVideos.CombineVideosStatus.Completed, "video.mp4"));
+            _dispatcher.Queued.Last().DynamicInvoke();
+            Assert.Contains(_controller.Calls, c => c.Method == "AddItem" && (string)c.Args[0] == "video.mp4");
+
+            Assert.True(tray.PrepareLibraryMove());
+            Directory.CreateDirectory(Path.Combine(_dir, "moved"));
+            System.IO.File.WriteAllText(Path.Combine(_dir, "moved", "a.png"), "a");
+            System.IO.File.WriteAllText(Path.Combine(_dir, "moved", "b.snagx"), "b");
+            tray.RestoreSavedTrayItems(_dir);
+
+            Assert.Equal(new[] { "a.png", "b.snagx" }, tray.Model.Items.Skip(2).Select(i => Path.GetFileName(i.FilePath)));
+            Assert.All(tray.Model.Items.Skip(2), i => Assert.Equal(Path.Combine(_dir, "moved"), Path.GetDirectoryName(i.FilePath)));
         }
 
         /// <summary>Keeps what the tray queues on the UI thread; a test runs it when it wants.</summary>
