@@ -37,6 +37,8 @@ namespace HostExample
         }
 
         private static bool IsHostController(Type type) =>
-            type.IsInterface && type.GetCustomAttributesData().Any(a => a.AttributeType.Name == "GenerateInteropControllerAttribute");
+            type.IsInterface && type.GetCustomAttributesData().Any(a => a.AttributeType.Name == "GenerateInteropControllerAttribute"
+                || (a.AttributeType.Name == "GenerateInteropAttribute" && a.ConstructorArguments.Count > 0
+                    && a.ConstructorArguments[0].Value is int wrappers && wrappers == 0 /* GenerateWrappers.Controller */));
     }
 }

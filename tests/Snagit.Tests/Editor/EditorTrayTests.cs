@@ -25,6 +25,7 @@ namespace Snagit.Tests
         private MessageBoxResponse _pinnedAnswer = MessageBoxResponse.No;
         private HostFake _controller;
         private HostFake _combineVideos;
+        private HostFake _registry;
 
         public void Dispose() => Directory.Delete(_dir, true);
 
@@ -44,7 +45,7 @@ namespace Snagit.Tests
         {
             Directory.CreateDirectory(_dir);
             var container = EditorTestHost.Start(Answer);
-            container.RegisterInstance(HostFake.Of<IRegistryConfig>(out _, Answer));
+            container.RegisterInstance(HostFake.Of<IRegistryConfig>(out _registry, Answer));
             container.RegisterInstance(HostFake.Of<IMessageBoxFactory>(out _, Answer));
             container.RegisterInstance(HostFake.Of<IFeatureSwitch>(out _));
             container.RegisterInstance(HostFake.Of<ITrackerbirdController>(out _));
@@ -101,7 +102,7 @@ namespace Snagit.Tests
         }
 
         [Fact]
-        public void MoveAndTooltip()
+        public void MoveTooltipAndThumbnailSize()
         {
             var tray = Start();
             AddOld(tray, "a.png", 1);
@@ -115,6 +116,10 @@ namespace Snagit.Tests
             var item = tray.Model.Items[1];
             tray.UpdateDimensions(item.FilePath, 640, 480);
             Assert.Equal("Name: a.png\nSize: 1 KB\nDate: today\nDimensions: 640 x 480", tray.GetToolTip(item).Replace(Environment.NewLine, "\n"));
+
+            tray.Model.SetThumbnailSizeCommand.Execute(TrayThumbnailSize.Large);
+            Assert.Equal(new System.Windows.Size(320, 180), tray.GetTrayItemSize());
+            Assert.Contains(_registry.Calls, c => c.Method == "SetValue" && Equals(c.Args[0], IntItem.TrayThumbSize) && Equals(c.Args[1], (int)TrayThumbnailSize.Large));
         }
 
         [Fact]
