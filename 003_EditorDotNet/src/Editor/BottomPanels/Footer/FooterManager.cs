@@ -6,6 +6,7 @@ using EditorDotNet.Share;
 using EditorDotNet.Tagging;
 using EditorDotNet.Utils;
 using EditorDotNet.Zoom;
+using EditorDotNet.ToolsManager;
 using SnagitCommonDotNet.Registry;
 using ToolsManager;
 

@@ -5,7 +5,7 @@ using EditorDotNet.Share;
 using EditorDotNet.Tagging;
 using EditorDotNet.Utils;
 using EditorDotNet.Zoom;
-using ToolsManager;
+using EditorDotNet.ToolsManager;
 using WPFCommonViewModel.ViewModel;
 
 namespace EditorDotNet.BottomPanel.Footer
