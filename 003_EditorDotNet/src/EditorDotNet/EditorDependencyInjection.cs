@@ -11,6 +11,7 @@ using EditorDotNet.Translation;
 using EditorDotNet.Utils;
 using EditorDotNet.Utils.DeepLink;
 using EditorDotNet.VideoFromImages;
+using SnagitCommonDotNet.VideoFromImages;
 using SnagitCommonDotNet.Progress;
 using SnagitCommonDotNet.Registry;
 using SnagitCommonDotNet.Utilities;
@@ -73,6 +74,7 @@ namespace EditorDotNet
             // Video from images
             container.RegisterType<EditorVideoFromImagesViewModel>(new ContainerControlledLifetimeManager());
             container.RegisterType<IEditorVideoFromImagesInterop, EditorVideoFromImagesViewModel>();
+            container.RegisterType<IVideoFromImagesInterop, EditorVideoFromImagesViewModel>(); // one video-from-images state in the editor
 
             RegisterDependencyResolutions(container, typeof(EditorDependencyInjection).Assembly);
         }
