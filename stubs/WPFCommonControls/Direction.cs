@@ -21,6 +21,19 @@ namespace WPFCommonControls
         East = Right,
         SouthWest = BottomLeft,
         South = Bottom,
-        SouthEast = BottomRight
+        SouthEast = BottomRight,
+
+        // The editor's names for the same positions: WC1* (the shadow-direction picker), None (centred, no offset), Down.
+        WC1TopLeft = TopLeft,
+        WC1Top = Top,
+        WC1TopRight = TopRight,
+        WC1Left = Left,
+        WC1Center = Center,
+        WC1Right = Right,
+        WC1BottomLeft = BottomLeft,
+        WC1Bottom = Bottom,
+        WC1BottomRight = BottomRight,
+        None = Center,
+        Down = Bottom
     }
 }
