@@ -11,6 +11,7 @@ using EditorDotNet.Translation;
 using EditorDotNet.Utils;
 using EditorDotNet.Utils.DeepLink;
 using EditorDotNet.VideoFromImages;
+using SnagitCommonDotNet.VideoFromImages;
 using SnagitCommonDotNet.Progress;
 using SnagitCommonDotNet.Registry;
 using SnagitCommonDotNet.Utilities;
@@ -87,6 +88,7 @@ namespace EditorDotNet
             // Video from images
             container.RegisterType<EditorVideoFromImagesViewModel>(new ContainerControlledLifetimeManager());
             container.RegisterType<IEditorVideoFromImagesInterop, EditorVideoFromImagesViewModel>();
+            container.RegisterType<IVideoFromImagesInterop, EditorVideoFromImagesViewModel>(); // one video-from-images state in the editor
 
             // Tray, bottom panel, combine videos, file dialogs and the library (issue 9).
             // TrayManager (ITray, ITrayInterop, ITrayToolTipBuilder) registers itself through [DependencyResolution].
