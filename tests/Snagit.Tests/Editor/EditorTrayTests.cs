@@ -56,6 +56,8 @@ namespace Snagit.Tests
             container.RegisterInstance<Library.ILibraryStore>(new Library.LibraryStore(Path.Combine(_dir, "moved"), new WindowsSearch.SearchIndex()));
             container.Resolve<IAppSettingsProvider>().Settings.TrayMaxItemCount = maxItems;
             var tray = (TrayManager)container.Resolve<ITrayInterop>();
+            Assert.Same(tray, container.Resolve<Library.Moving.IOpenLibraryFileHandler>());
+            Assert.Same(tray, container.Resolve<ITrayToolTipBuilder>());
             _controller = (HostFake)RemotingServices.GetRealProxy(container.Resolve<ITrayController>());
             return tray;
         }
