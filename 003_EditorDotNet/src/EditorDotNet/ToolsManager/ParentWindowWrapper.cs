@@ -25,7 +25,7 @@ namespace EditorDotNet.Utils
         private HostWindowListener _listener;
 
         public ParentWindowWrapper(EditorStateManager editorState)
-            : this(editorState, () => Process.GetCurrentProcess().MainWindowHandle)
+            : this(editorState, HostMainWindow)
         {
         }
 
@@ -33,6 +33,14 @@ namespace EditorDotNet.Utils
         {
             _editorState = editorState;
             _findHostWindow = findHostWindow;
+        }
+
+        private static IntPtr HostMainWindow()
+        {
+            using (var host = Process.GetCurrentProcess())
+            {
+                return host.MainWindowHandle;
+            }
         }
 
         public event EventHandler<WindowActivatedEventArgs> WindowActivated;

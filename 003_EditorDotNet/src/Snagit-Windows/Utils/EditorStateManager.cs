@@ -386,13 +386,15 @@ namespace EditorDotNet.Utils
             }
         }
 
+        /// <summary>The host saves its state; the .NET side keeps none of its own between sessions here.</summary>
         public void SaveState()
         {
         }
 
+        /// <summary>A .NET text box has the keyboard, so the host leaves the keys to it.</summary>
         public bool TextBoxHasFocus()
         {
-            return false;
+            return System.Windows.Input.Keyboard.FocusedElement is System.Windows.Controls.Primitives.TextBoxBase;
         }
 
         public void UpdateMouseState(bool bMouseOverCanvas, bool bIsDrawing)
@@ -432,7 +434,10 @@ namespace EditorDotNet.Utils
             ShowHideChildrenRequested?.Invoke(this, bShow);
         }
 
-        /// <summary>The host asks for a new name for the selected file; the .NET side has no rename dialog of its own here, so the name stays.</summary>
+        /// <summary>
+        /// The host asks for a new name for the selected file. The rename dialog (Editor.NET/RenameTrayItem) joins with
+        /// the tray; until then the name stays.
+        /// </summary>
         public string ShowRenameSelectedDialog(string selectedFilePath)
         {
             return selectedFilePath;
