@@ -53,6 +53,24 @@ namespace Snagit.Tests
             Assert.Equal("#FF010203", state.EditorBackgroundColor.ToString());
         }
 
+        public interface IHostCalled { }
+        public interface IAlsoHostCalled { }
+
+        [CodeGeneration.Classification.DependencyResolution(typeof(IHostCalled))]
+        [CodeGeneration.Classification.DependencyResolution(typeof(IAlsoHostCalled))]
+        public sealed class MarkedForResolution : IHostCalled, IAlsoHostCalled { }
+
+        [Fact]
+        public void ClassesMarkedDependencyResolutionAreOneInstanceUnderEachType()
+        {
+            var container = EditorTestHost.Start();
+            EditorDependencyInjection.RegisterDependencyResolutions(container, typeof(MarkedForResolution).Assembly);
+
+            var first = container.Resolve<IHostCalled>();
+            Assert.IsType<MarkedForResolution>(first);
+            Assert.Same(first, container.Resolve<IAlsoHostCalled>());
+        }
+
         private static Exception TryResolve(TechSmith.DependencyInjection.IDependencyContainer container, Type type)
         {
             try
