@@ -386,13 +386,15 @@ namespace EditorDotNet.Utils
             }
         }
 
+        /// <summary>The host saves its state; the .NET side keeps none of its own between sessions here.</summary>
         public void SaveState()
         {
         }
 
+        /// <summary>A .NET text box has the keyboard, so the host leaves the keys to it.</summary>
         public bool TextBoxHasFocus()
         {
-            return false;
+            return System.Windows.Input.Keyboard.FocusedElement is System.Windows.Controls.Primitives.TextBoxBase;
         }
 
         public void UpdateMouseState(bool bMouseOverCanvas, bool bIsDrawing)
