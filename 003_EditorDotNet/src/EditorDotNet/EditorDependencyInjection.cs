@@ -21,6 +21,7 @@ using EditorDotNet.Utils;
 using EditorDotNet.Utils.DeepLink;
 using EditorDotNet.VideoFromImages;
 using SnagitCommonDotNet.Localization;
+using SnagitCommonDotNet.VideoFromImages;
 using SnagitCommonDotNet.Progress;
 using SnagitCommonDotNet.Registry;
 using SnagitCommonDotNet.Utilities;
@@ -99,6 +100,7 @@ namespace EditorDotNet
             // Video from images
             container.RegisterType<EditorVideoFromImagesViewModel>(new ContainerControlledLifetimeManager());
             container.RegisterType<IEditorVideoFromImagesInterop, EditorVideoFromImagesViewModel>();
+            container.RegisterType<IVideoFromImagesInterop, EditorVideoFromImagesViewModel>(); // one video-from-images state in the editor
 
             // Menus, top panel, onboarding, messages, share, zoom and document dialogs (issue 12)
             container.RegisterType<DocumentSizeVm>(new ContainerControlledLifetimeManager());
