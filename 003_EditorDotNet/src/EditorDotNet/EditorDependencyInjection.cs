@@ -128,6 +128,12 @@ namespace EditorDotNet
             container.RegisterType<TopPanel.LibraryConversion.ILibraryConverter, TopPanel.LibraryConversion.LibraryConverter>();
             container.RegisterType<TopPanel.LibraryConversion.ILibraryConvertHelper, TopPanel.LibraryConversion.LibraryConverter>();
             container.RegisterType<TopPanel.LibraryConversion.ILibraryIconConverter, TopPanel.LibraryConversion.LibraryIconConverter>();
+            // The footer and the bottom panel (issue 9's files), built once the document size, zoom, share and tools they take were
+            container.RegisterType<BottomPanel.Footer.FooterManager>(new ContainerControlledLifetimeManager());
+            container.RegisterType<BottomPanel.Footer.IFooter, BottomPanel.Footer.FooterManager>();
+            container.RegisterType<BottomPanel.Footer.IFooterInterop, BottomPanel.Footer.FooterManager>();
+            container.RegisterType<BottomPanel.DotNetBottomPanel>(new ContainerControlledLifetimeManager());
+            container.RegisterType<BottomPanel.IBottomPanelInterop, BottomPanel.DotNetBottomPanel>();
             // The menu (EditorMenuVm: IEditorMenuInterop, MenuCommandsProvider) and the top panel (DotNetTopPanel: ITopPanelInterop,
             // TopPanelControlsVm) register themselves with [DependencyResolution] once ToolControlsVm (issue 11) lets them build.
             // Tools, quickstyles, favourites, stamps, tool themes, crop floaty, context menus (issue 11)
