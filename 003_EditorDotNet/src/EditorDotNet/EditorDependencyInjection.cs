@@ -119,6 +119,7 @@ namespace EditorDotNet
             container.RegisterType<Share.EditorShareManager>(new ContainerControlledLifetimeManager());
             container.RegisterType<Share.IEditorShareManagerInterop, Share.EditorShareManager>();
             container.RegisterType<Share.IEditorShareManager, Share.EditorShareManager>();
+            container.RegisterType<Share.IImporter, Share.OneDriveImporter>();
             container.RegisterType<TopPanel.Menu.Debug.DebugMenu>(new ContainerControlledLifetimeManager());
             container.RegisterType<TopPanel.Menu.Debug.IDebugMenu, TopPanel.Menu.Debug.DebugMenu>();
             container.RegisterType<TopPanel.Menu.Debug.IDebugMenuInterop, TopPanel.Menu.Debug.DebugMenu>();

@@ -129,5 +129,27 @@ namespace Snagit.Tests
             Assert.Equal(EditorDotNet.TopPanel.LibraryConversion.LibraryConversionState.Complete, converter.BannerViewModel.State);
             Assert.Equal(@"D:\restore", icons.Calls.Single().Args[0]);
         }
+    
+
+        [Fact]
+        public void ImportFromOneDriveNeedsTheUsersOneDriveFolder()
+        {
+            var importer = new OneDriveImporter(HostFake.Of<IEditorMenuController>(out var host), HostFake.Of<IParentWindowWrapper>(out _));
+            var saved = System.Environment.GetEnvironmentVariable(OneDriveImporter.OneDriveVariable);
+            try
+            {
+                System.Environment.SetEnvironmentVariable(OneDriveImporter.OneDriveVariable, System.IO.Path.Combine(System.IO.Path.GetTempPath(), "no-such-onedrive"));
+                Assert.False(importer.CanImportFromOneDrive());
+                importer.ImportFromOneDriveAsync().Wait(); // nothing to pick from
+                Assert.Empty(host.Calls);
+
+                System.Environment.SetEnvironmentVariable(OneDriveImporter.OneDriveVariable, System.IO.Path.GetTempPath());
+                Assert.True(importer.CanImportFromOneDrive());
+            }
+            finally
+            {
+                System.Environment.SetEnvironmentVariable(OneDriveImporter.OneDriveVariable, saved);
+            }
+        }
     }
 }

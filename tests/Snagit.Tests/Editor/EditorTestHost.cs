@@ -105,6 +105,12 @@ namespace Snagit.Tests
                 }
             }
 
+            // The host's services the menu and the top panel take (OCR, licensing, account, the host's library converter).
+            foreach (var service in new[] { typeof(SnagitCommonDotNet.OCR.IOcr), typeof(SnagitCommonDotNet.OfflineActivation.IOfflineActivation), typeof(SnagitCommonDotNet.OfflineActivation.IRegistrationManager), typeof(SnagitCommonDotNet.IdentityIntegration.IIdentityService), typeof(Identity.Product.UI.Interfaces.IUserAction), typeof(EditorDotNet.TopPanel.LibraryConversion.ILibraryConverterInterop) })
+            {
+                container.UnityContainer.RegisterInstance(service, new HostFake(service, answer ?? HostFake.EnumsByName).GetTransparentProxy());
+            }
+
             return container;
         }
 
