@@ -23,8 +23,8 @@ namespace WPFCommonControls
         South = Bottom,
         SouthEast = BottomRight,
         MiddleCenter = Center,
-        None = Undefined,
-        Down = Bottom,
+
+        // The editor's names for the same positions: WC1* (the shadow-direction picker), None (centred, no offset), Down.
         WC1TopLeft = TopLeft,
         WC1Top = Top,
         WC1TopRight = TopRight,
@@ -33,6 +33,8 @@ namespace WPFCommonControls
         WC1Right = Right,
         WC1BottomLeft = BottomLeft,
         WC1Bottom = Bottom,
-        WC1BottomRight = BottomRight
+        WC1BottomRight = BottomRight,
+        None = Center,
+        Down = Bottom
     }
 }
