@@ -194,3 +194,42 @@ namespace Snagit.Tests
         }
     }
 }
+
+namespace Snagit.Tests
+{
+    /// <summary>Issue 11: a theme's fonts are installed for Snagit only, one folder per family, unless the family is installed.</summary>
+    [Collection(EditorContainerCollection.Name)]
+    public class ThemeFontTests
+    {
+        private sealed class Families : EditorDotNet.Utils.FontFileHelpers
+        {
+            private readonly string[] _families;
+
+            public Families(IDirectory directory, IFileAccessor fileAccessor, IFontUtils fontUtils, params string[] families)
+                : base(directory, fileAccessor, fontUtils) => _families = families;
+
+            public override IEnumerable<string> GetFamiliesForFontFile(string pathToFontFile) => _families;
+        }
+
+        [Fact]
+        public void ThemeFontsAreInstalledPerFamilyUnlessAlreadyInstalled()
+        {
+            var root = Path.Combine(Path.GetTempPath(), "SnagitTests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(root);
+            var font = Path.Combine(root, "fancy.ttf");
+            File.WriteAllText(font, "font");
+            var container = EditorTestHost.Start();
+            var paths = HostFake.Of<ISnagitPaths>(out _, (m, a) => m.Name == "get_CustomFontsDirectory" ? Path.Combine(root, "Fonts") : null);
+            container.RegisterInstance(paths);
+            var fontUtils = HostFake.Of<IFontUtils>(out var fonts, (m, a) => m.Name == "IsFontInstalled" ? (object)((string)a[0] == "Arial") : null);
+
+            new Families(container.Resolve<IDirectory>(), container.Resolve<IFileAccessor>(), fontUtils, "Fancy Sans", "Arial", "Bad/Name").InstallSnagitOnlyFont(font);
+
+            Assert.True(File.Exists(Path.Combine(root, "Fonts", "Fancy Sans", "fancy.ttf")));
+            Assert.Equal(new[] { "Fancy Sans" }, Directory.GetDirectories(Path.Combine(root, "Fonts")).Select(Path.GetFileName)); // not Arial, not a bad name
+            Assert.Equal("UpdateFontFamilies", fonts.Calls.Last().Method);
+            Assert.Contains("Roboto", new Families(null, null, null).CrossPlatformFontList());
+            Directory.Delete(root, true);
+        }
+    }
+}
