@@ -161,3 +161,35 @@ namespace Snagit.Tests
         }
     }
 }
+
+namespace Snagit.Tests
+{
+    /// <summary>Issue 11: select all objects of the current tool.</summary>
+    [Collection(EditorContainerCollection.Name)]
+    public class SelectAllTests
+    {
+        [Fact]
+        public void SelectAllNamesTheToolSelectsThroughTheHostAndCountsWhatItFound()
+        {
+            var selectAll = new EditorDotNet.ToolProperties.SelectAllVm(HostFake.Of<EditorDotNet.IPaintControlPropertiesController>(out var host))
+            {
+                CurrentToolMode = ToolsManager.ToolMode.Favorites,
+                SelectedToolMode = ToolsManager.ToolMode.Arrow
+            };
+
+            selectAll.SelectAllCommand.Execute(null);
+
+            Assert.Contains(SnagitCommonDotNetRes.Resources.SelectAllArrow, selectAll.ButtonText); // a favourite names its own tool
+            Assert.Equal(ToolsManager.ToolMode.Arrow, host.Calls.Single(c => c.Method == "SelectAllObjects").Args[0]);
+            Assert.Equal(string.Empty, selectAll.SelectionCountText);
+            selectAll.SelectionCount = 0;
+            Assert.Equal(SnagitCommonDotNetRes.Resources.SelectAllNothingFound, selectAll.SelectionCountText);
+            selectAll.SelectionCount = 1;
+            Assert.Equal(SnagitCommonDotNetRes.Resources.SelectAllResult, selectAll.SelectionCountText);
+            selectAll.SelectionCount = 7;
+            Assert.Contains("7", selectAll.SelectionCountText);
+            selectAll.CurrentToolMode = ToolsManager.ToolMode.Crop;
+            Assert.Equal(string.Format(SnagitCommonDotNetRes.Resources.SelectAllButtonText, string.Empty), selectAll.ButtonText);
+        }
+    }
+}

@@ -14,12 +14,20 @@ namespace EditorDotNet
     {
         private readonly IPaintControlPropertiesController _controller;
         private readonly IQuickstyleProvider _quickstyleProvider;
+        private readonly ISelectAllObjects _selectAll;
         private int _interopUpdateDepth;
 
-        public PaintControlProperties(IPaintControlPropertiesController controller, IQuickstyleProvider quickstyleProvider)
+        public PaintControlProperties(IPaintControlPropertiesController controller, IQuickstyleProvider quickstyleProvider, ISelectAllObjects selectAll)
         {
             _controller = controller;
             _quickstyleProvider = quickstyleProvider;
+            _selectAll = selectAll;
+        }
+
+        /// <summary>The host selected objects (select all): the tool properties panel shows how many.</summary>
+        void IPaintPropertiesInterop.ObjectSelectionChanged(int count)
+        {
+            _selectAll.SelectionCount = count;
         }
 
         public event EventHandler AllPropertiesUpdated;
