@@ -21,10 +21,12 @@ namespace EditorDotNet.Share
         private readonly IParentWindowWrapper _parentWindow;
         private readonly OptionsDialogVm _options;
         private readonly ProgramOutputManager _programOutputs;
+        private readonly SharingStateViewModel _sharingState;
         private int _sharesInProgress;
 
         public EditorShareManager(IEditorShareManagerController controller, IOutputManager outputManager, IOutputterInterop outputter,
-            EditorStateManager editorState, IParentWindowWrapper parentWindow, OptionsDialogVm options, ProgramOutputManager programOutputs)
+            EditorStateManager editorState, IParentWindowWrapper parentWindow, OptionsDialogVm options, ProgramOutputManager programOutputs,
+            SharingStateViewModel sharingState)
         {
             _controller = controller;
             _outputManager = outputManager;
@@ -33,6 +35,7 @@ namespace EditorDotNet.Share
             _parentWindow = parentWindow;
             _options = options;
             _programOutputs = programOutputs;
+            _sharingState = sharingState;
 
             ViewModel = new EditorShareViewModel(
                 outputManager.ViewModel,
@@ -89,6 +92,7 @@ namespace EditorDotNet.Share
             }
         }
 
-        public bool IsSharingOngoing() => _sharesInProgress > 0;
+        /// <summary>An output is running (the outputter reports it in the sharing state) or documents are being handed to one.</summary>
+        public bool IsSharingOngoing() => _sharesInProgress > 0 || (_sharingState?.OutputInProgress ?? false);
     }
 }
