@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Threading;
 using System.Linq;
 using EditorDotNet.TopPanel.Menu;
 using SnagitCommonDotNet.Registry;
@@ -133,13 +135,65 @@ namespace EditorDotNet.Onboarding
                     return;
                 }
 
-                _redirect.LaunchHelpRedirect(HelpRedirect(item.OnboardingType));
+                var tutorial = TutorialPage(item.OnboardingType);
+                if (tutorial != null && File.Exists(Path.Combine(ProgramFolder, tutorial.TrimStart('/'))))
+                {
+                    ShowTutorialWindow(item, tutorial);
+                }
+                else
+                {
+                    _redirect.LaunchHelpRedirect(HelpRedirect(item.OnboardingType));
+                    MarkCompleted(item.OnboardingType);
+                }
+
                 _analytics?.TrackEventUnderGroup(TrackerGroup.Onboarding, TrackerEvent.OnboardingTutorialViewed);
-                MarkCompleted(item.OnboardingType);
             }));
 
         public RelayCommand ShowOnboardingPopupCommand =>
             _showOnboardingPopupCommand ?? (_showOnboardingPopupCommand = new RelayCommand(() => IsPopupOpen = true));
+
+        private static string ProgramFolder => Path.GetDirectoryName(typeof(OnboardingVm).Assembly.Location) ?? string.Empty;
+
+        /// <summary>
+        /// The tutorial page shipped beside the program for a tutorial ("/&lt;culture&gt;/HTML_Content/tutorials/content/…/index.html",
+        /// a site-of-origin path), or null when the tutorial has none.
+        /// </summary>
+        internal static string TutorialPage(OnboardingType onboardingType)
+        {
+            string folder;
+            switch (onboardingType)
+            {
+                case OnboardingType.InstallSnagit: folder = "install_snagit"; break;
+                case OnboardingType.Capture: folder = "capture_your_screen"; break;
+                case OnboardingType.Markup: folder = "edit_a_capture"; break;
+                case OnboardingType.Share: folder = "share_your_media"; break;
+                case OnboardingType.Record: folder = "record_your_screen_and_webcam"; break;
+                default: return null;
+            }
+
+            return "/" + Thread.CurrentThread.CurrentUICulture.Name + "/HTML_Content/tutorials/content/" + folder + "/index.html";
+        }
+
+        /// <summary>Shows a tutorial page in its window; "got it" and "learn more" in the page close it and mark the tutorial seen.</summary>
+        private void ShowTutorialWindow(OnboardingItemVm item, string tutorialPage)
+        {
+            var window = new HtmlOnboardingWindow { Title = item.Title, Width = 800, Height = 600 };
+            var browser = new System.Windows.Controls.WebBrowser();
+            Microsoft.Xaml.Behaviors.Interaction.GetBehaviors(browser).Add(new OnboardingBrowserViewBehavior
+            {
+                DocumentPath = tutorialPage,
+                GotItCommand = new RelayCommand(() => { window.Close(); MarkCompleted(item.OnboardingType); }),
+                LearnMoreCommand = new RelayCommand(() =>
+                {
+                    window.Close();
+                    MarkCompleted(item.OnboardingType);
+                    _redirect.LaunchHelpRedirect(HelpRedirect(item.OnboardingType));
+                })
+            });
+            window.Content = browser;
+            new System.Windows.Interop.WindowInteropHelper(window).Owner = DependencyContainer.Resolve<IParentWindowWrapper>().Handle;
+            window.ShowInBlurryScaledDPIContext();
+        }
 
         internal static string HelpRedirect(OnboardingType onboardingType)
         {
