@@ -32,7 +32,7 @@ namespace Snagit.Tests
         {
             Directory.CreateDirectory(_root);
             _container = EditorTestHost.Start();
-            _container.RegisterInstance(HostFake.Of<ISnagitPaths>(out _, (m, a) => m.Name == "get_UserSettingsDirectory" ? _root : null));
+            _container.RegisterInstance(HostFake.Of<ISnagitPaths>(out _, (m, a) => m.Name.EndsWith("Directory") ? _root : null));
             _container.RegisterInstance(HostFake.Of<IMessageBoxFactory>(out _messageBoxes));
             _container.RegisterInstance(HostFake.Of<ICombineImagesController>(out _combineHost));
             _container.RegisterInstance(HostFake.Of<ITemplateSectionController>(out _sectionHost));
@@ -61,6 +61,14 @@ namespace Snagit.Tests
             Assert.Equal("Verdana", Interop.StoredSettings().FontFamily);
             Assert.True(File.Exists(Path.Combine(_root, "CombineDialogProperties.json")));
             Assert.Equal(new object[] { DropZoneImageScaleType.FitEntireImage }, _combineHost.Calls.Single().Args);
+        }
+
+        [Theory]
+        [InlineData("absent.snagt")]
+        [InlineData("")]
+        public void TemplateThatCannotBeFoundLoadsNothing(string name)
+        {
+            Assert.Null(Interop.LoadTemplate(name));
         }
 
         [Theory]
