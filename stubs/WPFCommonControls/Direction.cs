@@ -22,6 +22,7 @@ namespace WPFCommonControls
         SouthWest = BottomLeft,
         South = Bottom,
         SouthEast = BottomRight,
+        MiddleCenter = Center,
 
         // The editor's names for the same positions: WC1* (the shadow-direction picker), None (centred, no offset), Down.
         WC1TopLeft = TopLeft,

@@ -5,17 +5,29 @@ using System.Reflection;
 using CodeGeneration.Classification;
 using EditorDotNet.Canvas;
 using EditorDotNet.Commands;
+using EditorDotNet.CreateGifDialog;
+using EditorDotNet.DocumentSize;
+using EditorDotNet.NewImageDialog;
+using EditorDotNet.Zoom;
 using EditorDotNet.InformationDialog;
+using EditorDotNet.Effects;
 using EditorDotNet.Stamps;
+using EditorDotNet.ToolGallery;
+using EditorDotNet.ToolProperties;
+using EditorDotNet.ToolProperties.Document;
+using EditorDotNet.ToolThemes;
 using EditorDotNet.Translation;
 using EditorDotNet.Utils;
 using EditorDotNet.Utils.DeepLink;
 using EditorDotNet.VideoFromImages;
+using SnagitCommonDotNet.Localization;
 using SnagitCommonDotNet.VideoFromImages;
 using SnagitCommonDotNet.Progress;
 using SnagitCommonDotNet.Registry;
 using SnagitCommonDotNet.Utilities;
+using SnagitCommonDotNet.Utilities.Wrappers;
 using TechSmith.DependencyInjection;
+using Unity.Injection;
 using Unity.Lifetime;
 // issue 9: tray, bottom panel, combine videos, file dialogs and the library
 using System.Windows.Threading;
@@ -89,6 +101,71 @@ namespace EditorDotNet
             container.RegisterType<EditorVideoFromImagesViewModel>(new ContainerControlledLifetimeManager());
             container.RegisterType<IEditorVideoFromImagesInterop, EditorVideoFromImagesViewModel>();
             container.RegisterType<IVideoFromImagesInterop, EditorVideoFromImagesViewModel>(); // one video-from-images state in the editor
+
+            // Menus, top panel, onboarding, messages, share, zoom and document dialogs (issue 12)
+            container.RegisterType<DocumentSizeVm>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IDocumentSizeInterop, DocumentSizeVm>();
+            container.RegisterType<ZoomVm>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IZoomInterop, ZoomVm>();
+            container.RegisterType<INewImageDialog, NewImageDialog.NewImageDialog>();
+            container.RegisterType<ICreateGifDialog, CreateGifDialog.CreateGifDialog>();
+            container.RegisterType<Onboarding.OnboardingVm>(new ContainerControlledLifetimeManager());
+            container.RegisterType<Options.OptionsDialogVm>(new ContainerControlledLifetimeManager());
+            container.RegisterType<Options.IEditorOptionsInterop, Options.DotNetEditorOptions>();
+            container.RegisterType<InAppMessaging.InAppMessageProcessor>(new ContainerControlledLifetimeManager());
+            container.RegisterType<InAppMessaging.IInAppMessagingInterop, InAppMessaging.InAppMessageProcessor>();
+            container.RegisterType<InAppMessaging.IInAppMessageProcessor, InAppMessaging.InAppMessageProcessor>();
+            container.RegisterType<SnagitCommonDotNet.Outputs.IOutputterInterop, SnagitCommonDotNet.Outputs.Outputter>();
+            container.RegisterType<Share.EditorShareManager>(new ContainerControlledLifetimeManager());
+            container.RegisterType<Share.IEditorShareManagerInterop, Share.EditorShareManager>();
+            container.RegisterType<Share.IEditorShareManager, Share.EditorShareManager>();
+            container.RegisterType<TopPanel.Menu.Debug.DebugMenu>(new ContainerControlledLifetimeManager());
+            container.RegisterType<TopPanel.Menu.Debug.IDebugMenu, TopPanel.Menu.Debug.DebugMenu>();
+            container.RegisterType<TopPanel.Menu.Debug.IDebugMenuInterop, TopPanel.Menu.Debug.DebugMenu>();
+            container.RegisterType<Utils.ICanvasColorDialog, Utils.CanvasColorDialog>();
+            container.RegisterType<SnagitCommonDotNet.OCR.OcrResultVm>(new ContainerControlledLifetimeManager());
+            container.RegisterType<TopPanel.LibraryConversion.LibraryConverter>(new ContainerControlledLifetimeManager());
+            container.RegisterType<TopPanel.LibraryConversion.ILibraryConverter, TopPanel.LibraryConversion.LibraryConverter>();
+            container.RegisterType<TopPanel.LibraryConversion.ILibraryConvertHelper, TopPanel.LibraryConversion.LibraryConverter>();
+            container.RegisterType<TopPanel.LibraryConversion.ILibraryIconConverter, TopPanel.LibraryConversion.LibraryIconConverter>();
+            // The menu (EditorMenuVm: IEditorMenuInterop, MenuCommandsProvider) and the top panel (DotNetTopPanel: ITopPanelInterop,
+            // TopPanelControlsVm) register themselves with [DependencyResolution] once ToolControlsVm (issue 11) lets them build.
+            // Tools, quickstyles, favourites, stamps, tool themes, crop floaty, context menus (issue 11)
+            container.RegisterType(typeof(ISettingsSerializer<>), typeof(SettingsSerializer<>));
+            container.RegisterType(typeof(ISerializer<>), typeof(JsonSerializerWrapper<>));
+            container.RegisterType<IFontUtils, FontUtilsWrapper>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IPrivateFontCollectionWrapper, PrivateFontCollectionWrapper>();
+            container.RegisterType<IFontFileHelpers, FontFileHelpers>();
+            container.RegisterType<ICultureRetriever, CultureRetiever>();
+            container.RegisterType<IStampSearcher, StampSearcher>();
+            container.RegisterType<StampGalleryManager>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IStampGallery, StampGalleryManager>();
+            container.RegisterType<IStampGalleryInterop, StampGalleryManager>();
+            container.RegisterType<SimplifyGallery>(new ContainerControlledLifetimeManager());
+            container.RegisterType<ISimplifyGallery, SimplifyGallery>();
+            container.RegisterType<FavoritesProvider>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IFavoritesProvider, FavoritesProvider>();
+            container.RegisterType<IFavoritesInterop, FavoritesProvider>();
+            container.RegisterType<QuickstyleProvider>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IQuickstyleProvider, QuickstyleProvider>();
+            container.RegisterType<ToolThemeConstants>(new ContainerControlledLifetimeManager(), new InjectionConstructor(typeof(ISnagitPaths)));
+            container.RegisterType<ToolThemeManager>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IToolThemeManager, ToolThemeManager>();
+            container.RegisterType<IThemeManagerInterop, ToolThemeManager>();
+            container.RegisterType<CropFloatyVm>(new ContainerControlledLifetimeManager());
+            container.RegisterType<ICropFloaty, CropFloatyVm>();
+            container.RegisterType<ISelectAllObjects, SelectAllVm>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IInteropContextMenu, InteropContextMenu>();
+            container.RegisterType<PaintControlProperties>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IPaintControlProperties, PaintControlProperties>();
+            container.RegisterType<IPaintControlPropertiesInterop, PaintControlProperties>();
+            container.RegisterType<DocumentPropertiesVm>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IDocumentPropertiesInterop, DocumentPropertiesVm>();
+            container.RegisterType<EditorEffectsVm>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IEffectsInterop, EditorEffectsVm>();
+            // The tool controls, tools manager (Tools2.xml), simplify palettes, organize stamps and side panel register
+            // themselves by [DependencyResolution] (below) once they build: ToolControlsVm as IToolControlsVm/IToolSwitcher,
+            // DotNetToolsManager as IToolsManagerInterop, ToolsDataSerializer, SimplifyColorPaletteManager, OrganizeStampsDialogVm, DotNetSidePanel.
 
             // Tray, bottom panel, combine videos, file dialogs and the library (issue 9).
             // TrayManager (ITray, ITrayInterop, ITrayToolTipBuilder) registers itself through [DependencyResolution].

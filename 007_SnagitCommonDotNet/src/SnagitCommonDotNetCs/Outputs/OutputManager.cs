@@ -17,6 +17,21 @@ namespace SnagitCommonDotNet.Outputs
     {
         public OutputsViewModel ViewModel { get; }
 
+        public event EventHandler<OutputEnabledStateChangedEventArgs> OutputEnabledStateChanged;
+
+        /// <summary>Turns an output on or off and tells those listening (the editor's toolbar drops disabled outputs).</summary>
+        public void SetOutputEnabled(string outputId, bool enabled)
+        {
+            var output = GetOutputVmById(outputId);
+            if (output == null || output.IsEnabled == enabled)
+            {
+                return;
+            }
+
+            output.IsEnabled = enabled;
+            OutputEnabledStateChanged?.Invoke(this, new OutputEnabledStateChangedEventArgs(output));
+        }
+
         private readonly IOutputController _controller;
         private readonly IFeatureResolver _resolver;
         private readonly ISnagitPaths _snagitPaths;
@@ -295,9 +310,17 @@ namespace SnagitCommonDotNet.Outputs
         public void NotifyOutputsUpdated()
         {
             OnPropertyChanged("Outputs");
+            OnPropertyChanged(nameof(EnabledOutputs));
+            OnPropertyChanged(nameof(ShareLinkOutput));
         }
 
         public bool CanEditOutputs { get; set; }
+
+        /// <summary>The outputs the user can share to (installed, not being uninstalled).</summary>
+        public System.Collections.Generic.List<OutputViewModel> EnabledOutputs => System.Linq.Enumerable.ToList(System.Linq.Enumerable.Where(Outputs, o => !o.IsPendingUninstall));
+
+        /// <summary>The output that makes a share link (Screencast), when installed.</summary>
+        public OutputViewModel ShareLinkOutput => System.Linq.Enumerable.FirstOrDefault(EnabledOutputs, o => string.Equals(o.PluginId ?? o.OutputId, "{672CDBDB-0270-4eb9-83EC-216377522D21}", System.StringComparison.OrdinalIgnoreCase));
 
         public RelayCommand CheckForOutputUpdates { get; set; }
     }
