@@ -54,7 +54,7 @@ namespace HostExample
         public bool IsDranetroMode() => false;
         public bool IsBetaMode() => false;
         public string GetOrganizationString() => "";
-        public LicenseType GetLicenseType() => default(LicenseType);
+        public LicenseType GetLicenseType() => LicenseType.LicenseEval; // an unlicensed (evaluation) copy
 
         // IAppUtilsController, IRedirect
         public bool IsBetaActive() => false;
