@@ -16,13 +16,10 @@ namespace HostExample
     {
         private static int Main(string[] args)
         {
-            // 1. The host's start: 008's InitializeDependencies (007 DependencyInjection.Initialize: the common registrations).
+            // 1. The host's start: 008's InitializeDependencies (007's common registrations, then the editor's, into one container).
             Module1.InitializeDependencies();
 
-            // 2. The editor's registration (003), into the same container.
-            EditorDotNet.EditorDependencyInjection.RegisterEditor();
-
-            // 3. The host's own controllers, which the .NET classes call back.
+            // 2. The host's own controllers, which the .NET classes call back.
             var host = new HostControllers();
             DependencyContainer.RegisterInstance<IOutputController>(host);
             DependencyContainer.RegisterInstance<IImportController>(host);
@@ -35,7 +32,7 @@ namespace HostExample
             DependencyContainer.RegisterInstance<SnagitCommonDotNet.Trackerbird.ITrackerbirdController>(host);
             HostControllerProxy.RegisterAll(DependencyContainer, typeof(EditorDotNet.EditorDependencyInjection).Assembly);
 
-            // 4. Resolve each interface the host calls: every *Interop of the hosted parts, and the others 008 holds for it.
+            // 3. Resolve each interface the host calls: every *Interop of the hosted parts, and the others 008 holds for it.
             Console.WriteLine("Resolving the interfaces the host calls:");
             int resolved = 0, total = 0;
             foreach (Type contract in HostCalledInterfaces())
@@ -54,7 +51,7 @@ namespace HostExample
             }
             Console.WriteLine($"{resolved} of {total} resolved.");
 
-            // 5. The jobs on the files given: hold the installer in a native auto_gcroot slot and call it through 008.
+            // 4. The jobs on the files given: hold the installer in a native auto_gcroot slot and call it through 008.
             var installerSlot = (msclr.OutputInstallerAutoHandle*)Marshal.AllocHGlobal(sizeof(msclr.OutputInstallerAutoHandle));
             installerSlot->Handle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
             int failures = 0;

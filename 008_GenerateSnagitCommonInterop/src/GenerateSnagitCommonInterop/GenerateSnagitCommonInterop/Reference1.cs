@@ -7,6 +7,7 @@ internal partial class Module1
     internal static void InitializeDependencies()
     {
         SnagitCommonDotNet.Utilities.DependencyInjection.Initialize();
+        EditorDotNet.EditorDependencyInjection.RegisterEditor();
     }
 
     internal static unsafe CGarbageCollectionUtil* ResolveGcUtilSelf(CGarbageCollectionUtil* self, CGarbageCollectionUtil* value)
