@@ -53,32 +53,48 @@ namespace Selection.UI
         }
     }
 
-    /// <summary>Auto-detect: highlights the window (or screen) under the pointer.</summary>
-    public class SelectionAutodetectRegionViewModel : SelectionStateViewModel
+    /// <summary>A state that shows an area: in window coordinates and in screen pixels.</summary>
+    public abstract class SelectionAreaStateViewModel : SelectionStateViewModel
     {
-        private bool _enableFullscreenControls;
-        private RectangleViewModel _selectionArea = new RectangleViewModel(Rect.Empty);
-        private RectangleViewModel _selectionAreaInPixels = new RectangleViewModel(Rect.Empty);
-        private IntPtr _selectionWindowHandle;
+        private RectangleViewModel _selectionArea;
+        private RectangleViewModel _selectionAreaInPixels;
 
-        public bool EnableFullscreenControls
+        protected SelectionAreaStateViewModel(Rect initialArea)
         {
-            get => _enableFullscreenControls;
-            set => SetProperty(ref _enableFullscreenControls, value);
+            _selectionArea = new RectangleViewModel(initialArea);
+            _selectionAreaInPixels = new RectangleViewModel(initialArea);
         }
 
-        /// <summary>The highlighted area, in window coordinates.</summary>
+        /// <summary>The area (the highlighted one, or the dragged region), in window coordinates.</summary>
         public RectangleViewModel SelectionArea
         {
             get => _selectionArea;
             set => SetProperty(ref _selectionArea, value);
         }
 
-        /// <summary>The highlighted area, in screen pixels.</summary>
+        /// <summary>The area, in screen pixels (a region's size is shown to the user).</summary>
         public RectangleViewModel SelectionAreaInPixels
         {
             get => _selectionAreaInPixels;
             set => SetProperty(ref _selectionAreaInPixels, value);
+        }
+    }
+
+    /// <summary>Auto-detect: highlights the window (or screen) under the pointer.</summary>
+    public class SelectionAutodetectRegionViewModel : SelectionAreaStateViewModel
+    {
+        private bool _enableFullscreenControls;
+        private IntPtr _selectionWindowHandle;
+
+        public SelectionAutodetectRegionViewModel()
+            : base(Rect.Empty)
+        {
+        }
+
+        public bool EnableFullscreenControls
+        {
+            get => _enableFullscreenControls;
+            set => SetProperty(ref _enableFullscreenControls, value);
         }
 
         /// <summary>The highlighted window (zero for the desktop or a screen).</summary>
@@ -139,31 +155,20 @@ namespace Selection.UI
     }
 
     /// <summary>Dragging: the region between the anchor and the pointer, with aspect lock and guidelines.</summary>
-    public class SelectionDraggingRegionViewModel : SelectionStateViewModel
+    public class SelectionDraggingRegionViewModel : SelectionAreaStateViewModel
     {
         private Point _selectionAnchorPoint;
-        private RectangleViewModel _selectionArea = new RectangleViewModel();
-        private RectangleViewModel _selectionAreaInPixels = new RectangleViewModel();
         private AspectRatio _regionLockingAspectRatio;
+
+        public SelectionDraggingRegionViewModel()
+            : base(new Rect())
+        {
+        }
 
         public Point SelectionAnchorPoint
         {
             get => _selectionAnchorPoint;
             set => SetProperty(ref _selectionAnchorPoint, value);
-        }
-
-        /// <summary>The region, in window coordinates.</summary>
-        public RectangleViewModel SelectionArea
-        {
-            get => _selectionArea;
-            set => SetProperty(ref _selectionArea, value);
-        }
-
-        /// <summary>The region, in screen pixels (its size is shown to the user).</summary>
-        public RectangleViewModel SelectionAreaInPixels
-        {
-            get => _selectionAreaInPixels;
-            set => SetProperty(ref _selectionAreaInPixels, value);
         }
 
         public AspectRatio RegionLockingAspectRatio
