@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
 using EditorDotNet;
@@ -92,7 +91,7 @@ namespace Snagit.Tests
         [Fact]
         public async Task AssetStoreDownloaderFetchesTheAssetFromTheStore()
         {
-            var port = FreePort();
+            var port = LoopbackServer.FreePort();
             var store = $"http://127.0.0.1:{port}/";
             var asset = Encoding.UTF8.GetBytes("zip bytes");
             var container = EditorTestHost.Start((m, a) => m.Name == "GetValue" && a[0] is StringItem item && item == StringItem.AssetStoreUrl ? store : null);
@@ -163,15 +162,6 @@ namespace Snagit.Tests
             Assert.False(translator.IsInStoreStampDirectory("C:\\Stamps\\Stock\\Arrows"));
             Assert.True(translator.IsInStockStampDirectory("C:\\Stamps\\Stock\\Arrows"));
             Assert.False(translator.IsInStockStampDirectory(null));
-        }
-
-        private static int FreePort()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
         }
     }
 }

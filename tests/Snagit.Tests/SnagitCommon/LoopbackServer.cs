@@ -15,17 +15,23 @@ namespace Snagit.Tests
 
         public LoopbackServer()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            BaseUrl = $"http://127.0.0.1:{port}/";
+            BaseUrl = $"http://127.0.0.1:{FreePort()}/";
             _listener.Prefixes.Add(BaseUrl);
             _listener.Start();
             Task.Run(ServeAsync);
         }
 
         public string BaseUrl { get; }
+
+        /// <summary>A loopback port that nothing listens on now.</summary>
+        public static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
 
         private async Task ServeAsync()
         {
