@@ -42,7 +42,6 @@ using Library;
 using Library.Moving;
 using Library.UI;
 using SnagitCommonDotNet.Settings;
-using SnagitCommonDotNet.Utilities.Wrappers;
 
 namespace EditorDotNet
 {
@@ -115,7 +114,6 @@ namespace EditorDotNet
             container.RegisterType<InAppMessaging.InAppMessageProcessor>(new ContainerControlledLifetimeManager());
             container.RegisterType<InAppMessaging.IInAppMessagingInterop, InAppMessaging.InAppMessageProcessor>();
             container.RegisterType<InAppMessaging.IInAppMessageProcessor, InAppMessaging.InAppMessageProcessor>();
-            container.RegisterType<SnagitCommonDotNet.Outputs.IOutputterInterop, SnagitCommonDotNet.Outputs.Outputter>();
             container.RegisterType<Share.EditorShareManager>(new ContainerControlledLifetimeManager());
             container.RegisterType<Share.IEditorShareManagerInterop, Share.EditorShareManager>();
             container.RegisterType<Share.IEditorShareManager, Share.EditorShareManager>();
@@ -138,7 +136,6 @@ namespace EditorDotNet
             // The menu (EditorMenuVm: IEditorMenuInterop, MenuCommandsProvider) and the top panel (DotNetTopPanel: ITopPanelInterop,
             // TopPanelControlsVm) register themselves with [DependencyResolution] once ToolControlsVm (issue 11) lets them build.
             // Tools, quickstyles, favourites, stamps, tool themes, crop floaty, context menus (issue 11)
-            container.RegisterType(typeof(ISettingsSerializer<>), typeof(SettingsSerializer<>));
             container.RegisterType(typeof(ISerializer<>), typeof(JsonSerializerWrapper<>));
             container.RegisterType<IFontUtils, FontUtilsWrapper>(new ContainerControlledLifetimeManager());
             container.RegisterType<IPrivateFontCollectionWrapper, PrivateFontCollectionWrapper>();
@@ -195,19 +192,10 @@ namespace EditorDotNet
             container.RegisterType<ITaggingInterop, SelectedDocumentTagsVm>();
             container.RegisterType<DotNetNavigationPanel>(new ContainerControlledLifetimeManager());
             container.RegisterType<INavigationPanelInterop, DotNetNavigationPanel>();
-            // The footer and the bottom panel join here once FooterManager builds (it needs DocumentSizeVm, ZoomVm,
-            // ToolControlsVm and EditorShareManager of issues 11 and 12):
-            //   container.RegisterType<FooterManager>(new ContainerControlledLifetimeManager());
-            //   container.RegisterType<IFooter, FooterManager>();
-            //   container.RegisterType<IFooterInterop, FooterManager>();
-            //   container.RegisterType<DotNetBottomPanel>(new ContainerControlledLifetimeManager());
-            //   container.RegisterType<IBottomPanelInterop, DotNetBottomPanel>();
 
             // Combine images into a template (issue 10): the dialog, the section popups, the edit hint, the stored
             // settings (CombineDialogProperties.json and the editor's other JSON settings in the user's settings folder), the
-            // culture the template titles are shown in
-            container.RegisterType(typeof(ISettingsSerializer<>), typeof(SettingsSerializer<>));
-            container.RegisterType<SnagitCommonDotNet.Localization.ICultureRetriever, SnagitCommonDotNet.Localization.CultureRetiever>();
+            // culture the template titles are shown in (ISettingsSerializer<> is 007's registration, ICultureRetriever is above)
             container.RegisterType<CombineImages.ICombineImagesEditHint, CombineImages.CombineImagesEditHint>(new ContainerControlledLifetimeManager());
             container.RegisterType<CombineImages.CombineImagesInterop>(new ContainerControlledLifetimeManager());
             container.RegisterType<CombineImages.ICombineImagesInterop, CombineImages.CombineImagesInterop>();
