@@ -1,18 +1,20 @@
 // Namespaces that the editor's files name only in `using` lines (no type of theirs is used): declared empty here
 // so those lines compile unchanged (shared/gaps/003-B.md §4, 003-C.md §3).
-namespace SnagitCommonDotNet.Redirect { }
-namespace SnagitCommonDotNet.VisualProps { }
-namespace SnagitCommonDotNet.VisualElements { }
-namespace SnagitCommonDotNet.ExceptionReporter { }
+// (The common library's own such namespaces are declared in 007: Namespaces.cs, Namespaces/ImportedNamespaces.cs.)
 namespace SnagitCommonDotNet.Utilities.GenericMsg { }
 namespace ToolsManager.VmTools { }
 namespace EditorDotNet.Controllers { }
 namespace EditorDotNet.Draw { }
 namespace EditorDotNet.EditorPreferences { }
-namespace EditorDotNet.Panels { }
 namespace EditorDotNet.TopPanel.ContextType { }
 namespace WPFCommonViewModel.CommandWrappers { }
 namespace EditorDotNet.EditorPreferences.EditorPreference { }
-namespace TechSmith.Logging { }
 namespace Identity.Extensions { }
 namespace Library.Interop { }
+namespace EditorDotNet.PictureEditor.UnmanagedInterop { }
+namespace SnagitFeature.EditorDotNet.SensitiveInformation { }
+namespace Networking { }
+namespace EditorDotNet.TopPanel.WindowMenu { }
+namespace EditorDotNet.CombineImages.Models { }
+namespace EditorDotNet.ViewModels { }
+namespace Panels.Tray { }
