@@ -24,14 +24,9 @@ namespace EditorDotNet.Utils
 
         public void ShowDialog()
         {
-            var current = _editorState.CanvasColor;
-            using (var dialog = new System.Windows.Forms.ColorDialog { FullOpen = true, Color = System.Drawing.Color.FromArgb(current.A, current.R, current.G, current.B) })
+            if (new ColorDialog().ShowColorDialog(null, null, _parentWindow.Handle, _editorState.CanvasColor, false, out var c))
             {
-                if (dialog.ShowDialog(new System.Windows.Forms.NativeWindow().AssignedTo(_parentWindow.Handle)) == System.Windows.Forms.DialogResult.OK)
-                {
-                    var c = dialog.Color;
-                    _controller.SetCanvasColor(255, c.R, c.G, c.B);
-                }
+                _controller.SetCanvasColor(255, c.R, c.G, c.B);
             }
         }
     }
