@@ -134,7 +134,7 @@ namespace EditorDotNet
             container.RegisterType<BottomPanel.DotNetBottomPanel>(new ContainerControlledLifetimeManager());
             container.RegisterType<BottomPanel.IBottomPanelInterop, BottomPanel.DotNetBottomPanel>();
             // The menu (EditorMenuVm: IEditorMenuInterop, MenuCommandsProvider) and the top panel (DotNetTopPanel: ITopPanelInterop,
-            // TopPanelControlsVm) register themselves with [DependencyResolution] once ToolControlsVm (issue 11) lets them build.
+            // TopPanelControlsVm) register themselves with [DependencyResolution] (below).
             // Tools, quickstyles, favourites, stamps, tool themes, crop floaty, context menus (issue 11)
             container.RegisterType(typeof(ISerializer<>), typeof(JsonSerializerWrapper<>));
             container.RegisterType<IFontUtils, FontUtilsWrapper>(new ContainerControlledLifetimeManager());
@@ -168,7 +168,7 @@ namespace EditorDotNet
             container.RegisterType<EditorEffectsVm>(new ContainerControlledLifetimeManager());
             container.RegisterType<IEffectsInterop, EditorEffectsVm>();
             // The tool controls, tools manager (Tools2.xml), simplify palettes, organize stamps and side panel register
-            // themselves by [DependencyResolution] (below) once they build: ToolControlsVm as IToolControlsVm/IToolSwitcher,
+            // themselves by [DependencyResolution] (below): ToolControlsVm as IToolControlsVm/IToolSwitcher,
             // DotNetToolsManager as IToolsManagerInterop, ToolsDataSerializer, SimplifyColorPaletteManager, OrganizeStampsDialogVm, DotNetSidePanel.
 
             // Tray, bottom panel, combine videos, file dialogs and the library (issue 9).
