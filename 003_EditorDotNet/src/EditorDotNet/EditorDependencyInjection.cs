@@ -219,7 +219,8 @@ namespace EditorDotNet
                 }
 
                 container.RegisterType(type, type, new ContainerControlledLifetimeManager());
-                foreach (var resolution in resolutions)
+                // A class that names itself keeps the one-instance registration above.
+                foreach (var resolution in resolutions.Where(r => r.ResolvedAs != type))
                 {
                     container.RegisterType(resolution.ResolvedAs, type);
                 }

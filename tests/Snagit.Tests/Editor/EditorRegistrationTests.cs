@@ -58,6 +58,7 @@ namespace Snagit.Tests
 
         [CodeGeneration.Classification.DependencyResolution(typeof(IHostCalled))]
         [CodeGeneration.Classification.DependencyResolution(typeof(IAlsoHostCalled))]
+        [CodeGeneration.Classification.DependencyResolution(typeof(MarkedForResolution))]
         public sealed class MarkedForResolution : IHostCalled, IAlsoHostCalled { }
 
         [Fact]
@@ -69,6 +70,7 @@ namespace Snagit.Tests
             var first = container.Resolve<IHostCalled>();
             Assert.IsType<MarkedForResolution>(first);
             Assert.Same(first, container.Resolve<IAlsoHostCalled>());
+            Assert.Same(first, container.Resolve<MarkedForResolution>());
         }
 
         private static Exception TryResolve(TechSmith.DependencyInjection.IDependencyContainer container, Type type)
