@@ -1,6 +1,6 @@
 // Stand-in for namespaces of the maker's TechSmith.* libraries that callers import without using any type of them
-// (TechSmith.Hyde.Common, TechSmith.WPF.PerceptiveCommon.Models.Common). A namespace exists for `using` only with a
-// type in it.
+// (TechSmith.Hyde.Common, TechSmith.WPF.PerceptiveCommon.Models.Common; the editor's bottom panel and tray:
+// TechSmith.PredefinedColors, ZoomAndPanCanvasLib). A namespace exists for `using` only with a type in it.
 namespace TechSmith.Hyde.Common
 {
     internal static class NamespaceMarker
@@ -24,6 +24,20 @@ namespace TechSmith.SnagitEditor.Core.Templates
 }
 
 namespace TechSmith.SnagitEditor.Documents
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
+
+namespace TechSmith.PredefinedColors
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
+
+namespace ZoomAndPanCanvasLib
 {
     internal static class NamespaceMarker
     {
