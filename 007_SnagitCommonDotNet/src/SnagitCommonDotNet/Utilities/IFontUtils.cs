@@ -71,24 +71,4 @@ namespace SnagitCommonDotNet.Utilities.Wrappers
 
         public void Dispose() => _collection.Dispose();
     }
-
-    public static class DirectorySearchExtensions
-    {
-        /// <summary>The files matching <paramref name="searchPattern"/>, in subfolders too when asked; none when the folder is missing.</summary>
-        public static IEnumerable<string> GetFiles(this IDirectory directory, string path, string searchPattern, SearchOption option)
-        {
-            if (option == SearchOption.TopDirectoryOnly)
-            {
-                return directory.GetFiles(path, searchPattern);
-            }
-
-            if (string.IsNullOrEmpty(path) || !directory.Exists(path))
-            {
-                return Enumerable.Empty<string>();
-            }
-
-            return directory.GetFiles(path, searchPattern)
-                            .Concat(directory.GetDirectories(path).SelectMany(d => directory.GetFiles(d, searchPattern, option)));
-        }
-    }
 }

@@ -1,7 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Linq;
 using System.Windows.Media.Imaging;
 
 namespace SnagitCommonDotNet.Utilities.Wrappers
@@ -39,15 +36,5 @@ namespace SnagitCommonDotNet.Utilities.Wrappers
         public void BeginInit() => _image.BeginInit();
 
         public void EndInit() => _image.EndInit();
-    }
-
-    /// <summary>File-system helpers over the directory and file wrappers.</summary>
-    public static class FileSystemWrapperExtensions
-    {
-        /// <summary>The files of a folder (none when it does not exist).</summary>
-        public static IEnumerable<FileInfo> GetFileInfo(this IDirectory directory, string path) =>
-            directory.Exists(path) ? new DirectoryInfo(path).GetFiles() : Enumerable.Empty<FileInfo>();
-
-        public static Stream CreateStream(this IFileAccessor file, string path, FileMode mode) => new FileStream(path, mode);
     }
 }

@@ -58,4 +58,9 @@ namespace SnagitCommonDotNet.Utilities.Wrappers
 
         public void WriteAllText(string path, string contents) => File.WriteAllText(path, contents);
     }
+
+    public static class FileAccessorExtensions
+    {
+        public static Stream CreateStream(this IFileAccessor file, string path, FileMode mode) => new FileStream(path, mode);
+    }
 }

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 
 namespace SnagitCommonDotNet.Utilities.Wrappers
 {
@@ -21,5 +23,26 @@ namespace SnagitCommonDotNet.Utilities.Wrappers
         /// <summary>The spelling the editor uses.</summary>
         public static bool CreateDirectoryIfItDoesntExist(this IDirectory directory, string directoryPath) =>
             directory.CreateDirectoryIfItDoesntExists(directoryPath);
+
+        /// <summary>The files matching <paramref name="searchPattern"/>, in subfolders too when asked; none when the folder is missing.</summary>
+        public static IEnumerable<string> GetFiles(this IDirectory directory, string path, string searchPattern, SearchOption option)
+        {
+            if (option == SearchOption.TopDirectoryOnly)
+            {
+                return directory.GetFiles(path, searchPattern);
+            }
+
+            if (string.IsNullOrEmpty(path) || !directory.Exists(path))
+            {
+                return Enumerable.Empty<string>();
+            }
+
+            return directory.GetFiles(path, searchPattern)
+                            .Concat(directory.GetDirectories(path).SelectMany(d => directory.GetFiles(d, searchPattern, option)));
+        }
+
+        /// <summary>The files of a folder (none when it does not exist).</summary>
+        public static IEnumerable<FileInfo> GetFileInfo(this IDirectory directory, string path) =>
+            directory.Exists(path) ? new DirectoryInfo(path).GetFiles() : Enumerable.Empty<FileInfo>();
     }
 }
