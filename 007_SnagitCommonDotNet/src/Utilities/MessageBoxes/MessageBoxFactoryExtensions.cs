@@ -75,7 +75,11 @@ namespace SnagitCommonDotNet.Utilities.MessageBoxes
                 { ContextualMessageBoxType.CombineImagesTemplateObjectError, ("Templates", "Some objects of the template \"{0}\" could not be added.", false) },
             };
 
-        public static ShowMessageResult ShowMessageBox(this IMessageBoxFactory factory, MessageBoxType type, bool showDontShowAgain = false)
+        /// <summary>
+        /// The box of <paramref name="type"/> with its text. (A call that also passes "show don't show again" is the
+        /// factory's own <see cref="IMessageBoxFactory.ShowMessageBox(MessageBoxType, bool)"/>.)
+        /// </summary>
+        public static ShowMessageResult ShowMessageBox(this IMessageBoxFactory factory, MessageBoxType type)
         {
             if (!Messages.TryGetValue(type, out var message))
             {
