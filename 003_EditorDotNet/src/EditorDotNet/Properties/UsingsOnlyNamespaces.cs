@@ -1,8 +1,5 @@
 // Namespaces that the product's files name in using directives only (no type of theirs is used).
-namespace SnagitCommonDotNet.Configuration
-{
-}
-
+// (SnagitCommonDotNet.Configuration is 007's: its Namespaces.cs.)
 namespace EditorDotNet.PictureEditor.UnmanagedInterop
 {
 }
