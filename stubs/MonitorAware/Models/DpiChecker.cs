@@ -4,6 +4,7 @@ using System;
 using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Media;
+using TechSmith.Win32;
 
 namespace MonitorAware.Models
 {
@@ -26,8 +27,6 @@ namespace MonitorAware.Models
         private const uint DefaultDpi = 96;
         private const uint MONITOR_DEFAULTTONEAREST = 2;
         private const int MDT_EFFECTIVE_DPI = 0;
-        private const int LOGPIXELSX = 88;
-        private const int LOGPIXELSY = 90;
 
         /// <summary>The DPI of the monitor that holds most of a rectangle given in screen pixels.</summary>
         public static Dpi GetDpiFromRect(Rect rectPixels)
@@ -64,14 +63,14 @@ namespace MonitorAware.Models
         {
             try
             {
-                var hdc = GetDC(IntPtr.Zero);
+                var hdc = User32.GetDC(IntPtr.Zero);
                 try
                 {
-                    return new Dpi((uint)GetDeviceCaps(hdc, LOGPIXELSX), (uint)GetDeviceCaps(hdc, LOGPIXELSY));
+                    return new Dpi((uint)GDI32.GetDeviceCaps(hdc, GDI32.DeviceCap.LOGPIXELSX), (uint)GDI32.GetDeviceCaps(hdc, GDI32.DeviceCap.LOGPIXELSY));
                 }
                 finally
                 {
-                    ReleaseDC(IntPtr.Zero, hdc);
+                    User32.ReleaseDC(IntPtr.Zero, hdc);
                 }
             }
             catch (DllNotFoundException)
@@ -83,28 +82,10 @@ namespace MonitorAware.Models
             return new Dpi(DefaultDpi, DefaultDpi);
         }
 
-        [StructLayout(LayoutKind.Sequential)]
-        private struct RECT
-        {
-            public int Left;
-            public int Top;
-            public int Right;
-            public int Bottom;
-        }
-
         [DllImport("user32.dll")]
         private static extern IntPtr MonitorFromRect(ref RECT rect, uint flags);
 
         [DllImport("shcore.dll")]
         private static extern int GetDpiForMonitor(IntPtr monitor, int dpiType, out uint dpiX, out uint dpiY);
-
-        [DllImport("user32.dll")]
-        private static extern IntPtr GetDC(IntPtr hWnd);
-
-        [DllImport("user32.dll")]
-        private static extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
-
-        [DllImport("gdi32.dll")]
-        private static extern int GetDeviceCaps(IntPtr hdc, int index);
     }
 }
