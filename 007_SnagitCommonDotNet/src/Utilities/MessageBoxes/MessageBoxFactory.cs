@@ -62,6 +62,7 @@ namespace SnagitCommonDotNet.Utilities.MessageBoxes
         {
             const uint yes = 1, no = 2, cancel = 3;
             string title, message;
+            var question = true;
             switch (type)
             {
                 case MessageBoxType.TrayMultipleWithPinnedItemsClose:
@@ -69,17 +70,27 @@ namespace SnagitCommonDotNet.Utilities.MessageBoxes
                     message = "Some of the items you are closing are pinned. Do you want to close the pinned items too?";
                     break;
                 default:
-                    title = type.ToString();
-                    message = type.ToString();
+                    // The texts of the other types are those of the calls without "don't show again".
+                    var known = MessageBoxFactoryExtensions.Messages.TryGetValue(type, out var text);
+                    title = known ? text.Title : type.ToString();
+                    message = known ? text.Text : type.ToString();
+                    question = !known || text.Question;
                     break;
             }
 
             var messageBox = new VersatileCustomMessageBox(message, title, null, null) { EnableDontShowAgainCheck = showDontShowAgain };
-            messageBox.AddButton("Yes", yes, false, true);
-            messageBox.AddButton("No", no, false, false);
-            messageBox.AddButton("Cancel", cancel, true, false);
+            if (question)
+            {
+                messageBox.AddButton("Yes", yes, false, true);
+                messageBox.AddButton("No", no, false, false);
+                messageBox.AddButton("Cancel", cancel, true, false);
+            }
+            else
+            {
+                messageBox.AddButton("OK", yes, true, true);
+            }
             var clicked = messageBox.ShowDialog();
-            var response = clicked == yes ? MessageBoxResponse.Yes : clicked == no ? MessageBoxResponse.No : MessageBoxResponse.Cancel;
+            var response = !question ? MessageBoxResponse.Ok : clicked == yes ? MessageBoxResponse.Yes : clicked == no ? MessageBoxResponse.No : MessageBoxResponse.Cancel;
             return new ShowMessageResult(response, messageBox.DontShowAgainChecked);
         }
 

@@ -49,7 +49,7 @@ namespace SnagitCommonDotNet.Utilities.MessageBoxes
     /// </summary>
     public static class MessageBoxFactoryExtensions
     {
-        private static readonly Dictionary<MessageBoxType, (string Title, string Text, bool Question)> Messages =
+        internal static readonly Dictionary<MessageBoxType, (string Title, string Text, bool Question)> Messages =
             new Dictionary<MessageBoxType, (string, string, bool)>
             {
                 { MessageBoxType.FailedOnThemeImport, ("Import Theme", "The theme could not be imported. The file may be damaged or not a Snagit theme.", false) },
