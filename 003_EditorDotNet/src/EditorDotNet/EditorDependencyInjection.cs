@@ -29,7 +29,7 @@ using SnagitCommonDotNet.Utilities.Wrappers;
 using TechSmith.DependencyInjection;
 using Unity.Injection;
 using Unity.Lifetime;
-// issue 9: tray, bottom panel, combine videos, file dialogs and the library
+// tray, bottom panel, combine videos, file dialogs and the library
 using System.Windows.Threading;
 using EditorDotNet.BottomPanel.Tray;
 using EditorDotNet.CombineVideos;
@@ -101,7 +101,7 @@ namespace EditorDotNet
             container.RegisterType<IEditorVideoFromImagesInterop, EditorVideoFromImagesViewModel>();
             container.RegisterType<IVideoFromImagesInterop, EditorVideoFromImagesViewModel>(); // one video-from-images state in the editor
 
-            // Menus, top panel, onboarding, messages, share, zoom and document dialogs (issue 12)
+            // Menus, top panel, onboarding, messages, share, zoom and document dialogs
             container.RegisterType<DocumentSizeVm>(new ContainerControlledLifetimeManager());
             container.RegisterType<IDocumentSizeInterop, DocumentSizeVm>();
             container.RegisterType<ZoomVm>(new ContainerControlledLifetimeManager());
@@ -127,7 +127,7 @@ namespace EditorDotNet
             container.RegisterType<TopPanel.LibraryConversion.ILibraryConverter, TopPanel.LibraryConversion.LibraryConverter>();
             container.RegisterType<TopPanel.LibraryConversion.ILibraryConvertHelper, TopPanel.LibraryConversion.LibraryConverter>();
             container.RegisterType<TopPanel.LibraryConversion.ILibraryIconConverter, TopPanel.LibraryConversion.LibraryIconConverter>();
-            // The footer and the bottom panel (issue 9's files), built once the document size, zoom, share and tools they take were
+            // The footer and the bottom panel, which take the document size, zoom, share and tools registered above
             container.RegisterType<BottomPanel.Footer.FooterManager>(new ContainerControlledLifetimeManager());
             container.RegisterType<BottomPanel.Footer.IFooter, BottomPanel.Footer.FooterManager>();
             container.RegisterType<BottomPanel.Footer.IFooterInterop, BottomPanel.Footer.FooterManager>();
@@ -135,7 +135,7 @@ namespace EditorDotNet
             container.RegisterType<BottomPanel.IBottomPanelInterop, BottomPanel.DotNetBottomPanel>();
             // The menu (EditorMenuVm: IEditorMenuInterop, MenuCommandsProvider) and the top panel (DotNetTopPanel: ITopPanelInterop,
             // TopPanelControlsVm) register themselves with [DependencyResolution] (below).
-            // Tools, quickstyles, favourites, stamps, tool themes, crop floaty, context menus (issue 11)
+            // Tools, quickstyles, favourites, stamps, tool themes, crop floaty, context menus
             container.RegisterType(typeof(ISerializer<>), typeof(JsonSerializerWrapper<>));
             container.RegisterType<IFontUtils, FontUtilsWrapper>(new ContainerControlledLifetimeManager());
             container.RegisterType<IPrivateFontCollectionWrapper, PrivateFontCollectionWrapper>();
@@ -171,7 +171,7 @@ namespace EditorDotNet
             // themselves by [DependencyResolution] (below): ToolControlsVm as IToolControlsVm/IToolSwitcher,
             // DotNetToolsManager as IToolsManagerInterop, ToolsDataSerializer, SimplifyColorPaletteManager, OrganizeStampsDialogVm, DotNetSidePanel.
 
-            // Tray, bottom panel, combine videos, file dialogs and the library (issue 9).
+            // Tray, bottom panel, combine videos, file dialogs and the library.
             // TrayManager (ITray, ITrayInterop, ITrayToolTipBuilder) registers itself through [DependencyResolution].
             container.RegisterInstance<IDispatcher>(new DispatcherWrapper(Dispatcher.CurrentDispatcher));
             container.RegisterType<AppSettingsProvider>(new ContainerControlledLifetimeManager());
@@ -193,7 +193,7 @@ namespace EditorDotNet
             container.RegisterType<DotNetNavigationPanel>(new ContainerControlledLifetimeManager());
             container.RegisterType<INavigationPanelInterop, DotNetNavigationPanel>();
 
-            // Combine images into a template (issue 10): the dialog, the section popups, the edit hint, the stored
+            // Combine images into a template: the dialog, the section popups, the edit hint, the stored
             // settings (CombineDialogProperties.json and the editor's other JSON settings in the user's settings folder), the
             // culture the template titles are shown in (ISettingsSerializer<> is 007's registration, ICultureRetriever is above)
             container.RegisterType<CombineImages.ICombineImagesEditHint, CombineImages.CombineImagesEditHint>(new ContainerControlledLifetimeManager());

@@ -1,5 +1,5 @@
 // Namespaces that the editor's files name only in `using` lines (no type of theirs is used): declared empty here
-// so those lines compile unchanged (shared/gaps/003-B.md §4, 003-C.md §3).
+// so those lines compile unchanged.
 // (The common library's own such namespaces are declared in 007's Namespaces.cs, the stand-ins' in their own files.)
 namespace SnagitCommonDotNet.Utilities.GenericMsg { }
 namespace ToolsManager.VmTools { }

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Snagit.Tests
 {
-    /// <summary>Issue 11: tool themes (ToolThemeDataVm holds WPF colours, so these run where PresentationCore is).</summary>
+    /// <summary>Tool themes (ToolThemeDataVm holds WPF colours, so these run where PresentationCore is).</summary>
     [Collection(EditorContainerCollection.Name)]
     public class ToolThemesTests
     {

@@ -20,7 +20,7 @@ using Xunit;
 
 namespace Snagit.Tests
 {
-    /// <summary>Issue 11: the tools file (Tools2.xml), favourites and simplify palettes.</summary>
+    /// <summary>The tools file (Tools2.xml), favourites and simplify palettes.</summary>
     [Collection(EditorContainerCollection.Name)]
     public class ToolsManagerAndPalettesTests
     {
@@ -164,7 +164,7 @@ namespace Snagit.Tests
 
 namespace Snagit.Tests
 {
-    /// <summary>Issue 11: select all objects of the current tool.</summary>
+    /// <summary>Select all objects of the current tool.</summary>
     [Collection(EditorContainerCollection.Name)]
     public class SelectAllTests
     {

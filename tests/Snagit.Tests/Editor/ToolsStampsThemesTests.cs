@@ -24,7 +24,7 @@ namespace Snagit.Tests
         }
     }
 
-    /// <summary>Issue 11: stamps, settings files, and the rules under tools/themes (PaintPropertiesVm itself needs WPF).</summary>
+    /// <summary>Stamps, settings files, and the rules under tools/themes (PaintPropertiesVm itself needs WPF).</summary>
     [Collection(EditorContainerCollection.Name)]
     public class ToolsStampsThemesTests : IDisposable
     {
@@ -197,7 +197,7 @@ namespace Snagit.Tests
 
 namespace Snagit.Tests
 {
-    /// <summary>Issue 11: a theme's fonts are installed for Snagit only, one folder per family, unless the family is installed.</summary>
+    /// <summary>A theme's fonts are installed for Snagit only, one folder per family, unless the family is installed.</summary>
     [Collection(EditorContainerCollection.Name)]
     public class ThemeFontTests
     {

@@ -1,6 +1,6 @@
 namespace SnagitCommonDotNet.Settings
 {
-    /// <summary>The application's settings that are not kept per user (written for the editor's tray, issue 9).</summary>
+    /// <summary>The application's settings that are not kept per user.</summary>
     public interface IAppSettingsProvider
     {
         AppSettings Settings { get; }

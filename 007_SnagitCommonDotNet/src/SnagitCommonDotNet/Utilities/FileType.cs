@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace SnagitCommonDotNet.Utilities
 {
-    /// <summary>A kind of file, by extension (written for the editor's tray, issue 9).</summary>
+    /// <summary>A kind of file, by extension.</summary>
     public sealed class FileType
     {
         public static readonly FileType Snagx = new FileType("snagx");

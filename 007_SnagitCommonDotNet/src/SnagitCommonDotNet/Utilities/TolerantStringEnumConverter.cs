@@ -7,7 +7,6 @@ namespace SnagitCommonDotNet.Utilities
     /// <summary>
     /// Reads and writes an enum as its name, and reads a name or number it does not know (a newer or older file) as
     /// the default value given to the attribute, e.g. <c>[JsonConverter(typeof(TolerantStringEnumConverter), X.Fallback)]</c>.
-    /// (Written for the editor's combine-images settings, issue 9/10.)
     /// </summary>
     public sealed class TolerantStringEnumConverter : StringEnumConverter
     {

@@ -2,7 +2,7 @@ using System.Windows.Threading;
 
 namespace SnagitCommonDotNet.Utilities
 {
-    /// <summary>Lets the UI thread's dispatcher run what is queued (written for the editor's tray and popups, issue 9).</summary>
+    /// <summary>Lets the UI thread's dispatcher run what is queued.</summary>
     public static class UIMessageProcessor
     {
         /// <summary>Processes the queued dispatcher work of the current thread, down to background priority.</summary>

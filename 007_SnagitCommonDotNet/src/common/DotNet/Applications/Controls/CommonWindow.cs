@@ -8,7 +8,7 @@ namespace SnagitCommonDotNet.Controls
 {
     /// <summary>
     /// The base of the product's dialogs that a native host window owns: shows them over the host's window handle.
-    /// (Written for the editor's dialogs, which derive from it in code and XAML, assembly=SnagitCommonDotNet.)
+    /// The editor's dialogs derive from it in code and XAML (assembly=SnagitCommonDotNet).
     /// </summary>
     public class CommonWindow : Window
     {

@@ -7,7 +7,7 @@ namespace SnagitCommonDotNet.Controls
 {
     /// <summary>
     /// An items panel that lays its items out left to right, wrapping into rows (the combine-videos dialog's clips).
-    /// Written for the editor's callers (XAML <c>assembly=SnagitCommonDotNet</c>, BringIndexIntoViewPublic); it
+    /// Used from XAML (<c>assembly=SnagitCommonDotNet</c>) and through BringIndexIntoViewPublic; it
     /// realizes every item, which suits the short lists it shows.
     /// </summary>
     public class VirtualizingWrapPanel : VirtualizingPanel
