@@ -1,7 +1,8 @@
-// Stand-in for the rest of the native host's controllers (the C++ host is not in this repository): for each interface a
-// hosted part marks [GenerateInteropController] (the host implements it), a proxy that logs the call and returns the
+// Stand-in for the rest of the native host's controllers and services (the C++ host is not in this repository): for each
+// interface a hosted part marks [GenerateInteropController] (the host implements it), and each service it takes from the host, a proxy that logs the call and returns the
 // default value, as a host with nothing to do for that call would.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Remoting.Messaging;
@@ -26,11 +27,15 @@ namespace HostExample
         }
 
         /// <summary>Registers a proxy for each host controller interface of the assembly.</summary>
-        public static void RegisterAll(IDependencyContainer container, Assembly assembly)
+        public static void RegisterAll(IDependencyContainer container, Assembly assembly) =>
+            Register(container, Program.LoadableTypes(assembly).Where(IsHostController));
+
+        /// <summary>Registers a proxy for each of the host's interfaces given.</summary>
+        public static void Register(IDependencyContainer container, IEnumerable<Type> contracts)
         {
             MethodInfo register = typeof(IDependencyContainer).GetMethods()
                 .Single(m => m.Name == nameof(IDependencyContainer.RegisterInstance) && m.GetParameters().Length == 1);
-            foreach (Type contract in Program.LoadableTypes(assembly).Where(IsHostController))
+            foreach (Type contract in contracts)
             {
                 register.MakeGenericMethod(contract).Invoke(container, new[] { new HostControllerProxy(contract).GetTransparentProxy() });
             }

@@ -30,7 +30,8 @@ namespace HostExample
         /// <summary>The outputs the .NET side reported installed.</summary>
         public System.Collections.Generic.List<string> InstalledOutputs { get; } = new System.Collections.Generic.List<string>();
         public void TryToRestartSnagit() => Log("restart requested");
-        public string GetOutputManifestUrl() => "http://127.0.0.1:0/outputs.xml";
+        // The output update manifest: SNAGIT_OUTPUT_MANIFEST_URL (a server on this machine), else no server.
+        public string GetOutputManifestUrl() => Environment.GetEnvironmentVariable("SNAGIT_OUTPUT_MANIFEST_URL") ?? "http://127.0.0.1:0/outputs.xml";
         public void TrackOutput(string outputId) => Log("output used: " + outputId);
         public bool VerifySignature(string dllPath) => true;
 

@@ -1,6 +1,7 @@
 // Example of the native host's part (the C++ host is not in this repository): start the .NET side through 008 as the
-// host does (then the editor's registration), register the host's controllers, resolve each *Interop the host calls, and run the jobs that need no WPF
-// on the files given on the command line (.tscplugin: install the output package). Results are printed plainly.
+// host does (then the editor's registration), register the host's controllers and services, resolve each *Interop the host calls, create what the
+// native capture and recorder create directly (006's region selection, 005's windows), and run the jobs that need no WPF on the files given on the
+// command line (.tscplugin: install the output package). Results are printed plainly.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,6 +15,16 @@ namespace HostExample
 {
     internal static unsafe class Program
     {
+        // The services the .NET side takes from the host besides its controllers; a proxy answers each (unregistered, refused).
+        private static readonly Type[] HostServices =
+        {
+            typeof(SnagitCommonDotNet.Utilities.IIPCNotifyController), typeof(SnagitCommonDotNet.OCR.IOcr),
+            typeof(SnagitCommonDotNet.OfflineActivation.IOfflineActivation), typeof(SnagitCommonDotNet.OfflineActivation.IRegistrationManager),
+            typeof(SnagitCommonDotNet.IdentityIntegration.IIdentityService), typeof(Identity.Product.UI.Interfaces.IUserAction),
+            typeof(EditorDotNet.TopPanel.LibraryConversion.ILibraryConverterInterop)
+        };
+
+        [STAThread]
         private static int Main(string[] args)
         {
             // 1. The host's start: 008's InitializeDependencies (007's common registrations, then the editor's, into one container).
@@ -31,6 +42,7 @@ namespace HostExample
             DependencyContainer.RegisterInstance<SnagitCommonDotNet.Utilities.IRedirect>(host);
             DependencyContainer.RegisterInstance<SnagitCommonDotNet.Trackerbird.ITrackerbirdController>(host);
             HostControllerProxy.RegisterAll(DependencyContainer, typeof(EditorDotNet.EditorDependencyInjection).Assembly);
+            HostControllerProxy.Register(DependencyContainer, HostServices);
 
             // 3. Resolve each interface the host calls: every *Interop of the hosted parts, and the others 008 holds for it.
             Console.WriteLine("Resolving the interfaces the host calls:");
@@ -51,10 +63,20 @@ namespace HostExample
             }
             Console.WriteLine($"{resolved} of {total} resolved.");
 
-            // 4. The jobs on the files given: hold the installer in a native auto_gcroot slot and call it through 008.
+            // 4. The native capture and recorder create their .NET classes directly, not through 008 or the container.
+            Console.WriteLine("Created by the native capture and recorder:");
+            int failures = 0;
+            failures += Create("006 region selection", () => { new Selection.RegionSelectionProvider().StartSelection(); return "selection started"; });
+            failures += Create("005 recorder HUD", () =>
+            {
+                new RecorderUI.HudWindowWrapper().Show(new WPFCommonControls.ViewModels.RectangleViewModel(new System.Windows.Rect(0, 0, 640, 480)));
+                return "shown";
+            });
+            failures += Create("005 recording window", () => { new RecorderUI.RecordingWindowWrapper().Show(); return "shown"; });
+
+            // 5. The jobs on the files given: hold the installer in a native auto_gcroot slot and call it through 008.
             var installerSlot = (msclr.OutputInstallerAutoHandle*)Marshal.AllocHGlobal(sizeof(msclr.OutputInstallerAutoHandle));
             installerSlot->Handle = GCHandle.ToIntPtr(GCHandle.Alloc(null));
-            int failures = 0;
             try
             {
                 foreach (string file in args)
@@ -81,8 +103,10 @@ namespace HostExample
             var hosted = AppDomain.CurrentDomain.GetAssemblies()
                 .Where(a => a.GetName().Name == "SnagitCommonDotNet" || a.GetName().Name == "EditorDotNet")
                 .SelectMany(LoadableTypes)
-                .Where(t => t.IsPublic && t.IsInterface && t.Name.EndsWith("Interop", StringComparison.Ordinal));
-            return hosted.Concat(others).Distinct().OrderBy(t => t.FullName);
+                .Where(t => t.IsPublic && t.IsInterface && t.Name.EndsWith("Interop", StringComparison.Ordinal)).ToList();
+            // A base interface (IPanelInterop, IPaintPropertiesInterop) is called through the interfaces that derive from it.
+            var bases = hosted.SelectMany(t => t.GetInterfaces());
+            return hosted.Except(bases).Except(HostServices).Concat(others).Distinct().OrderBy(t => t.FullName);
         }
 
         // Without WPF some types of a part cannot load; the interfaces can.
@@ -95,6 +119,21 @@ namespace HostExample
             catch (System.Reflection.ReflectionTypeLoadException ex)
             {
                 return ex.Types.Where(t => t != null);
+            }
+        }
+
+        // Creates and starts one of the classes the native side creates itself; 1 when it fails for another reason than what this machine lacks.
+        private static int Create(string what, Func<string> create)
+        {
+            try
+            {
+                Console.WriteLine($"  {what}: {create()}");
+                return 0;
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine($"  {what}: failed: {Reason(ex, null)}");
+                return MissingHere(ex) != null ? 0 : 1;
             }
         }
 
@@ -113,6 +152,7 @@ namespace HostExample
             }
             try
             {
+                var stagedBefore = StagedOutputs();
                 var installer = DependencyContainer.Resolve<IOutputInstaller>();
                 Module1.ResetHandle(installerSlot, installer);
                 using (var done = new ManualResetEventSlim())
@@ -124,6 +164,12 @@ namespace HostExample
                         Console.WriteLine("  install did not finish in 60 s");
                         return false;
                     }
+                }
+                var staged = StagedOutputs().Except(stagedBefore).Select(x => x.Id).ToList();
+                if (host.InstalledOutputs.Count == 0 && staged.Count > 0)
+                {
+                    Console.WriteLine("  staged for the next start: " + string.Join(", ", staged));
+                    return true;
                 }
                 if (host.InstalledOutputs.Count == 0)
                 {
@@ -141,6 +187,15 @@ namespace HostExample
             }
         }
 
+        // An output already installed is replaced at the next start: its package waits in PendingInstall\<id> with a marker.
+        private static List<(string Id, DateTime Staged)> StagedOutputs()
+        {
+            string pending = Path.Combine(DependencyContainer.Resolve<SnagitCommonDotNet.Utilities.ISnagitPaths>().OutputInstallDirectory, "PendingInstall");
+            return (Directory.Exists(pending) ? Directory.GetDirectories(pending) : new string[0])
+                .Select(d => Path.Combine(d, "pending.install")).Where(File.Exists)
+                .Select(marker => (Path.GetFileName(Path.GetDirectoryName(marker)), File.GetLastWriteTimeUtc(marker))).ToList();
+        }
+
         private static string Reason(Exception ex, Type contract)
         {
             for (Exception e = ex; e != null; e = e.InnerException)
@@ -148,18 +203,33 @@ namespace HostExample
                 var missing = System.Text.RegularExpressions.Regex.Match(e.Message, @"No public constructor is available for type ([^\s]+?)\.(\s|$)");
                 if (missing.Success)
                 {
-                    return missing.Groups[1].Value == contract.FullName
+                    return missing.Groups[1].Value == contract?.FullName
                         ? "not registered"
                         : $"needs {missing.Groups[1].Value}, which is not registered";
                 }
             }
+            string lacking = MissingHere(ex);
             while (ex.InnerException != null)
             {
                 ex = ex.InnerException;
             }
-            bool wpf = ex.Message.Contains("PresentationCore") || ex.Message.Contains("PresentationFramework") ||
-                       ex is TypeLoadException || ex is MissingMethodException;
-            return ex.Message + (wpf && Type.GetType("Mono.Runtime") != null ? " (needs WPF, which Mono lacks)" : "");
+            return ex.Message + (lacking != null ? $" (needs {lacking})" : "");
+        }
+
+        // What this machine lacks for the call: WPF (Mono has none) or the Windows API; null for any other failure.
+        private static string MissingHere(Exception ex)
+        {
+            while (ex.InnerException != null)
+            {
+                ex = ex.InnerException;
+            }
+            if (ex is EntryPointNotFoundException || ex is DllNotFoundException)
+            {
+                return Environment.OSVersion.Platform == PlatformID.Win32NT ? null : "the Windows API, which this system lacks";
+            }
+            return Type.GetType("Mono.Runtime") != null && (ex.Message.Contains("PresentationCore") || ex.Message.Contains("PresentationFramework") ||
+                                                             ex is TypeLoadException || ex is MissingMethodException)
+                ? "WPF, which Mono lacks" : null;
         }
     }
 }

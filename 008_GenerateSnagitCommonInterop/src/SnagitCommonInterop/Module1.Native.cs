@@ -1084,8 +1084,8 @@ internal unsafe partial class Module1
 
     internal static EffectSettingsEdge FillManaged(CEffectSettingsEdge* source, EffectSettingsEdge dest)
     {
-        dest.Size = source->Size;
         dest.Type = (EdgeType)source->Type;
+        dest.Size = source->Size;
         dest.BevelDirection = ToManaged(source->BevelDirection);
         var directions = new ObservableCollection<WPFCommonControls.Direction>();
         ulong count = Count(&source->Directions);

@@ -32,5 +32,16 @@ namespace Snagit.Tests
             Assert.Equal((int)EffectType.EffectRotation, nativeRotation->Base.EffectType);
             Assert.Equal((90, 0), (nativeRotation->Angle, nativeRotation->ResizeImage));
         }
+
+        [Fact]
+        public void EdgeKeepsItsSizeBackFromTheHost()
+        {
+            var edge = new EffectSettingsEdge { Type = EdgeType.Wave, Size = 6.5 };
+
+            var native = (GeneratedClasses.CEffectSettingsEdge*)Module1.ToNativeEffectSettings(edge);
+            EffectSettingsEdge back = Module1.ToManagedEffectSettingsEdge(native);
+
+            Assert.Equal((EdgeType.Wave, 6.5), (back.Type, back.Size));
+        }
     }
 }

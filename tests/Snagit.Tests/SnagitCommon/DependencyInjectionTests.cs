@@ -45,6 +45,7 @@ namespace Snagit.Tests
             Assert.Same(container.Resolve<PluginContext>(), container.Resolve<TechSmith.ExtensibilityFramework.Plugins.IPluginContext>());
             Assert.Same(container.Resolve<ParentHandleProvider>(), container.Resolve<ParentHandleProvider>());
             Assert.Same(container.Resolve<ISnagitPaths>(), container.Resolve<ISnagitPaths>());
+            Assert.Same(container.Resolve<SnagitCommonDotNet.Utilities.MessageBoxes.IMessageBoxFactory>(), container.Resolve<SnagitCommonDotNet.Utilities.MessageBoxes.IMessageBoxFactoryInterop>());
 
             // Transient registrations give a new object each time.
             Assert.NotSame(container.Resolve<IFileAccessor>(), container.Resolve<IFileAccessor>());

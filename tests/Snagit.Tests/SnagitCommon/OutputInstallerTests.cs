@@ -92,6 +92,16 @@ namespace Snagit.Tests
         }
 
         [Fact]
+        public void DropboxPackageOfItsBuildInstallsWithWhatItNeeds()
+        {
+            Install(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Dropbox.tscplugin"), showUI: false);
+
+            Assert.Equal(new[] { OutputIds.DropboxId }, _controller.Installed);
+            var installed = Path.Combine(Paths.OutputInstallDirectory, OutputIds.DropboxId);
+            Assert.All(new[] { "Dropbox.dll", "Dropbox.Api.dll", "FileSystemUI.dll", "Icon.ico" }, f => Assert.True(File.Exists(Path.Combine(installed, f)), f));
+        }
+
+        [Fact]
         public void InstallsPackageLoadsItsOutputAndTheOutputShares()
         {
             var added = new ManualResetEventSlim();

@@ -76,7 +76,9 @@ namespace SnagitCommonDotNet.Utilities
 
 			container.RegisterType<IEnvironment, EnvironmentWrapper>();
 			container.RegisterType<IErrorDialog, ErrorDialog>(new ContainerControlledLifetimeManager());
-			container.RegisterType<IMessageBoxFactory, MessageBoxFactory>(new ContainerControlledLifetimeManager());
+			container.RegisterType<MessageBoxFactory>(new ContainerControlledLifetimeManager());
+			container.RegisterType<IMessageBoxFactory, MessageBoxFactory>();
+			container.RegisterType<IMessageBoxFactoryInterop, MessageBoxFactory>();
 
 			container.RegisterType(typeof(IXmlSerializer<>), typeof(XmlSerializerWrapper<>));
 
