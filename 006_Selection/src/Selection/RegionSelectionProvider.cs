@@ -42,6 +42,9 @@ namespace Selection
 
         public IScreenFinder ScreenFinder { get; }
 
+        /// <summary>The virtual screen's size in the selection window's units, the units the states' areas are in.</summary>
+        public Size VirtualScreenSize => SelectionWindow.ScreenToWindow(new Size(ScreenFinder.VirtualScreenWidth, ScreenFinder.VirtualScreenHeight));
+
         /// <summary>Optional: detects scrolling windows; without it there is no scrolling selection.</summary>
         public IScrollDetector ScrollDetector { get; set; }
 

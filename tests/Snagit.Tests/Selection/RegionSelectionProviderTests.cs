@@ -9,20 +9,20 @@ namespace Snagit.Tests
     public class RegionSelectionProviderTests
     {
         [Fact]
-        public void AutodetectHighlightsAndPicksTheWindowUnderThePointer()
+        public void AutodetectHighlightsAndPicksTheWindowUnderThePointerCroppedToTheScreen()
         {
             var run = new SelectionRun();
-            run.Finder.Windows.Add(new WindowInfo(new Rect(100, 100, 400, 300), new IntPtr(42), "Notepad", null));
+            run.Finder.Windows.Add(new WindowInfo(new Rect(1950, 1200, 600, 450), new IntPtr(42), "Notepad", null));
             run.Provider.StartSelection();
             Assert.Equal(1, run.Finder.Refreshes);
             Assert.True(run.Window.Shown);
 
             var vm = run.ViewModel<SelectionAutodetectRegionViewModel>();
-            vm.UpdateSelectionAreaForWindowAtPointCommand.Execute(new Point(200, 200));
-            Assert.Equal(new Rect(100, 100, 400, 300), vm.SelectionArea.Rect);
+            vm.UpdateSelectionAreaForWindowAtPointCommand.Execute(new Point(1600, 1000));
+            Assert.Equal(new Rect(1560, 960, 480, 360), vm.SelectionArea.Rect);
             vm.FinishSelectWindowCommand.Execute(false);
 
-            Assert.Equal(new Rect(100, 100, 400, 300), run.Completed.SelectionRect);
+            Assert.Equal(new Rect(1950, 1200, 600, 240), run.Completed.SelectionRect);
             Assert.Equal(new IntPtr(42), run.Completed.WindowHandle);
             Assert.True(run.Window.Closed);
             Assert.False(run.Provider.IsSelecting);
@@ -34,8 +34,8 @@ namespace Snagit.Tests
             var run = new SelectionRun();
             run.Provider.StartSelection();
             var vm = run.ViewModel<SelectionAutodetectRegionViewModel>();
-            vm.UpdateSelectionAreaForWindowAtPointCommand.Execute(new Point(2500, 300));
-            Assert.Equal(new Rect(1920, 0, 1920, 1080), vm.SelectionArea.Rect);
+            vm.UpdateSelectionAreaForWindowAtPointCommand.Execute(new Point(2000, 300));
+            Assert.Equal(new Rect(1536, 0, 2048, 1152), vm.SelectionArea.Rect);
 
             run.Provider.CommonViewModel.SelectionPoint = new Point(10, 10);
             vm.UpdateSelectionAreaForScreenCommand.Execute(null);
@@ -48,12 +48,11 @@ namespace Snagit.Tests
         public void DragFromAToBCompletesWithTheRectangleInScreenPixels()
         {
             var run = new SelectionRun();
-            run.Window.Scale = 2;
-            var vm = run.Drag(new Point(300, 200), new Point(100, 50));
-            Assert.Equal(new Rect(100, 50, 200, 150), vm.SelectionArea.Rect);
+            var vm = run.Drag(new Point(400, 200), new Point(100, 40));
+            Assert.Equal(new Rect(100, 40, 300, 160), vm.SelectionArea.Rect);
 
             vm.FinishRegionSelectionCommand.Execute(null);
-            Assert.Equal(new Rect(200, 100, 400, 300), run.Completed.SelectionRect);
+            Assert.Equal(new Rect(125, 50, 375, 200), run.Completed.SelectionRect);
             Assert.Equal(IntPtr.Zero, run.Completed.WindowHandle);
         }
 
@@ -84,11 +83,11 @@ namespace Snagit.Tests
         public void AspectLockSnapsToTheNextGuidelineOfThatRatio()
         {
             var run = new SelectionRun();
-            var vm = run.Drag(new Point(0, 0), new Point(1278, 10));
+            var vm = run.Drag(new Point(0, 0), new Point(1022, 8));
             vm.UpdateRegionLockingAspectRatioCommand.Execute(AspectRatio.Ratio16x9);
             Assert.Equal(new Size(1280, 720), vm.Guidelines.ClosestResolution.Size);
             Assert.True(vm.Guidelines.IsLocked);
-            Assert.Equal(new Rect(0, 0, 1280, 720), vm.SelectionArea.Rect);
+            Assert.Equal(new Rect(0, 0, 1024, 576), vm.SelectionArea.Rect);
         }
 
         [Fact]
@@ -96,30 +95,30 @@ namespace Snagit.Tests
         {
             var run = new SelectionRun();
             run.Provider.CommonViewModel.IsGuidelinesEnabled = true;
-            var vm = run.Drag(new Point(0, 0), new Point(1022, 770));
+            var vm = run.Drag(new Point(0, 0), new Point(818, 614));
             Assert.True(vm.Guidelines.IsLocked);
-            Assert.Equal(new Rect(0, 0, 1024, 768), vm.SelectionArea.Rect);
+            Assert.Equal(new Rect(0, 0, 819.2, 614.4), vm.SelectionArea.Rect);
 
-            vm.UpdateSelectionAreaCommand.Execute(new Point(1040, 768));
-            Assert.Equal(new Rect(0, 0, 1024, 768), vm.SelectionArea.Rect);
-            vm.UpdateSelectionAreaCommand.Execute(new Point(1060, 768));
+            vm.UpdateSelectionAreaCommand.Execute(new Point(832, 614));
+            Assert.Equal(new Rect(0, 0, 819.2, 614.4), vm.SelectionArea.Rect);
+            vm.UpdateSelectionAreaCommand.Execute(new Point(848, 614));
             Assert.False(vm.Guidelines.IsLocked);
-            Assert.Equal(new Rect(0, 0, 1060, 768), vm.SelectionArea.Rect);
+            Assert.Equal(new Rect(0, 0, 848, 614), vm.SelectionArea.Rect);
         }
 
         [Fact]
         public void NoGuidelineWhenDisabledOrOffscreen()
         {
             var run = new SelectionRun();
-            var vm = run.Drag(new Point(0, 0), new Point(1022, 770));
+            var vm = run.Drag(new Point(0, 0), new Point(818, 614));
             Assert.Null(vm.Guidelines.ClosestResolution);
-            Assert.Equal(new Rect(0, 0, 1022, 770), vm.SelectionArea.Rect);
+            Assert.Equal(new Rect(0, 0, 818, 614), vm.SelectionArea.Rect);
 
             run.Provider.CommonViewModel.IsGuidelinesEnabled = true;
-            vm.SelectionAnchorPoint = new Point(2820, 0);
-            vm.UpdateSelectionAreaCommand.Execute(new Point(3840, 770));
+            vm.SelectionAnchorPoint = new Point(2768, 0);
+            vm.UpdateSelectionAreaCommand.Execute(new Point(3584, 614));
             Assert.Null(vm.Guidelines.ClosestResolution);
-            Assert.Equal(new Rect(2820, 0, 1020, 770), vm.SelectionArea.Rect);
+            Assert.Equal(new Rect(2768, 0, 816, 614), vm.SelectionArea.Rect);
         }
 
         [Fact]
@@ -139,15 +138,15 @@ namespace Snagit.Tests
         public void FixedRegionFollowsThePointerAndStaysOnScreen()
         {
             var run = new SelectionRun();
-            run.Provider.StartFixedRegionSelection(new Size(200, 100));
+            run.Provider.StartFixedRegionSelection(new Size(250, 125));
             var vm = run.ViewModel<SelectionFixedRegionViewModel>();
             vm.UpdateSelectionAreaCommand.Execute(new Point(500, 500));
             Assert.Equal(new Rect(400, 450, 200, 100), vm.SelectionArea.Rect);
 
-            vm.UpdateSelectionAreaCommand.Execute(new Point(3830, 10));
-            Assert.Equal(new Rect(3640, 0, 200, 100), vm.SelectionArea.Rect);
+            vm.UpdateSelectionAreaCommand.Execute(new Point(3580, 1150));
+            Assert.Equal(new Rect(3384, 1052, 200, 100), vm.SelectionArea.Rect);
             vm.FinishRegionSelectionCommand.Execute(null);
-            Assert.Equal(new Rect(3640, 0, 200, 100), run.Completed.SelectionRect);
+            Assert.Equal(new Rect(4230, 1315, 250, 125), run.Completed.SelectionRect);
         }
 
         [Fact]

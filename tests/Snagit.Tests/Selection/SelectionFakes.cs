@@ -6,12 +6,12 @@ using Selection.UI;
 
 namespace Snagit.Tests
 {
-    /// <summary>Two 1920x1080 monitors side by side.</summary>
+    /// <summary>A 1920x1080 monitor and, on its right, a 2560x1440 one (pixels).</summary>
     internal class FakeScreenFinder : IScreenFinder
     {
-        public double VirtualScreenWidth => 3840;
-        public double VirtualScreenHeight => 1080;
-        public Rect GetScreenRectFromPoint(Point point) => new Rect(point.X < 1920 ? 0 : 1920, 0, 1920, 1080);
+        public double VirtualScreenWidth => 4480;
+        public double VirtualScreenHeight => 1440;
+        public Rect GetScreenRectFromPoint(Point point) => point.X < 1920 ? new Rect(0, 0, 1920, 1080) : new Rect(1920, 0, 2560, 1440);
     }
 
     internal class FakeWindowFinder : IWindowFinder
@@ -20,13 +20,13 @@ namespace Snagit.Tests
         public int Refreshes { get; private set; }
         public void Refresh(int maxWindowDepthToSearch = 2) => Refreshes++;
         public WindowInfo GetWindowAtPoint(Point point) =>
-            Windows.Find(w => w.Rect.Contains(point)) ?? new WindowInfo(new Rect(0, 0, 3840, 1080), IntPtr.Zero, "", null);
+            Windows.Find(w => w.Rect.Contains(point)) ?? new WindowInfo(new Rect(0, 0, 4480, 1440), IntPtr.Zero, "", null);
     }
 
-    /// <summary>A window over the virtual screen with Scale screen pixels per window unit.</summary>
+    /// <summary>A window over the virtual screen with Scale screen pixels per window unit (125 %).</summary>
     internal class FakeSelectionWindow : ISelectionWindow
     {
-        public double Scale { get; set; } = 1;
+        public double Scale { get; } = 1.25;
         public object DataContext { get; set; }
         public bool Shown { get; private set; }
         public bool Closed { get; private set; }

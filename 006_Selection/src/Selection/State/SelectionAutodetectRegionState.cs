@@ -116,7 +116,7 @@ namespace Selection.State
 
             //Work around windows that return huge bounds - at this point we return the bounds of the screen containing the mouse pointer,
             //a snap is performed at the calling method.
-            if (windowRect.Width == Context.ScreenFinder.VirtualScreenWidth && windowRect.Height == Context.ScreenFinder.VirtualScreenHeight)
+            if (windowRect.Width == Context.VirtualScreenSize.Width && windowRect.Height == Context.VirtualScreenSize.Height)
             {
                 r = Context.ScreenFinder.GetScreenRectFromPoint(screenPoint);
                 windowRect = Context.SelectionWindow.ScreenToWindow(r);
@@ -142,7 +142,7 @@ namespace Selection.State
 
         private void CropSelectionAreaToScreen(ref Rect rectInWindowCoords)
         {
-            Rect virtualScreen = new Rect(0, 0, Context.ScreenFinder.VirtualScreenWidth, Context.ScreenFinder.VirtualScreenHeight);
+            Rect virtualScreen = new Rect(0, 0, Context.VirtualScreenSize.Width, Context.VirtualScreenSize.Height);
             rectInWindowCoords.Intersect(virtualScreen);
         }
 

@@ -128,7 +128,7 @@ namespace Selection.State
                     dragToAbove ? anchorPoint.Y - guidelineInWindowCoords.Height : anchorPoint.Y,
                     guidelineInWindowCoords.Width, guidelineInWindowCoords.Height);
 
-                bool guidelineIsOffscreen = guidelineRect.X < 0 || guidelineRect.Top < 0 || guidelineRect.Right > Context.ScreenFinder.VirtualScreenWidth || guidelineRect.Bottom > Context.ScreenFinder.VirtualScreenHeight;
+                bool guidelineIsOffscreen = guidelineRect.X < 0 || guidelineRect.Top < 0 || guidelineRect.Right > Context.VirtualScreenSize.Width || guidelineRect.Bottom > Context.VirtualScreenSize.Height;
                 if (!guidelineIsOffscreen)
                 {
                     var distanceFromGuideline = possibleGuideline.DistanceFrom(selectionDraggedSize);

@@ -51,13 +51,13 @@ namespace Selection.State
 
         private void KeepFixedRegionOnScreen(ref Rect rectInWindowCoords)
         {
-            if (rectInWindowCoords.Right > Context.ScreenFinder.VirtualScreenWidth)
+            if (rectInWindowCoords.Right > Context.VirtualScreenSize.Width)
             {
-                rectInWindowCoords.Location = new Point(Context.ScreenFinder.VirtualScreenWidth - rectInWindowCoords.Width, rectInWindowCoords.Y);
+                rectInWindowCoords.Location = new Point(Context.VirtualScreenSize.Width - rectInWindowCoords.Width, rectInWindowCoords.Y);
             }
-            if (rectInWindowCoords.Bottom > Context.ScreenFinder.VirtualScreenHeight)
+            if (rectInWindowCoords.Bottom > Context.VirtualScreenSize.Height)
             {
-                rectInWindowCoords.Location = new Point(rectInWindowCoords.X, Context.ScreenFinder.VirtualScreenHeight - rectInWindowCoords.Height);
+                rectInWindowCoords.Location = new Point(rectInWindowCoords.X, Context.VirtualScreenSize.Height - rectInWindowCoords.Height);
             }
             if (rectInWindowCoords.Left < 0)
             {
