@@ -55,7 +55,11 @@ namespace Selection.UI
                 }
             }
 
-            Execute("UpdateSelectionAreaForWindowAtPointCommand", point);
+            // On the window's own controls the highlight is the screen (full screen) or stays (scroll).
+            if (FullScreenButton.IsMouseOver)
+                Execute("UpdateSelectionAreaForScreenCommand", null);
+            else if (!ScrollButton.IsMouseOver)
+                Execute("UpdateSelectionAreaForWindowAtPointCommand", point);
             Execute("UpdateSelectionAreaCommand", point);
         }
 
@@ -86,6 +90,11 @@ namespace Selection.UI
                 case Key.G:
                     if (ViewModel?.Common != null)
                         ViewModel.Common.IsGuidelinesEnabled = !ViewModel.Common.IsGuidelinesEnabled;
+                    break;
+                default:
+                    // 0 unlocks the dragged region's aspect ratio; 1 to 6 lock it to 1:1, 4:3, 3:2, 16:10, 16:9, 21:9.
+                    if (e.Key >= Key.D0 && e.Key <= Key.D6)
+                        Execute("UpdateRegionLockingAspectRatioCommand", (AspectRatio)(e.Key - Key.D0));
                     break;
             }
         }
