@@ -156,12 +156,12 @@ namespace RecorderUI.Behaviors
             double left = _startResizeRect.Left;
             double top1 = _startResizeRect.Top;
 
-            if ((_resizeDirection != Direction.Left) && (_resizeDirection != Direction.Right))
+            if ((_resizeDirection != Direction.Top) && (_resizeDirection != Direction.Bottom))
             {
                 left = mousePosition.X < top.X ? top.X - width : top.X;
             }
 
-            if ((_resizeDirection != Direction.Top) && (_resizeDirection != Direction.Bottom))
+            if ((_resizeDirection != Direction.Left) && (_resizeDirection != Direction.Right))
             {
                 top1 = mousePosition.Y < top.Y ? top.Y - height : top.Y;
             }
