@@ -185,6 +185,7 @@ namespace EditorDotNet
             container.RegisterType<CombineVideosController>(new ContainerControlledLifetimeManager());
             container.RegisterType<CombineVideos.CombineVideos>(new ContainerControlledLifetimeManager());
             container.RegisterType<ICombineVideos, CombineVideos.CombineVideos>();
+            container.RegisterType<VideoPlaybackControls.IVideoPlaybackInterop, VideoPlaybackControls.DotNetVideoPlaybackControls>(new ContainerControlledLifetimeManager());
             container.RegisterType<IDeleteFileDialog, DeleteFileDialog.DeleteFileDialog>();
             container.RegisterType<DetailsViewModel>(new ContainerControlledLifetimeManager());
             container.RegisterType<IDetailsView, DetailsViewModel>();
