@@ -10,6 +10,8 @@ namespace EditorDotNet.ToolProperties
     {
         private readonly IPaintControlPropertiesController _controlPropertiesController;
         private int? _selectionCount = null;
+        private global::ToolsManager.ToolMode _currentToolMode;
+        private global::ToolsManager.ToolMode _selectedToolMode;
         private ICommand _selectAllCommand;
 
         public SelectAllVm(IPaintControlPropertiesController controlPropertiesController)
@@ -95,8 +97,28 @@ namespace EditorDotNet.ToolProperties
             }
         }
 
-        public global::ToolsManager.ToolMode CurrentToolMode { get; set; }
-        public global::ToolsManager.ToolMode SelectedToolMode { get; set; }
+        public global::ToolsManager.ToolMode CurrentToolMode
+        {
+            get { return _currentToolMode; }
+            set
+            {
+                if (SetProperty(ref _currentToolMode, value))
+                {
+                    OnPropertyChanged(nameof(ButtonText));
+                }
+            }
+        }
+        public global::ToolsManager.ToolMode SelectedToolMode
+        {
+            get { return _selectedToolMode; }
+            set
+            {
+                if (SetProperty(ref _selectedToolMode, value))
+                {
+                    OnPropertyChanged(nameof(ButtonText));
+                }
+            }
+        }
 
         public void ResetSelections()
         {

@@ -554,6 +554,7 @@ namespace EditorDotNet.ToolsManager
 				{
 					_ignoreNativePropertyUpdates = true;
 					_toolsManagerController.OnSwitchToolMode(properties.ToolMode);
+					ToolsPanelProperties.SelectAll.SelectedToolMode = properties.ToolMode;
 				}
 				CurrentToolProperties.CopyFrom(properties, true, false);
 				ResetSimplifyMoveMode();
@@ -605,6 +606,8 @@ namespace EditorDotNet.ToolsManager
 
 			ToolsPanelProperties.PanelProperties = CurrentToolProperties;
 			ToolsPanelProperties.GalleryToolMode = CurrentToolMode;
+			ToolsPanelProperties.SelectAll.CurrentToolMode = CurrentToolMode;
+			ToolsPanelProperties.SelectAll.SelectedToolMode = CurrentToolProperties.ToolMode;
 			ToolsPanelProperties.CantSnapSelectionMsg = false;
 
 			ToolsPanelProperties.CommandsEnabled = true;
