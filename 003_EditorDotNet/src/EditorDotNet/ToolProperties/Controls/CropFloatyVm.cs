@@ -19,6 +19,10 @@ namespace EditorDotNet.ToolProperties
 		{
 			_controller = controller;
 			_cropFloaty = new CropFloaty { DataContext = this };
+
+			// The floaty's popup is hosted by a panel: unless one is set, it gets a panel of its own (it opens at a screen point).
+			if (_floatyParent == null)
+				SetFloatyParentPanel(new Grid());
 		}
 
 		public static void SetFloatyParentPanel(Panel panel)
