@@ -91,6 +91,10 @@ namespace EditorDotNet.TopPanel.Menu
             _messageBoxFactory = messageBoxFactory;
             _redirect = redirect;
             _identityService = identityService;
+
+            ToolBarCommandManager.Instance().SetCommand(ToolBarCommandType.RotateImage, new RelayCommand(() =>
+                new RotateImage.RotateImageDialog { DataContext = new RotateImage.RotateImageVm(Dependency.DependencyContainer.Resolve<Effects.IEffectsController>()) }.ShowDialog(_parentWindowWrapper.Handle)));
+            ToolBarCommandManager.Instance().SetCommand(ToolBarCommandType.Ocr, EditOcrCommand);
         }
 
         #region File Commands
