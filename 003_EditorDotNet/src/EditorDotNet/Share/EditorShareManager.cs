@@ -86,7 +86,7 @@ namespace EditorDotNet.Share
         public void OnShareLinkHotkey()
         {
             var shareLink = _outputManager.ViewModel.ShareLinkOutput;
-            if (shareLink != null && ShareUtils.CanShareLink(_editorState.IsImageView, shareLink, shareLink.ShareTypes))
+            if (shareLink != null && ShareUtils.CanShareLink(_editorState.IsImageView, shareLink, _sharingState.CurrentDocumentShareType))
             {
                 Share(shareLink);
             }
