@@ -209,20 +209,13 @@ namespace HostExample
                 }
             }
             string lacking = MissingHere(ex);
-            while (ex.InnerException != null)
-            {
-                ex = ex.InnerException;
-            }
-            return ex.Message + (lacking != null ? $" (needs {lacking})" : "");
+            return ex.GetBaseException().Message + (lacking != null ? $" (needs {lacking})" : "");
         }
 
         // What this machine lacks for the call: WPF (Mono has none) or the Windows API; null for any other failure.
         private static string MissingHere(Exception ex)
         {
-            while (ex.InnerException != null)
-            {
-                ex = ex.InnerException;
-            }
+            ex = ex.GetBaseException();
             if (ex is EntryPointNotFoundException || ex is DllNotFoundException)
             {
                 return Environment.OSVersion.Platform == PlatformID.Win32NT ? null : "the Windows API, which this system lacks";
