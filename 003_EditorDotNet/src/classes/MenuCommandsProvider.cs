@@ -97,6 +97,8 @@ namespace EditorDotNet.TopPanel.Menu
             ToolBarCommandManager.Instance().SetCommand(ToolBarCommandType.Ocr, EditOcrCommand);
         }
 
+        public bool IsDebugMenuEnabled => _featureSwitch.IsFeatureEnabled(SwitchedFeature.FEATURE_DEBUG_MENU);
+
         #region File Commands
 
         RelayCommand _fileNewImageCommand;

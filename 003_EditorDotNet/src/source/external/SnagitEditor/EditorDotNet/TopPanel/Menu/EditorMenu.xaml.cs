@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using SnagitCommonDotNet;
 
 namespace EditorDotNet.TopPanel.Menu
 {
@@ -9,6 +10,14 @@ namespace EditorDotNet.TopPanel.Menu
         public EditorMenu()
         {
             InitializeComponent();
+        }
+
+        private void MenuItemVm_SubmenuOpened(object sender, RoutedEventArgs e)
+        {
+            if (e.OriginalSource == sender)
+            {
+                ((sender as FrameworkElement)?.DataContext as MenuItemVm)?.SubmenuOpenedCommand?.Execute(null);
+            }
         }
     }
 }
