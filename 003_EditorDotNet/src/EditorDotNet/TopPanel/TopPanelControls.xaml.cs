@@ -1,4 +1,6 @@
+using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 
 namespace EditorDotNet.TopPanel
 {
@@ -9,6 +11,12 @@ namespace EditorDotNet.TopPanel
         {
             DataContext = model;
             InitializeComponent();
+
+            // Right click on the empty title bar: the window's system menu where the mouse is
+            DragArea.MouseRightButtonUp += (s, e) => model.OpenSysmenuAtPointCommand.Execute(DragArea.PointToScreen(e.GetPosition(DragArea)));
+            // Using the share controls ticks Share on the onboarding checklist; opening the customize panel is tracked
+            ShareControls.AddHandler(ButtonBase.ClickEvent, new RoutedEventHandler((s, e) => model.UpdateOnboardingChecklistCommand.Execute(null)));
+            CustomizeToolsButton.Click += (s, e) => model.TrackToolBarEditCommand.Execute(null);
         }
     }
 }
