@@ -10,5 +10,8 @@ namespace EditorDotNet.TopPanel
             DataContext = model;
             InitializeComponent();
         }
+
+        /// <summary>Save and Cancel of the customize popup close it (their commands keep or undo the changes).</summary>
+        private void OnCustomizeToolsClosing(object sender, System.Windows.RoutedEventArgs e) => CustomizeToolsPopup.IsOpen = false;
     }
 }

@@ -156,7 +156,7 @@ namespace SnagitCommonDotNet.Behaviors
 		{
 			if(MouseCaptureMouseMoveCommand != null)
 			{
-				MouseCaptureMouseMoveCommand.Execute(new DraggableElementMouseCaptureCommandParameters(MouseCaptureElement, _draggingData));
+				MouseCaptureMouseMoveCommand.Execute(new DraggableElementMouseCaptureCommandParameters(MouseCaptureElement, _draggingData) { DraggingHost = MouseCaptureElement as ItemsControl });
 			}
 
 			RenderDraggingVisualUnderMouse();
