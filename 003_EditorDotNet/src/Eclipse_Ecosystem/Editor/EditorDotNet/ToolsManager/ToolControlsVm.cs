@@ -555,6 +555,7 @@ namespace EditorDotNet.ToolsManager
 					_ignoreNativePropertyUpdates = true;
 					_toolsManagerController.OnSwitchToolMode(properties.ToolMode);
 					ToolsPanelProperties.SelectAll.SelectedToolMode = properties.ToolMode;
+					ToolsPanelProperties.SelectAll.ResetSelections();
 				}
 				CurrentToolProperties.CopyFrom(properties, true, false);
 				ResetSimplifyMoveMode();
@@ -608,6 +609,7 @@ namespace EditorDotNet.ToolsManager
 			ToolsPanelProperties.GalleryToolMode = CurrentToolMode;
 			ToolsPanelProperties.SelectAll.CurrentToolMode = CurrentToolMode;
 			ToolsPanelProperties.SelectAll.SelectedToolMode = CurrentToolProperties.ToolMode;
+			ToolsPanelProperties.SelectAll.ResetSelections();
 			ToolsPanelProperties.CantSnapSelectionMsg = false;
 
 			ToolsPanelProperties.CommandsEnabled = true;
