@@ -133,6 +133,9 @@ namespace EditorDotNet.ToolProperties
             private set => SetProperty(ref _currentGallery, value);
         }
 
+        /// <summary>Every stamp category in tree order (TabbedName indents each by its depth).</summary>
+        public System.Collections.ObjectModel.ObservableCollection<StampListVm> StampCategories => _stampGallery.StampGalleryVms;
+
         /// <summary>The stamp category chosen (whatever the search); choosing one loads its stamps.</summary>
         public StampListVm UnfilteredCurrentStampGallery
         {
