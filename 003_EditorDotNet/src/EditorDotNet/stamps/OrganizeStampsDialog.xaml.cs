@@ -48,6 +48,14 @@ namespace EditorDotNet
 			}
 		}
 
+		private void OnSelectedStampsChanged(object sender, SelectionChangedEventArgs e)
+		{
+			if (DataContext is OrganizeStampsDialogVm model)
+			{
+				model.SelectedStamps = new System.Collections.ObjectModel.ObservableCollection<PaintPropertiesVm>(SelectedStampsItemsControl.SelectedItems.OfType<PaintPropertiesVm>());
+			}
+		}
+
 		private void OnAddAndRenameTextInput(object sender, TextCompositionEventArgs textCompositionEventArgs)
 		{
 			SwallowInvalidPathChars(sender, textCompositionEventArgs);
