@@ -18,5 +18,8 @@ namespace EditorDotNet.TopPanel
             ShareControls.AddHandler(ButtonBase.ClickEvent, new RoutedEventHandler((s, e) => model.UpdateOnboardingChecklistCommand.Execute(null)));
             CustomizeToolsButton.Click += (s, e) => model.TrackToolBarEditCommand.Execute(null);
         }
+
+        /// <summary>Save and Cancel of the customize popup close it (their commands keep or undo the changes).</summary>
+        private void OnCustomizeToolsClosing(object sender, System.Windows.RoutedEventArgs e) => CustomizeToolsPopup.IsOpen = false;
     }
 }
