@@ -165,8 +165,8 @@ namespace EditorDotNet
             container.RegisterType<IPaintControlPropertiesInterop, PaintControlProperties>();
             container.RegisterType<DocumentPropertiesVm>(new ContainerControlledLifetimeManager());
             container.RegisterType<IDocumentPropertiesInterop, DocumentPropertiesVm>();
-            container.RegisterType<EditorEffectsVm>(new ContainerControlledLifetimeManager());
-            container.RegisterType<IEffectsInterop, EditorEffectsVm>();
+            container.RegisterType<EffectsPanelControlsVm>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IEffectsInterop, EffectsPanelControlsVm>();
             // The tool controls, tools manager (Tools2.xml), simplify palettes, organize stamps and side panel register
             // themselves by [DependencyResolution] (below): ToolControlsVm as IToolControlsVm/IToolSwitcher,
             // DotNetToolsManager as IToolsManagerInterop, ToolsDataSerializer, SimplifyColorPaletteManager, OrganizeStampsDialogVm, DotNetSidePanel.

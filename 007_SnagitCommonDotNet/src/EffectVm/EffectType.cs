@@ -33,6 +33,16 @@ namespace SnagitCommonDotNet.EffectVms
         ColorSwap = EffectColorReplacement,
         MagnifyingGlass = EffectSpotlightMagnify,
         Watermark = EffectWatermark,
+
+        // The effects panel's names (003 EffectsPanelControlsVm)
+        None = EffectNone,
+        Border = EffectBorder,
+        Edge = EffectEdge,
+        Filter = EffectFilter,
+        ColorAdjustment = EffectColorAdjustment,
+        ColorReplacement = EffectColorReplacement,
+        PerspectiveShear = EffectPerspectiveShear,
+        SpotlightMagnify = EffectSpotlightMagnify,
     }
 
     public enum FilterType

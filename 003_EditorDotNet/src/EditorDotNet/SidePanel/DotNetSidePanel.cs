@@ -12,7 +12,7 @@ namespace EditorDotNet.SidePanel
     class DotNetSidePanel : DotNetCommonPanel, ISidePanelInterop
     {
         public DotNetSidePanel(ISidePanelController controller, EditorStateManager editorState,
-            EditorEffectsVm editorEffectsVm, ToolControlsVm toolsVm)
+            EffectsPanelControlsVm editorEffectsVm, ToolControlsVm toolsVm)
         {
             var sidePanelControls = new SidePanelControls()
             {

@@ -9,7 +9,7 @@ namespace EditorDotNet.SidePanel
     /// <summary>The side panel: the tool properties or the effects, as the editor state says (SidePanelVisibility).</summary>
     internal sealed class SidePanelControlsVm : ViewModelBase
     {
-        public SidePanelControlsVm(EditorStateManager editorState, EditorEffectsVm editorEffectsVm, ToolControlsVm toolsVm)
+        public SidePanelControlsVm(EditorStateManager editorState, EffectsPanelControlsVm editorEffectsVm, ToolControlsVm toolsVm)
         {
             EditorState = editorState;
             Effects = editorEffectsVm;
@@ -19,7 +19,7 @@ namespace EditorDotNet.SidePanel
 
         public EditorStateManager EditorState { get; }
 
-        public EditorEffectsVm Effects { get; }
+        public EffectsPanelControlsVm Effects { get; }
 
         public ToolControlsVm Tools { get; }
 

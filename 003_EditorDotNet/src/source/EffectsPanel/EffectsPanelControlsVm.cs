@@ -1,28 +1,37 @@
-namespace EffectsPanel
+namespace EditorDotNet.Effects
 {
     using System;
+    using System.Collections.Generic;
     using System.Collections.ObjectModel;
+    using System.Collections.Specialized;
+    using System.ComponentModel;
     using System.IO;
     using System.Linq;
     using System.Windows;
     using System.Windows.Interop;
+    using System.Windows.Input;
     using System.Windows.Threading;
     using EditorDotNet.TopPanel;
     using EditorDotNet.Utils;
+    using SnagitCommonDotNet;
     using SnagitCommonDotNet.EffectVms;
     using SnagitCommonDotNetRes;
-    using ToolsManager;
+    using EditorDotNet.ToolsManager;
+    using global::ToolsManager;
     using WPFCommonControls;
     using WPFCommonControls.AttachedBehaviors;
     using WPFCommonViewModel.Command;
     using WPFCommonViewModel.ViewModel;
 
-    public class EffectsPanelControlsVm : ViewModelBase, IItemsControlItemSwapperHost
+    public class EffectsPanelControlsVm : ViewModelBase, IItemsControlItemSwapperHost, IEffectsInterop
     {
         public EffectsPanelControlsVm(
-            IEffectsPanelController controller)
+            IEffectsController controller, EditorStateManager editorState, IToolSwitcher tools)
         {
             _controller = controller;
+            _editorState = editorState;
+            _tools = tools;
+            _captionEffectSettings.ImageCaption.PropertyChanged += OnEffectSettingsChanged;
             QuickEffectsGalleryHeight = new GridLength(132.0);
 
             _previewTimer = new DispatcherTimer()
@@ -67,18 +76,6 @@ namespace EffectsPanel
                 case EffectType.Shadow:
                     _controller.CommitShadowEffect();
                     break;
-
-                case EffectType.ColorReplacement:
-                    _controller.CommitColorReplacementProps(_colorReplacementEffectSettings);
-                    break;
-
-                case EffectType.SpotlightMagnify:
-                    _controller.CommitSpotlightMagnifyProps(_spotlightMagnifyEffectSettings);
-                    break;
-
-                case EffectType.Watermark:
-                    _controller.CommitWatermarkProps(_watermarkEffectSettings);
-                    break;
             }
         }
 
@@ -105,46 +102,50 @@ namespace EffectsPanel
             switch (CurrentEffectType)
             {
                 case EffectType.Filter:
-                    _controller.PreviewFilter(_filterEffectSettings.CurrentFilterType, _filterEffectSettings.Intensity);
+                    _controller.PreviewEffect(_filterEffectSettings);
                     break;
 
                 case EffectType.Border:
-                    _controller.PreviewBorder(_borderEffectSettings);
+                    _controller.PreviewEffect(_borderEffectSettings);
                     break;
 
                 case EffectType.Shadow:
-                    _controller.PreviewShadow(_shadowEffectSettings);
+                    _controller.PreviewEffect(_shadowEffectSettings);
                     break;
 
                 case EffectType.ColorReplacement:
-                    _controller.PreviewColorReplacement(_colorReplacementEffectSettings);
+                    _controller.PreviewEffect(_colorReplacementEffectSettings);
                     break;
 
                 case EffectType.Edge:
-                    _controller.PreviewEdge(_edgeEffectSettings);
+                    _controller.PreviewEffect(_edgeEffectSettings);
                     break;
 
                 case EffectType.ColorAdjustment:
-                    _controller.PreviewColorAdjustment(_colorAdjustmentEffectSettings);
+                    _controller.PreviewEffect(_colorAdjustmentEffectSettings);
                     break;
 
                 case EffectType.Watermark:
                     if (File.Exists(_watermarkEffectSettings.FilePath))
                     {
-                        _controller.PreviewWatermark(_watermarkEffectSettings);
+                        _controller.PreviewEffect(_watermarkEffectSettings);
                     }
                     break;
 
                 case EffectType.PerspectiveShear:
-                    _controller.PreviewPerspectiveShear(_perspectiveShearEffectSettings);
+                    _controller.PreviewEffect(_perspectiveShearEffectSettings);
                     break;
 
                 case EffectType.PageCurl:
-                    _controller.PreviewPageCurl(_pageCurlEffectSettings);
+                    _controller.PreviewEffect(_pageCurlEffectSettings);
                     break;
 
                 case EffectType.SpotlightMagnify:
-                    _controller.PreviewSpotlightMagnify(_spotlightMagnifyEffectSettings);
+                    _controller.PreviewEffect(_spotlightMagnifyEffectSettings);
+                    break;
+
+                case EffectType.CaptureInfo:
+                    _controller.PreviewEffect(_captionEffectSettings);
                     break;
 
                 case EffectType.None:
@@ -160,16 +161,16 @@ namespace EffectsPanel
                 case EffectType.ColorReplacement:
                     if (_colorReplacementEffectSettings == null)
                     {
-                        _controller.UpdateColorReplacementProps();
+                        SetColorReplacementProps((EffectSettingsColorReplacement)DefaultEffectSettings.FromType(effectType));
                     }
                     break;
 
                 case EffectType.SpotlightMagnify:
                     if (!_controller.CanApplyEffect(EffectType.SpotlightMagnify))
                     {
-                        if (DotNetToolsManager.ViewModel.CurrentToolMode != ToolMode.Selection)
+                        if (_tools.CurrentToolMode != ToolMode.Selection)
                         {
-                            DotNetToolsManager.ViewModel.SwitchToToolMode(ToolMode.Selection, true, false);
+                            _tools.SwitchToToolMode(ToolMode.Selection, true, false);
                         }
 
                         EffectPropsAreOpen = false;
@@ -179,14 +180,14 @@ namespace EffectsPanel
 
                     if (_spotlightMagnifyEffectSettings == null)
                     {
-                        _controller.UpdateSpotlightMagnifyProps();
+                        SetSpotlightMagnifyProps((EffectSettingsSpotlightMagnify)DefaultEffectSettings.FromType(effectType));
                     }
                     break;
 
                 case EffectType.Watermark:
                     if (_watermarkEffectSettings == null)
                     {
-                        _controller.UpdateWatermarkProps();
+                        SetWatermarkProps((EffectSettingsWatermark)DefaultEffectSettings.FromType(effectType));
                     }
                     break;
             }
@@ -194,12 +195,36 @@ namespace EffectsPanel
             CurrentEffectType = effectType;
             if (CurrentEffectType != EffectType.None)
             {
-                CurrentEffectSettings.PreviewEffectCommand = PreviewEffectCommand;
                 CurrentEffectSettings.KeepControlOpenCommand = EffectPopupShouldStayOpenCommand;
+                CurrentEffectSettings.PropertyChanged += OnEffectSettingsChanged;
                 PreviewEffect(true);
             }
 
             return true;
+        }
+
+        private void OnEffectSettingsChanged(object sender, EventArgs e)
+        {
+            QueueEffectPreview();
+        }
+
+        private void OnColorReplacementsChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            foreach (INotifyPropertyChanged colorReplacement in e.NewItems ?? new object[0])
+            {
+                colorReplacement.PropertyChanged += OnEffectSettingsChanged;
+            }
+
+            QueueEffectPreview();
+        }
+
+        private void ActivateEffect(EffectType effectType)
+        {
+            _editorState.ShowEffectsPanel();
+            if (CurrentToggledEffect != effectType)
+            {
+                OnShowHideEffectProps(effectType);
+            }
         }
 
         #endregion Actions
@@ -207,7 +232,9 @@ namespace EffectsPanel
         #region Fields
 
         private readonly DispatcherTimer _previewTimer;
-        private readonly IEffectsPanelController _controller;
+        private readonly IEffectsController _controller;
+        private readonly EditorStateManager _editorState;
+        private readonly IToolSwitcher _tools;
 
         private bool _effectQueued = false;
         private SnagitCommonDotNet.EffectVms.EffectSettingsColorReplacement _colorReplacementEffectSettings;
@@ -235,6 +262,7 @@ namespace EffectsPanel
         private RelayCommand<SnagitCommonDotNet.EffectVms.EffectSettings> _previewEffectCommand;
         private RelayCommand<SnagitCommonDotNet.EffectVms.EffectSettingsWatermark> _selectWatermarkFileCommand;
         private RelayCommand _applyEffectCommand;
+        private ICommand _activateEffectCommand;
 
         #endregion Fields
 
@@ -254,6 +282,7 @@ namespace EffectsPanel
             new SnagitCommonDotNet.EffectVms.EffectSettingsFilter() { ShowAdvancedFilters = true };
         private readonly SnagitCommonDotNet.EffectVms.EffectSettingsColorAdjustment _colorAdjustmentEffectSettings =
             new SnagitCommonDotNet.EffectVms.EffectSettingsColorAdjustment();
+        private readonly EffectSettingsCaption _captionEffectSettings = new EffectSettingsCaption();
 
         #endregion Effect props
 
@@ -274,10 +303,7 @@ namespace EffectsPanel
 
         public void CommitSwap()
         {
-            _controller.UpdateGalleryOrder(new InteropQuickEffectList()
-            {
-                Items = QuickEffectGallery.Select(item => new InteropQuickEffect() { Id = item.Id }).ToList(),
-            });
+            _controller.UpdateGalleryOrder(QuickEffectGallery.Select(item => new InteropQuickEffect() { Id = item.Id }).ToList());
         }
 
         public bool AllowSwap(object fromObject)
@@ -287,6 +313,28 @@ namespace EffectsPanel
 
         #endregion IItemsControlItemSwapperHost
 
+        #region IEffectsInterop
+
+        public void LoadQuickEffectsGallery(List<InteropQuickEffect> quickEffectsGallery)
+        {
+            QuickEffectGallery = new ObservableCollection<QuickEffectGalleryItemVm>(
+                (quickEffectsGallery ?? new List<InteropQuickEffect>()).Where(effect => effect != null).Select(effect => new QuickEffectGalleryItemVm
+                {
+                    Id = effect.Id,
+                    Thumbnail = effect.HBitmap == IntPtr.Zero ? null : Imaging.CreateBitmapSourceFromHBitmap(effect.HBitmap, IntPtr.Zero, Int32Rect.Empty,
+                        System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions()),
+                    EdgeEffectsProps = effect.EdgeEffectsProps,
+                    ShadowEffectsProps = effect.ShadowEffectsProps,
+                    PageCurlEffectProps = effect.PageCurlEffectProps,
+                    ShearX = effect.ShearX,
+                    ShearY = effect.ShearY,
+                    PerspectiveX = effect.PerspectiveX,
+                    PerspectiveY = effect.PerspectiveY,
+                }));
+        }
+
+        #endregion IEffectsInterop
+
         #endregion Interface implementations
 
         #region Properties
@@ -295,6 +343,7 @@ namespace EffectsPanel
 
         public void SetColorReplacementProps(SnagitCommonDotNet.EffectVms.EffectSettingsColorReplacement colorReplacementProps)
         {
+            colorReplacementProps.ColorReplacements.CollectionChanged += OnColorReplacementsChanged;
             _colorReplacementEffectSettings = colorReplacementProps;
         }
 
@@ -313,7 +362,7 @@ namespace EffectsPanel
 
         public EditorStateManager EditorState
         {
-            get { return EditorStateManager.Instance(); }
+            get { return _editorState; }
         }
 
         public SnagitCommonDotNet.EffectVms.EffectSettings CurrentEffectSettings
@@ -342,6 +391,8 @@ namespace EffectsPanel
                         return _pageCurlEffectSettings;
                     case EffectType.SpotlightMagnify:
                         return _spotlightMagnifyEffectSettings;
+                    case EffectType.CaptureInfo:
+                        return _captionEffectSettings;
                     default:
                         return null;
                 }
@@ -455,6 +506,10 @@ namespace EffectsPanel
 
         #region Commands
 
+        /// <summary>From the Effects menu: shows the effects panel with this effect's properties open.</summary>
+        public ICommand ActivateEffectCommand => _activateEffectCommand ??
+            (_activateEffectCommand = new RelayCommand<EffectType>(ActivateEffect, type => _controller.CanApplyEffect(type)));
+
         public RelayCommand ShowEffectsHelpCommand
         {
             get
@@ -497,7 +552,7 @@ namespace EffectsPanel
 
             if (CurrentEffectType != EffectType.None)
             {
-                CurrentEffectSettings.PreviewEffectCommand = null;
+                CurrentEffectSettings.PropertyChanged -= OnEffectSettingsChanged;
                 CurrentEffectSettings.KeepControlOpenCommand = null;
             }
 
@@ -610,7 +665,7 @@ namespace EffectsPanel
             var dialog = new ConfirmationDialog(Resources.ResetToDefaultQuickEffectsTitle, Resources.ResetToDefaultQuickEffectsBody);
             new WindowInteropHelper(dialog)
             {
-                Owner = DotNetTopPanel.GetViewModel().ParentHandle
+                Owner = EditorState.ParentHandle
             };
 
             if (dialog.ShowDialog() == true)
@@ -644,7 +699,12 @@ namespace EffectsPanel
         private void OnSelectWatermarkFile(EffectSettingsWatermark effectVm)
         {
             EffectPropsShouldStayOpen = true;
-            _controller.ShowWatermarkFileDialog();
+            var filePath = _controller.SelectWatermarkFile();
+            if (!string.IsNullOrEmpty(filePath))
+            {
+                effectVm.FilePath = filePath;
+            }
+
             EffectPropsShouldStayOpen = false;
         }
 

@@ -57,7 +57,7 @@ namespace EditorDotNet.TopPanel.Menu
         public EditorShareViewModel ShareVm { get; }
         public AboutDialogViewModel AboutDialogVm { get; }
         public ZoomVm ZoomViewModel { get; }
-        public EditorEffectsVm Effects { get; }
+        public EffectsPanelControlsVm Effects { get; }
         public OnboardingVm OnboardingVm { get; }
         public DetailsViewModel Details { get; }
         public SelectedDocumentTagsVm Tags { get; }
@@ -81,7 +81,7 @@ namespace EditorDotNet.TopPanel.Menu
             EditorShareManager shareManager,
             AboutDialogViewModel aboutDialogVm,
             ZoomVm zoomVm,
-            EditorEffectsVm effects,
+            EffectsPanelControlsVm effects,
             OnboardingVm onboardingVm,
             DetailsViewModel details,
             SelectedDocumentTagsVm tags,

@@ -729,7 +729,7 @@ namespace EditorDotNet.ToolsManager
 					if (CurrentToolMode == ToolMode.Crop)
 						_controlPropertiesController.FinishCrop(false);
 					_editorState.ShowEffectsPanel();
-					DependencyContainer.Resolve<EditorEffectsVm>().ShowHideEffectPropsCommand.Execute(item.EffectType);
+					DependencyContainer.Resolve<EffectsPanelControlsVm>().ShowHideEffectPropsCommand.Execute(item.EffectType);
 					break;
 				case ToolBarItemType.Output:
 					var outputVm = _outputManager.GetOutputVmById(item.OutputId);
