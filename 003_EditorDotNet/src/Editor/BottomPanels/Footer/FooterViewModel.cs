@@ -6,6 +6,7 @@ using EditorDotNet.Tagging;
 using EditorDotNet.Utils;
 using EditorDotNet.Zoom;
 using EditorDotNet.ToolsManager;
+using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 
 namespace EditorDotNet.BottomPanel.Footer
@@ -19,6 +20,9 @@ namespace EditorDotNet.BottomPanel.Footer
 		private bool _trayOnboardingPopupOpen;
 		private bool _effectsOnboardingPopupOpen;
 		private bool _canShowFinishPreset;
+		private RelayCommand _nextPageCommand;
+		private RelayCommand _deletePageCommand;
+		private RelayCommand<string> _goToPageCommand;
 
 		public FooterViewModel(IBottomPanelController controller,
 			DocumentSizeVm documentSizeVm,
@@ -83,5 +87,19 @@ namespace EditorDotNet.BottomPanel.Footer
 			get => _canShowFinishPreset;
 			set => SetProperty(ref _canShowFinishPreset, value);
 		}
+
+		/// <summary>The multi-page popup's next page and delete page, as far as the host allows them.</summary>
+		public RelayCommand NextPageCommand => _nextPageCommand ??= new RelayCommand(Controller.OnNextPage, Controller.NextPageEnabled);
+
+		public RelayCommand DeletePageCommand => _deletePageCommand ??= new RelayCommand(Controller.OnDeletePage, Controller.DeletePageEnabled);
+
+		/// <summary>The multi-page popup's page box: goes to the page whose number is typed (other text is ignored).</summary>
+		public RelayCommand<string> GoToPageCommand => _goToPageCommand ??= new RelayCommand<string>(page =>
+		{
+			if (int.TryParse(page, out var number))
+			{
+				Controller.GoToPage(number);
+			}
+		});
 	}
 }
