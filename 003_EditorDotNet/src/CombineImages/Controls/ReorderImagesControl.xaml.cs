@@ -110,7 +110,7 @@ namespace EditorDotNet.CombineImages.Controls
         }
 
         public RelayCommand<string> DeleteItemCommand => _deleteItemCommand ?? (_deleteItemCommand = new RelayCommand<string>(DeleteItem));
-        public RelayCommand RelabelImagesCollectionCommand => _relabelImagesCollectionCommand ?? (_relabelImagesCollectionCommand = new RelayCommand(RelabelImagesCollection));
+        public RelayCommand RelabelImagesCollectionCommand => _relabelImagesCollectionCommand ?? (_relabelImagesCollectionCommand = new RelayCommand(RelabelImagesCollection, () => ImagesCollection != null));
 
         public void DeleteItem(string itemFileName)
         {
