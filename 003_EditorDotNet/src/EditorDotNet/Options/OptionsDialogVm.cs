@@ -1,9 +1,14 @@
 using System;
+using System.ComponentModel;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 using SnagitCommonDotNet.Controls;
+using SnagitCommonDotNet.Outputs;
+using SnagitCommonDotNet.Outputs.Options;
 using SnagitCommonDotNet.Utilities;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
+using static TechSmith.DependencyInjection.Dependency;
 
 namespace EditorDotNet.Options
 {
@@ -13,6 +18,10 @@ namespace EditorDotNet.Options
     /// </summary>
     public sealed class OptionsDialogVm : ViewModelBase
     {
+        /// <summary>The dialog's tabs in order; no option belongs to Library or Experiments, which open on General.</summary>
+        private static readonly EditorOptionsTab[] Tabs =
+            { EditorOptionsTab.General, EditorOptionsTab.Editor, EditorOptionsTab.Outputs, EditorOptionsTab.Advanced };
+
         private readonly IEditorOptionsController _controller;
         private readonly IParentWindowWrapper _parentWindow;
         private EditorOptions _options = new EditorOptions();
@@ -42,8 +51,8 @@ namespace EditorDotNet.Options
 
         public int SelectedTabIndex
         {
-            get => (int)SelectedTab;
-            set => SelectedTab = (EditorOptionsTab)value;
+            get => Math.Max(0, Array.IndexOf(Tabs, SelectedTab));
+            set => SelectedTab = value >= 0 ? Tabs[value] : SelectedTab;
         }
 
         public bool IsOpen
@@ -98,16 +107,16 @@ namespace EditorDotNet.Options
 
         private void ShowDialog()
         {
+            var outputs = DependencyContainer.Resolve<IOutputManager>();
+            outputs.RefreshRegistryOutputOptions();
             var tabs = new TabControl();
             tabs.Items.Add(new GeneralOptionsTabItem());
             tabs.Items.Add(new EditorOptionsTabItem());
+            tabs.Items.Add(new TabItem { Header = "Outputs", Content = new OutputOptionsControl() });
             tabs.Items.Add(new AdvancedOptionsTabItem());
-            tabs.Items.Add(new ExperimentsOptionsTabItem());
-            tabs.SelectedIndex = SelectedTab == EditorOptionsTab.Editor ? 1
-                : SelectedTab == EditorOptionsTab.Advanced ? 2
-                : SelectedTab == EditorOptionsTab.Experiments ? 3 : 0;
+            tabs.SetBinding(Selector.SelectedIndexProperty, nameof(SelectedTabIndex));
 
-            var okButton = new Button { Content = "OK", IsDefault = true };
+            var okButton = new Button { Content = "OK", IsDefault = true, Command = ApplyCommand };
             var cancelButton = new Button { Content = "Cancel", IsCancel = true };
             var buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = System.Windows.HorizontalAlignment.Right };
             buttons.Children.Add(okButton);
@@ -118,11 +127,17 @@ namespace EditorDotNet.Options
             content.Children.Add(tabs);
 
             var window = new CommonWindow { Title = "Options", Content = content, DataContext = this, Width = 560, Height = 480 };
-            if (window.ShowDialog(_parentWindow.Handle) == true)
+            PropertyChangedEventHandler closeWhenApplied = (s, e) =>
             {
-                Apply();
-            }
-
+                if (e.PropertyName == nameof(IsOpen) && !IsOpen)
+                {
+                    outputs.CommitRegistryOutputOptions();
+                    window.Close();
+                }
+            };
+            PropertyChanged += closeWhenApplied;
+            window.ShowDialog(_parentWindow.Handle);
+            PropertyChanged -= closeWhenApplied;
             IsOpen = false;
         }
     }
