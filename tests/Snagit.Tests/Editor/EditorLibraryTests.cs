@@ -83,3 +83,28 @@ namespace Snagit.Tests
         }
     }
 }
+
+namespace Snagit.Tests
+{
+    using EditorDotNet.TopPanel.LibraryConversion;
+
+    /// <summary>The top panel's library conversion banner, through the converter the editor's registration builds.</summary>
+    [Collection(EditorContainerCollection.Name)]
+    public class LibraryConversionBannerTests
+    {
+        private static LibraryConversionBannerViewModel Banner(bool conversionDisabled) =>
+            EditorTestHost.Start((m, a) => m.Name == nameof(ILibraryConverterInterop.IsConversionDisabled) ? conversionDisabled : HostFake.EnumsByName(m, a))
+                .Resolve<ILibraryConverter>().BannerViewModel;
+
+        [Fact]
+        public void TheBannerOffersConversionUnlessTheHostDisablesIt()
+        {
+            Assert.Equal(LibraryConversionState.ConversionDisabled, Banner(conversionDisabled: true).State);
+
+            var banner = Banner(conversionDisabled: false);
+            Assert.Equal(LibraryConversionState.ReadyToConvert, banner.State);
+            banner.NeverCommand.Execute(null);
+            Assert.Equal(LibraryConversionState.Hidden, banner.State);
+        }
+    }
+}

@@ -35,7 +35,7 @@ namespace EditorDotNet.TopPanel.LibraryConversion
                 NeverCommand = new RelayCommand(() => BannerViewModel.State = LibraryConversionState.Hidden),
                 HelpCommand = new RelayCommand(() => _redirect.LaunchHelpRedirect(Redirects.SnagitHelp))
             };
-            BannerViewModel.State = IsConversionDisabled() ? LibraryConversionState.ConversionDisabled : LibraryConversionState.Uninitialized;
+            BannerViewModel.State = IsConversionDisabled() ? LibraryConversionState.ConversionDisabled : LibraryConversionState.ReadyToConvert;
         }
 
         public LibraryConversionBannerViewModel BannerViewModel { get; }
