@@ -24,5 +24,10 @@ namespace EditorDotNet.DeleteFileDialog
       }
 
       #endregion
+
+      private void OnYes( object sender, RoutedEventArgs e )
+      {
+         DialogResult = true;
+      }
    }
 }
