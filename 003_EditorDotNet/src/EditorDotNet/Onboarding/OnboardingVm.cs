@@ -177,9 +177,8 @@ namespace EditorDotNet.Onboarding
         /// <summary>Shows a tutorial page in its window; "got it" and "learn more" in the page close it and mark the tutorial seen.</summary>
         private void ShowTutorialWindow(OnboardingItemVm item, string tutorialPage)
         {
-            var window = new HtmlOnboardingWindow { Title = item.Title, Width = 800, Height = 600 };
-            var browser = new System.Windows.Controls.WebBrowser();
-            Microsoft.Xaml.Behaviors.Interaction.GetBehaviors(browser).Add(new OnboardingBrowserViewBehavior
+            var window = new HtmlOnboardingWindow { DataContext = item };
+            Microsoft.Xaml.Behaviors.Interaction.GetBehaviors(window.Browser).Add(new OnboardingBrowserViewBehavior
             {
                 DocumentPath = tutorialPage,
                 GotItCommand = new RelayCommand(() => { window.Close(); MarkCompleted(item.OnboardingType); }),
@@ -190,7 +189,6 @@ namespace EditorDotNet.Onboarding
                     _redirect.LaunchHelpRedirect(HelpRedirect(item.OnboardingType));
                 })
             });
-            window.Content = browser;
             new System.Windows.Interop.WindowInteropHelper(window).Owner = DependencyContainer.Resolve<IParentWindowWrapper>().Handle;
             window.ShowInBlurryScaledDPIContext();
         }
