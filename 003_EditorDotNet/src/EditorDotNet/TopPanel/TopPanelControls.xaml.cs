@@ -20,6 +20,6 @@ namespace EditorDotNet.TopPanel
         }
 
         /// <summary>Save and Cancel of the customize popup close it (their commands keep or undo the changes).</summary>
-        private void OnCustomizeToolsClosing(object sender, System.Windows.RoutedEventArgs e) => CustomizeToolsPopup.IsOpen = false;
+        private void OnCustomizeToolsClosing(object sender, RoutedEventArgs e) => CustomizeToolsPopup.IsOpen = false;
     }
 }
