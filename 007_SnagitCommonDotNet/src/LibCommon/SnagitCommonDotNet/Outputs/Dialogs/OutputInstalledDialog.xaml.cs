@@ -35,5 +35,7 @@ namespace SnagitCommonDotNet.Outputs.Dialogs
                 RestartLaterOkButton.IsCancel = true;
             }
         }
+
+        void OnRestartNowClicked(object sender, RoutedEventArgs e) => DialogResult = true;
     }
 }
