@@ -1,5 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using EditorDotNet.Utils;
 
 namespace EditorDotNet.BottomPanel.Footer
 {
@@ -16,5 +18,14 @@ namespace EditorDotNet.BottomPanel.Footer
 		}
 
 		#endregion
+
+		/// <summary>Unchecking the effects or properties toggle hides the side panel.</summary>
+		private void SidePanelToggle_Click(object sender, RoutedEventArgs e)
+		{
+			if (((ToggleButton)sender).IsChecked == false)
+			{
+				((FooterViewModel)DataContext).EditorState.SidePanelVisibility = SidePanelState.Hidden;
+			}
+		}
 	}
 }

@@ -354,6 +354,12 @@ namespace EditorDotNet.TopPanel.Menu
             get { return EditorState.IsRegistered && IsIdentityAllowed && _appUtilsController.AllowUserToRegister(); }
         }
 
+        public void UpdateRegistrationState()
+        {
+            OnPropertyChanged(nameof(CanRegister));
+            OnPropertyChanged(nameof(IsIdentityAllowed));
+        }
+
         public bool RecentFilesEnabled => RecentFiles.Count > 0;
 
         public ObservableCollection<MenuItemVm> ShareMenuOutputs

@@ -136,6 +136,7 @@ namespace EditorDotNet.TopPanel
         {
             OnPropertyChanged("CanRegister");
             OnPropertyChanged("IsIdentityAllowed");
+            MenuVm.UpdateRegistrationState();
         }
 
         public bool CloseBlockedByTransferPopupOpen
