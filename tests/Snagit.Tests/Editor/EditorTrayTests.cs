@@ -150,6 +150,27 @@ namespace Snagit.Tests
             Assert.All(tray.Model.Items.Skip(2), i => Assert.Equal(Path.Combine(_dir, "moved"), Path.GetDirectoryName(i.FilePath)));
         }
 
+        [Fact]
+        public void TheRightClickedItemIsWhatTheMenuActsOnAndAnItemsButtonsTakeTheirItem()
+        {
+            var tray = Start();
+            AddOld(tray, "a.png", 1);
+            AddOld(tray, "b.png", 1, pinned: true);
+            var (b, a) = (tray.Model.Items[0], tray.Model.Items[1]);
+            tray.SelectItemWithPath(a.FilePath);
+
+            tray.Model.SelectForContextMenu(b);
+            Assert.False(tray.Model.PinSelectedItemCommand.CanExecute(null));
+            tray.Model.UnpinSelectedItemCommand.Execute(null);
+            Assert.False(b.IsPinned);
+            tray.Model.ClearContextMenuSelection();
+
+            tray.Model.TogglePinButton.Execute(a);
+            tray.Model.CloseItemCommand.Execute(b);
+            Assert.True(a.IsPinned);
+            Assert.Equal(new[] { "b.png" }, Closed());
+        }
+
         /// <summary>Keeps what the tray queues on the UI thread; a test runs it when it wants.</summary>
         private sealed class QueuedDispatcher : IDispatcher
         {
