@@ -64,7 +64,7 @@ namespace EditorDotNet.ToolProperties
             _panelProperties.PropertyChanged += OnPanelPropertyChanged;
         }
 
-        /// <summary>Raised when the panel shows other properties or one of them changes.</summary>
+        /// <summary>Raised when the panel shows other properties or one of them changes (an edit: with its PropertyChangedEventArgs).</summary>
         public event EventHandler PanelPropertiesChanged;
 
         public IPaintControlPropertiesController PaintPropsController { get; }
@@ -246,7 +246,7 @@ namespace EditorDotNet.ToolProperties
                 return;
             }
 
-            PanelPropertiesChanged?.Invoke(this, EventArgs.Empty);
+            PanelPropertiesChanged?.Invoke(this, e);
         }
     }
 }

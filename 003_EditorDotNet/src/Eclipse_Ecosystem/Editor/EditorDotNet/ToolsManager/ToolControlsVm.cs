@@ -139,6 +139,7 @@ namespace EditorDotNet.ToolsManager
 			};
 			_ = fontUtils.AvailableFontFamilies;
 
+			ToolsPanelProperties.PanelPropertiesChanged += (_, args) => { if (args is PropertyChangedEventArgs edit) OnPanelPropertyEdited(edit.PropertyName); };
 			ToolsPanelProperties.PanelPropertiesChanged += (_, _) => OnPanelPropertiesChanged();
 			_quickstyleProvider.QuickstyleAdded += (_, _) => OnPanelPropertiesChanged();
 			_editorState.PropertyChanged += EditorState_PropertyChanged;
@@ -413,6 +414,27 @@ namespace EditorDotNet.ToolsManager
 					ToolsPanelProperties.NewQuickStyleProperties = null;
 				}
 			}
+		}
+
+		// An edit in the panel goes to the host: the simplify values through their own calls, the rest through the global properties
+		// (a shadow direction as the offset that way, at the same distance).
+		private void OnPanelPropertyEdited(string propertyName)
+		{
+			var edited = ToolsPanelProperties.PanelProperties;
+			if (propertyName == nameof(PaintPropertiesVm.ShadowDirectionEnum))
+			{
+				var offset = DirectionConverters.DirectionToPoint(edited.ShadowDirectionEnum, Math.Max(Math.Abs(edited.ShadowDirectionX), Math.Abs(edited.ShadowDirectionY)));
+				ToolsPanelProperties.CommandsEnabled = false;
+				edited.ShadowDirectionX = offset.Item1;
+				edited.ShadowDirectionY = offset.Item2;
+				ToolsPanelProperties.CommandsEnabled = true;
+			}
+			else if (propertyName == nameof(PaintPropertiesVm.AutoSimplify))
+				_controlPropertiesController.OnAutoSimplifyChanged(edited.AutoSimplify, true);
+			else if (propertyName == nameof(PaintPropertiesVm.SimplifyDetail))
+				_controlPropertiesController.OnSimplifyDetailChanged(edited.SimplifyDetail, true);
+
+			_paintControlProperties.SyncGlobalProperties(edited);
 		}
 
 		private void EditorState_PropertyChanged(object sender, PropertyChangedEventArgs e)
