@@ -25,5 +25,15 @@ namespace EditorDotNet.ToolProperties
 		{
 			return MoveFocus(new TraversalRequest(FocusNavigationDirection.First));
 		}
+
+		/// <summary>
+		/// A change of the chosen theme (the user's, or the theme manager's own going back to the last theme) runs
+		/// ToolThemeSelectedCommand once the gallery is shown; the first selection, the binding's, does not choose the theme again.
+		/// </summary>
+		private void OnThemeSelectionChanged(object sender, SelectionChangedEventArgs e)
+		{
+			if (ThemesComboBox.IsLoaded)
+				(ThemesComboBox.DataContext as ToolThemesVm)?.ToolThemeSelectedCommand.Execute(ThemesComboBox.SelectedItem);
+		}
 	}
 }
