@@ -25,6 +25,7 @@ namespace EditorDotNet
 				switch (keyEventArgs.Key)
 				{
 					case Key.Return:
+						(textSender?.Tag as ICommand)?.Execute(textSender.Text);
 						Popup popup = VisualTree.Instance?.FindVisualAncestor<Popup>(textSender) ?? textSender.FindLogicalAncestor<Popup>();
 						if (popup != null)
 						{
@@ -47,6 +48,10 @@ namespace EditorDotNet
 				}
 			}
 		}
+
+		private void OnAddCategoryPopupClosed(object sender, System.EventArgs e) => NewCategoryNameTextBox.Clear();
+
+		private void OnRenamePopupClosed(object sender, System.EventArgs e) => RenameCategoryTextBox.GetBindingExpression(TextBox.TextProperty)?.UpdateTarget();
 
 		private void OnSelectedStampsChanged(object sender, SelectionChangedEventArgs e)
 		{
