@@ -42,7 +42,8 @@ namespace EditorDotNet.Share
                 new RelayCommand<OutputViewModel>(Share, CanShare),
                 new RelayCommand(() => _options.ShowOptions(EditorOptionsTab.Outputs)),
                 new RelayCommand(_controller.ShowFileTypeDialog, () => _editorState.HasView),
-                new RelayCommand(_controller.HelpShare));
+                new RelayCommand(_controller.HelpShare),
+                sharingState);
         }
 
         public EditorShareViewModel ViewModel { get; }

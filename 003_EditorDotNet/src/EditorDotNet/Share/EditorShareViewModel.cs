@@ -8,13 +8,14 @@ namespace EditorDotNet.Share
     public sealed class EditorShareViewModel : ViewModelBase
     {
         public EditorShareViewModel(OutputsViewModel outputsVm, ICommand activateOutputCommand,
-            ICommand showOutputPreferencesCommand, ICommand outputsFileTypeCommand, ICommand helpShareCommand)
+            ICommand showOutputPreferencesCommand, ICommand outputsFileTypeCommand, ICommand helpShareCommand, SharingStateViewModel sharingState)
         {
             OutputsVm = outputsVm;
             ActivateOutputCommand = activateOutputCommand;
             ShowOutputPreferencesCommand = showOutputPreferencesCommand;
             OutputsFileTypeCommand = outputsFileTypeCommand;
             HelpShareCommand = helpShareCommand;
+            SharingState = sharingState;
         }
 
         public OutputsViewModel OutputsVm { get; }
@@ -27,5 +28,8 @@ namespace EditorDotNet.Share
         public ICommand OutputsFileTypeCommand { get; }
 
         public ICommand HelpShareCommand { get; }
+
+        /// <summary>What is being shared: the current documents' share type and whether an output is running.</summary>
+        public SharingStateViewModel SharingState { get; }
     }
 }
