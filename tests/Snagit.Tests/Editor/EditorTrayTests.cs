@@ -171,6 +171,29 @@ namespace Snagit.Tests
             Assert.Equal(new[] { "b.png" }, Closed());
         }
 
+        [Fact]
+        public void TheMenuTextsFollowPinsAndTheSelection()
+        {
+            var tray = Start();
+            AddOld(tray, "a.png", 1);
+            AddOld(tray, "b.png", 1);
+            var raised = new List<string>();
+            tray.Model.PropertyChanged += (s, e) => raised.Add(e.PropertyName);
+
+            tray.PinItem(Path.Combine(_dir, "a.png"), true);
+            Assert.Contains(nameof(TrayViewModel.ShowCloseAllButPinned), raised);
+
+            raised.Clear();
+            tray.SelectMultipleItems(new List<string> { Path.Combine(_dir, "a.png"), Path.Combine(_dir, "b.png") });
+            Assert.Contains(nameof(TrayViewModel.MenuPinText), raised);
+            Assert.Equal(SnagitCommonDotNetRes.Resources.MenuPinItemsText, tray.Model.MenuPinText);
+
+            raised.Clear();
+            tray.Model.SelectForContextMenu(tray.Model.Items[1]);
+            Assert.Contains(nameof(TrayViewModel.MenuUnpinText), raised);
+            Assert.Equal(SnagitCommonDotNetRes.Resources.MenuUnpinItemText, tray.Model.MenuUnpinText);
+        }
+
         /// <summary>Keeps what the tray queues on the UI thread; a test runs it when it wants.</summary>
         private sealed class QueuedDispatcher : IDispatcher
         {

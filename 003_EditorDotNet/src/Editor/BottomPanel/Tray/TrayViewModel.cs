@@ -31,8 +31,16 @@ namespace EditorDotNet.BottomPanel.Tray
             CommandHistory = commandHistory;
             ParentWindow = parentWindow;
             _registry = registry;
+            _selectedItems.CollectionChanged += (s, e) => OnSelectionChanged();
+            _pinnedItems.CollectionChanged += (s, e) => OnPropertyChanged(nameof(ShowCloseAllButPinned));
 
             UpdateTrayItemRect();
+        }
+
+        private void OnSelectionChanged()
+        {
+            OnPropertyChanged(nameof(MenuPinText));
+            OnPropertyChanged(nameof(MenuUnpinText));
         }
 
         private void UpdateTrayItemRect()
@@ -74,6 +82,7 @@ namespace EditorDotNet.BottomPanel.Tray
                 _contextMenuSelection = new ObservableCollection<TrayItemViewModel>() { itemVm };
                 OnPropertyChanged(nameof(SelectedItems));
                 OnPropertyChanged(nameof(DisplayedSelectedItems));
+                OnSelectionChanged();
             }
         }
 
@@ -92,6 +101,7 @@ namespace EditorDotNet.BottomPanel.Tray
                 _contextMenuSelection = null;
                 OnPropertyChanged(nameof(SelectedItems));
                 OnPropertyChanged(nameof(DisplayedSelectedItems));
+                OnSelectionChanged();
             }
         }
 
