@@ -28,7 +28,6 @@ namespace EditorDotNet.Options
         private EditorOptions _opened = new EditorOptions();
         private EditorOptionsTab _selectedTab;
         private bool _isOpen;
-        private RelayCommand<EditorOptionsTab> _showOptionsCommand;
         private RelayCommand _applyCommand;
 
         public OptionsDialogVm(IEditorOptionsController controller, IParentWindowWrapper parentWindow)
@@ -63,9 +62,6 @@ namespace EditorDotNet.Options
 
         /// <summary>Raised when the dialog should be shown (the view opens it); without a listener the dialog window opens.</summary>
         public event EventHandler ShowRequested;
-
-        public RelayCommand<EditorOptionsTab> ShowOptionsCommand =>
-            _showOptionsCommand ?? (_showOptionsCommand = new RelayCommand<EditorOptionsTab>(ShowOptions));
 
         public RelayCommand ApplyCommand => _applyCommand ?? (_applyCommand = new RelayCommand(Apply, () => IsOpen));
 
