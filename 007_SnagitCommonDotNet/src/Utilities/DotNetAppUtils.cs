@@ -2,20 +2,19 @@ using System;
 using System.Globalization;
 using System.Threading;
 using System.Windows;
+using WPFCommonControls.Themes;
 
 namespace SnagitCommonDotNet.Utilities
 {
     /// <summary>
     /// The host's start-up services for the .NET side (through the interop module): a WPF Application for the
     /// hosted windows, the UI language, the colour theme and the colour picker's settings. Parts that draw themes
-    /// or the colour picker follow CurrentTheme / ColorPickerMode and the events.
+    /// follow ApplicationThemeSwitcher's current theme.
     /// </summary>
     public sealed class DotNetAppUtils : IDotNetAppUtils
     {
-        public static int CurrentTheme { get; private set; }
         public static ColorPickerMode ColorPickerMode { get; private set; } = ColorPickerMode.Unset;
 
-        public static event EventHandler ThemeChanged;
         public static event EventHandler ColorPickerMyColorsReloaded;
 
         /// <summary>Creates the WPF Application the hosted windows need, once; it lives until the host exits.</summary>
@@ -49,10 +48,10 @@ namespace SnagitCommonDotNet.Utilities
             SnagitCommonDotNetRes.Resources.Culture = culture;
         }
 
+        /// <summary>Makes the host's theme the application's: 0 is the light theme, any other number the dark one.</summary>
         public void LoadThemes(int themeNum)
         {
-            CurrentTheme = themeNum;
-            ThemeChanged?.Invoke(this, EventArgs.Empty);
+            ApplicationThemeSwitcher.Instance.SwitchTheme(new ThemeDictionary { ThemeName = themeNum == 0 ? "Light" : "Dark" });
         }
 
         public void InitializeColorPicker(ColorPickerMode defaultMode)

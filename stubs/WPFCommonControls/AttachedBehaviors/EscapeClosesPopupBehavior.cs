@@ -17,14 +17,17 @@ namespace WPFCommonControls.AttachedBehaviors
 
         public static void SetIsEnabled(DependencyObject d, bool value) => d.SetValue(IsEnabledProperty, value);
 
-        /// <summary>Closes the popup most recently opened with this behaviour, if it is still open.</summary>
-        public static void CloseActivePopup()
+        /// <summary>Closes the popup most recently opened with this behaviour, if it is still open; true when there was one.</summary>
+        public static bool CloseActivePopup()
         {
-            if (_activePopup != null)
+            if (_activePopup == null)
             {
-                _activePopup.IsOpen = false;
-                _activePopup = null;
+                return false;
             }
+
+            _activePopup.IsOpen = false;
+            _activePopup = null;
+            return true;
         }
 
         private static void OnIsEnabledChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)

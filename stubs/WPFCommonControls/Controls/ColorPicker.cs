@@ -5,7 +5,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 using System.Windows.Media;
+using System.Windows.Shapes;
+using WPFCommonControls.AttachedBehaviors;
 
 namespace WPFCommonControls
 {
@@ -30,14 +33,32 @@ namespace WPFCommonControls
 
         public static readonly DependencyProperty SelectedColorProperty = DependencyProperty.Register(
             nameof(SelectedColor), typeof(Color), typeof(ColorPicker),
-            new FrameworkPropertyMetadata(Colors.Black, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+            new FrameworkPropertyMetadata(Colors.Black, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault,
+                (d, e) => ((ColorPicker)d)._selectedSwatch.Fill = new SolidColorBrush((Color)e.NewValue)));
 
         public static readonly DependencyProperty IsPickerOpenProperty = DependencyProperty.Register(
             nameof(IsPickerOpen), typeof(bool), typeof(ColorPicker),
-            new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+            new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnIsPickerOpenChanged));
 
         public static readonly DependencyProperty ThemeColorsIdProperty = DependencyProperty.Register(
             nameof(ThemeColorsId), typeof(string), typeof(ColorPicker), new PropertyMetadata(GlobalThemeColorsId));
+
+        private readonly Rectangle _selectedSwatch = new Rectangle { Width = 20, Height = 12, Fill = Brushes.Black };
+        private readonly WrapPanel _swatches = new WrapPanel { Width = 8 * 18, Background = Brushes.White };
+        private readonly Popup _popup = new Popup { StaysOpen = false, Placement = PlacementMode.Bottom };
+        private readonly Grid _grid = new Grid();
+
+        public ColorPicker()
+        {
+            var button = new Button { Content = _selectedSwatch };
+            button.Click += (s, e) => IsPickerOpen = true;
+            _popup.Child = new Border { Child = _swatches, BorderBrush = Brushes.Gray, BorderThickness = new Thickness(1) };
+            _popup.Closed += (s, e) => IsPickerOpen = false;
+            EscapeClosesPopupBehavior.SetIsEnabled(_popup, true);
+            _grid.Children.Add(button);
+            _grid.Children.Add(_popup);
+            AddVisualChild(_grid);
+        }
 
         public Color SelectedColor
         {
@@ -57,8 +78,50 @@ namespace WPFCommonControls
             set => SetValue(ThemeColorsIdProperty, value);
         }
 
+        protected override int VisualChildrenCount => 1;
+
+        protected override Visual GetVisualChild(int index) => _grid;
+
+        protected override Size MeasureOverride(Size constraint)
+        {
+            _grid.Measure(constraint);
+            return _grid.DesiredSize;
+        }
+
+        protected override Size ArrangeOverride(Size arrangeBounds)
+        {
+            _grid.Arrange(new Rect(arrangeBounds));
+            return arrangeBounds;
+        }
+
         /// <summary>The colours this picker offers: the fixed colours, then its set's theme colours.</summary>
-        public IReadOnlyList<Color> AvailableColors => FixedColors.Concat(GetThemeColorsCopy(ThemeColorsId)).ToList();
+        public IReadOnlyList<Color> AvailableColors => GetThemeColorsCopy(ThemeColorsId);
+
+        private static void OnIsPickerOpenChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var picker = (ColorPicker)d;
+            if ((bool)e.NewValue)
+            {
+                picker.FillSwatches();
+            }
+
+            picker._popup.IsOpen = (bool)e.NewValue;
+        }
+
+        private void FillSwatches()
+        {
+            _swatches.Children.Clear();
+            foreach (var color in AvailableColors)
+            {
+                var swatch = new Button { Width = 16, Height = 16, Margin = new Thickness(1), Background = new SolidColorBrush(color) };
+                swatch.Click += (s, e) =>
+                {
+                    SelectedColor = color;
+                    IsPickerOpen = false;
+                };
+                _swatches.Children.Add(swatch);
+            }
+        }
 
         /// <summary>Replaces the theme colours of set <paramref name="id"/>.</summary>
         public static void SetThemeColors(string id, List<Color> colors)

@@ -1,6 +1,5 @@
 // Stand-in for the maker's WPFCommonControls.Themes (library not available): the application's light/dark
 // theme. ThemeDictionary is a resource dictionary with a name ("Light", "Dark"); the switcher holds the current one.
-using System;
 using System.Windows;
 
 namespace WPFCommonControls.Themes
@@ -16,12 +15,9 @@ namespace WPFCommonControls.Themes
 
         public ThemeDictionary CurrentTheme { get; private set; }
 
-        public event EventHandler ThemeChanged;
-
         public void SwitchTheme(ThemeDictionary theme)
         {
             CurrentTheme = theme;
-            ThemeChanged?.Invoke(this, EventArgs.Empty);
         }
     }
 }

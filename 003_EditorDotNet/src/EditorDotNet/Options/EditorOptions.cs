@@ -1,4 +1,3 @@
-using System;
 using CodeGeneration;
 
 namespace EditorDotNet.Options
@@ -20,13 +19,9 @@ namespace EditorDotNet.Options
 
         public static EditorOptions Current { get; private set; } = new EditorOptions();
 
-        /// <summary>Raised after the host sets new options.</summary>
-        public static event EventHandler OptionsChanged;
-
         public static void SetOptions(EditorOptions options)
         {
             Current = options ?? new EditorOptions();
-            OptionsChanged?.Invoke(null, EventArgs.Empty);
         }
 
         public EditorOptions Clone() => (EditorOptions)MemberwiseClone();

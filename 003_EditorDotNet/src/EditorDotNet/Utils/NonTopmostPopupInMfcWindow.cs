@@ -13,10 +13,12 @@ namespace EditorDotNet.Utils
     {
         private const uint WS_EX_TOPMOST = 0x00000008;
         private static readonly IParentWindowWrapper ParentWindow;
+        private static readonly EditorStateManager EditorState;
 
         static NonTopmostPopupInMfcWindow()
         {
             ParentWindow = DependencyContainer.Resolve<IParentWindowWrapper>();
+            EditorState = DependencyContainer.Resolve<EditorStateManager>();
         }
 
         public NonTopmostPopupInMfcWindow()
@@ -29,6 +31,7 @@ namespace EditorDotNet.Utils
             ParentWindow.WindowActivated += OnParentWindowActivated;
             ParentWindow.WindowHidden += OnParentWindowHidden;
             ParentWindow.WindowPositionChanged += OnParentWindowPositionChanged;
+            EditorState.ShowHideChildrenRequested += (sender, show) => ShowHide(show);
         }
 
         private void OnPopupLoaded(object sender, RoutedEventArgs e)

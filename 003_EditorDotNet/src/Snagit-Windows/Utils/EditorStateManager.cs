@@ -3,6 +3,7 @@ using System.Runtime.CompilerServices;
 using EditorDotNet.VideoFromImages;
 using SnagitCommonDotNet.VideoFromImages;
 using ToolsManager;
+using WPFCommonControls.AttachedBehaviors;
 using WPFCommonViewModel.ViewModel;
 using static TechSmith.DependencyInjection.Dependency;
 
@@ -49,7 +50,6 @@ namespace EditorDotNet.Utils
         private bool _isUpgradeUser;
         private bool _isCombineImagesEnabled = true;
         private bool _scrollingCaptureWarningPopupIsVisible;
-        private bool _childrenVisible = true;
         private IntPtr _parentHandle;
         private ArgbColor _canvasColor = new ArgbColor(255, 255, 255, 255);
         private ArgbColor _editorBackgroundColor = new ArgbColor(255, 35, 40, 47);
@@ -65,17 +65,8 @@ namespace EditorDotNet.Utils
             _controller = controller;
         }
 
-        /// <summary>Raised by the host's .NET-side popups when the host asks them to close (Escape, capture…).</summary>
-        public event EventHandler CloseActivePopupRequested;
-
         /// <summary>Raised when the host asks the .NET children to hide while it captures, and to show again.</summary>
         public event EventHandler<bool> ShowHideChildrenRequested;
-
-        /// <summary>Raised when the host asks the .NET side to re-evaluate its commands.</summary>
-        public event EventHandler RequerySuggested;
-
-        /// <summary>Asks the host to rename the selected file; a .NET view may take over through this event.</summary>
-        public event EventHandler<string> RenameRequested;
 
         #region IEditorStateManagerInterop properties
 
@@ -296,12 +287,6 @@ namespace EditorDotNet.Utils
             private set => SetProperty(ref _isDrawing, value);
         }
 
-        public bool ChildrenVisible
-        {
-            get => _childrenVisible;
-            private set => SetProperty(ref _childrenVisible, value);
-        }
-
         /// <summary>The host's editor window, owner of the .NET dialogs.</summary>
         public IntPtr ParentHandle
         {
@@ -403,17 +388,10 @@ namespace EditorDotNet.Utils
             IsDrawing = bIsDrawing;
         }
 
-        /// <summary>Asks the open .NET popup to close; true when one was listening.</summary>
+        /// <summary>Closes the open .NET popup that Escape would close; true when there was one.</summary>
         public bool CloseActivePopup()
         {
-            var handler = CloseActivePopupRequested;
-            if (handler == null)
-            {
-                return false;
-            }
-
-            handler(this, EventArgs.Empty);
-            return true;
+            return EscapeClosesPopupBehavior.CloseActivePopup();
         }
 
         public void UpdateSelectionSize(int w, int h, bool bInProgress)
@@ -430,7 +408,6 @@ namespace EditorDotNet.Utils
 
         public void ShowHideChildrenOnCapture(bool bShow)
         {
-            ChildrenVisible = bShow;
             ShowHideChildrenRequested?.Invoke(this, bShow);
         }
 
@@ -442,7 +419,7 @@ namespace EditorDotNet.Utils
 
         public void CommandManagerInvalidateRequerySuggested()
         {
-            RequerySuggested?.Invoke(this, EventArgs.Empty);
+            System.Windows.Input.CommandManager.InvalidateRequerySuggested();
         }
 
         public void UpdateCanvasColor(int a, int r, int g, int b)
@@ -466,7 +443,6 @@ namespace EditorDotNet.Utils
         /// <summary>Renames the file at <paramref name="filePath"/> through the host (which shows its rename UI).</summary>
         public void RenameSelected(string filePath)
         {
-            RenameRequested?.Invoke(this, filePath);
             _controller?.RenameSelected(filePath);
         }
 
