@@ -12,7 +12,7 @@ using WPFCommonControls.AttachedBehaviors;
 
 namespace WPFCommonControls
 {
-    public class ColorPicker : Control
+    public class ColorPicker : CodeBuiltControl
     {
         /// <summary>Number of fixed colours (black, white) that come before a set's own theme colours.</summary>
         public const int NumberFixedThemeColors = 2;
@@ -57,7 +57,7 @@ namespace WPFCommonControls
             EscapeClosesPopupBehavior.SetIsEnabled(_popup, true);
             _grid.Children.Add(button);
             _grid.Children.Add(_popup);
-            AddVisualChild(_grid);
+            HostChild(_grid);
         }
 
         public Color SelectedColor
@@ -76,22 +76,6 @@ namespace WPFCommonControls
         {
             get => (string)GetValue(ThemeColorsIdProperty);
             set => SetValue(ThemeColorsIdProperty, value);
-        }
-
-        protected override int VisualChildrenCount => 1;
-
-        protected override Visual GetVisualChild(int index) => _grid;
-
-        protected override Size MeasureOverride(Size constraint)
-        {
-            _grid.Measure(constraint);
-            return _grid.DesiredSize;
-        }
-
-        protected override Size ArrangeOverride(Size arrangeBounds)
-        {
-            _grid.Arrange(new Rect(arrangeBounds));
-            return arrangeBounds;
         }
 
         /// <summary>The colours this picker offers: the fixed colours, then its set's theme colours.</summary>

@@ -6,7 +6,7 @@ using System.Windows.Controls.Primitives;
 
 namespace WPFCommonControls
 {
-    public class ShadowPicker : Control
+    public class ShadowPicker : CodeBuiltControl
     {
         public static readonly DependencyProperty DirectionProperty = DependencyProperty.Register(
             nameof(Direction), typeof(Direction), typeof(ShadowPicker),
@@ -27,7 +27,7 @@ namespace WPFCommonControls
                 _grid.Children.Add(button);
             }
 
-            AddVisualChild(_grid);
+            HostChild(_grid);
             UpdateButtons();
         }
 
@@ -41,22 +41,6 @@ namespace WPFCommonControls
         {
             get => (bool)GetValue(AllowCenterProperty);
             set => SetValue(AllowCenterProperty, value);
-        }
-
-        protected override int VisualChildrenCount => 1;
-
-        protected override System.Windows.Media.Visual GetVisualChild(int index) => _grid;
-
-        protected override Size MeasureOverride(Size constraint)
-        {
-            _grid.Measure(constraint);
-            return _grid.DesiredSize;
-        }
-
-        protected override Size ArrangeOverride(Size arrangeBounds)
-        {
-            _grid.Arrange(new Rect(arrangeBounds));
-            return arrangeBounds;
         }
 
         private static void OnDirectionChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) => ((ShadowPicker)d).UpdateButtons();
