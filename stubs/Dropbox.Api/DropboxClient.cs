@@ -47,9 +47,7 @@ namespace Dropbox.Api
     /// <summary>A route's own error (e.g. path/not_found), as the Dropbox API reports it.</summary>
     public class ApiException<TError> : DropboxException where TError : RouteError
     {
-        public ApiException(TError error) : base(error.Tag) => ErrorResponse = error;
-
-        public TError ErrorResponse { get; }
+        public ApiException(TError error) : base(error.Tag) { }
     }
 
     /// <summary>Base of the route error types: the error's tag, e.g. "path/conflict/file".</summary>

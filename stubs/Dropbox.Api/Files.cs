@@ -13,18 +13,14 @@ namespace Dropbox.Api.Files
     {
         public string Name { get; internal set; }
         public string PathDisplay { get; internal set; }
-        public string PathLower => PathDisplay?.ToLowerInvariant();
         public bool IsFile => this is FileMetadata;
         public bool IsFolder => this is FolderMetadata;
         public bool IsDeleted => this is DeletedMetadata;
-        public FileMetadata AsFile => this as FileMetadata;
-        public FolderMetadata AsFolder => this as FolderMetadata;
     }
 
     public sealed class FileMetadata : Metadata
     {
         public ulong Size { get; internal set; }
-        public DateTime ServerModified { get; internal set; }
     }
 
     public sealed class FolderMetadata : Metadata { }
@@ -188,7 +184,7 @@ namespace Dropbox.Api.Files.Routes
             if (File.Exists(local))
             {
                 var info = new FileInfo(local);
-                return new FileMetadata { Name = info.Name, PathDisplay = _store.ToDropbox(local), Size = (ulong)info.Length, ServerModified = info.LastWriteTimeUtc };
+                return new FileMetadata { Name = info.Name, PathDisplay = _store.ToDropbox(local), Size = (ulong)info.Length };
             }
             if (Directory.Exists(local))
                 return new FolderMetadata { Name = Path.GetFileName(local), PathDisplay = _store.ToDropbox(local) };

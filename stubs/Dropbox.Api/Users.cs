@@ -20,7 +20,6 @@ namespace Dropbox.Api.Users
     {
         public bool IsIndividual => this is Individual;
         public Individual AsIndividual => this as Individual;
-        public bool IsTeam => this is Team;
         public Team AsTeam => this as Team;
 
         public sealed class Individual : SpaceAllocation

@@ -23,12 +23,6 @@ namespace Library
 
         public string Text { get; }
 
-        /// <summary>The keyword for <paramref name="value"/> under this prefix.</summary>
-        public string ToKeyword(string value)
-        {
-            return Text + value;
-        }
-
         /// <summary>Splits a keyword into its prefix and its value.</summary>
         public static TagPrefix FromString(string keyword, out string value)
         {

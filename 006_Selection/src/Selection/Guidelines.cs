@@ -43,8 +43,6 @@ namespace Selection
             new GuidelineResolution(3840, 2160),
         };
 
-        public IReadOnlyList<GuidelineResolution> Resolutions => CommonResolutions;
-
         /// <summary>
         /// The resolution nearest to the size, among those whose width and height the size's both lie
         /// within thresholdPercent (0.2 = 20%) of; null when none does.

@@ -2,21 +2,18 @@ using System;
 using System.Globalization;
 using System.Threading;
 using System.Windows;
+using WPFCommonControls;
 using WPFCommonControls.Themes;
 
 namespace SnagitCommonDotNet.Utilities
 {
     /// <summary>
     /// The host's start-up services for the .NET side (through the interop module): a WPF Application for the
-    /// hosted windows, the UI language, the colour theme and the colour picker's settings. Parts that draw themes
+    /// hosted windows, the UI language, the colour theme and the colour pickers' palette. Parts that draw themes
     /// follow ApplicationThemeSwitcher's current theme.
     /// </summary>
     public sealed class DotNetAppUtils : IDotNetAppUtils
     {
-        public static ColorPickerMode ColorPickerMode { get; private set; } = ColorPickerMode.Unset;
-
-        public static event EventHandler ColorPickerMyColorsReloaded;
-
         /// <summary>Creates the WPF Application the hosted windows need, once; it lives until the host exits.</summary>
         public void EnsureApplication()
         {
@@ -54,16 +51,22 @@ namespace SnagitCommonDotNet.Utilities
             ApplicationThemeSwitcher.Instance.SwitchTheme(new ThemeDictionary { ThemeName = themeNum == 0 ? "Light" : "Dark" });
         }
 
+        /// <summary>
+        /// The colour pickers offer the palette of the host's default mode: My Colors, the classic colours, or (any other
+        /// mode) the theme colours; then reads My Colors.
+        /// </summary>
         public void InitializeColorPicker(ColorPickerMode defaultMode)
         {
-            ColorPickerMode = defaultMode;
+            ColorPicker.DefaultPalette = defaultMode == ColorPickerMode.MyColors ? ColorPicker.Palette.MyColors
+                : defaultMode == ColorPickerMode.Classic ? ColorPicker.Palette.Classic
+                : ColorPicker.Palette.ThemeColors;
             ReloadColorPickerMyColors();
         }
 
-        /// <summary>Tells the colour pickers to read "My Colors" again (another process may have saved them).</summary>
+        /// <summary>Hands the colour pickers "My Colors" read again from its file (another process may have saved them).</summary>
         public void ReloadColorPickerMyColors()
         {
-            ColorPickerMyColorsReloaded?.Invoke(this, EventArgs.Empty);
+            ColorPicker.SetMyColors(MyColorSerialization.Instance.DeserializeFromFile().Colors);
         }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the maker's WPFCommonControls.ColorPicker (library not available): a colour button whose popup
-// offers the fixed colours plus the theme colours of a named set (ThemeColorsId). The theme colour sets are
-// shared statics: the tool theme manager and the theme editor fill them.
+// offers the fixed colours plus the palette of the host's default mode: the theme colours of a named set
+// (ThemeColorsId), the classic colours or "My Colors". The palettes are shared statics: the tool theme manager and
+// the theme editor fill the theme colour sets, the host's colour picker settings choose the palette and My Colors.
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
@@ -14,6 +15,14 @@ namespace WPFCommonControls
 {
     public class ColorPicker : CodeBuiltControl
     {
+        /// <summary>The palettes a picker can offer after its fixed colours.</summary>
+        public enum Palette
+        {
+            ThemeColors,
+            Classic,
+            MyColors
+        }
+
         /// <summary>Number of fixed colours (black, white) that come before a set's own theme colours.</summary>
         public const int NumberFixedThemeColors = 2;
 
@@ -30,6 +39,8 @@ namespace WPFCommonControls
         };
 
         private static readonly Color[] FixedColors = { Colors.Black, Colors.White };
+
+        private static readonly List<Color> MyColors = new List<Color>();
 
         public static readonly DependencyProperty SelectedColorProperty = DependencyProperty.Register(
             nameof(SelectedColor), typeof(Color), typeof(ColorPicker),
@@ -78,8 +89,28 @@ namespace WPFCommonControls
             set => SetValue(ThemeColorsIdProperty, value);
         }
 
-        /// <summary>The colours this picker offers: the fixed colours, then its set's theme colours.</summary>
-        public IReadOnlyList<Color> AvailableColors => GetThemeColorsCopy(ThemeColorsId);
+        /// <summary>The palette every picker offers after its fixed colours.</summary>
+        public static Palette DefaultPalette { get; set; } = Palette.ThemeColors;
+
+        /// <summary>The colours this picker offers: the fixed colours, then the default palette (its set's theme colours for ThemeColors).</summary>
+        public IReadOnlyList<Color> AvailableColors
+        {
+            get
+            {
+                switch (DefaultPalette)
+                {
+                    case Palette.Classic:
+                        return FixedColors.Concat(ClassicColors).ToList();
+                    case Palette.MyColors:
+                        lock (MyColors)
+                        {
+                            return FixedColors.Concat(MyColors).ToList();
+                        }
+                    default:
+                        return GetThemeColorsCopy(ThemeColorsId);
+                }
+            }
+        }
 
         private static void OnIsPickerOpenChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
@@ -113,6 +144,16 @@ namespace WPFCommonControls
             lock (ThemeColorSets)
             {
                 ThemeColorSets[id] = new List<Color>(colors ?? new List<Color>());
+            }
+        }
+
+        /// <summary>Replaces the "My Colors" palette.</summary>
+        public static void SetMyColors(IEnumerable<Color> colors)
+        {
+            lock (MyColors)
+            {
+                MyColors.Clear();
+                MyColors.AddRange(colors ?? Enumerable.Empty<Color>());
             }
         }
 

@@ -3,14 +3,12 @@ using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using EditorDotNet.Share;
 using EditorDotNet.Stamps;
 using EditorDotNet.ToolGallery;
 using EditorDotNet.ToolProperties.Document;
 using EditorDotNet.ToolProperties.SimplifyColorPalette;
 using EditorDotNet.ToolThemes;
 using EditorDotNet.Utils;
-using SnagitCommonDotNet.FeatureSwitch;
 using SnagitCommonDotNet.Trackerbird;
 using SnagitCommonDotNet.Utilities.MessageBoxes;
 using ToolsManager;
@@ -28,7 +26,6 @@ namespace EditorDotNet.ToolProperties
         private readonly IStampGallery _stampGallery;
         private readonly IQuickstyleProvider _quickstyleProvider;
         private readonly IStoreStampDirectoryTranslator _storeStampDirectoryTranslator;
-        private readonly IFeatureSwitch _featureSwitch;
         private PaintPropertiesVm _panelProperties = new PaintPropertiesVm();
         private ToolMode _galleryToolMode;
         private QuickstyleListVm _currentGallery;
@@ -42,14 +39,12 @@ namespace EditorDotNet.ToolProperties
         private bool _cantSnapSelectionMsg;
         private bool _showCantFindSmartMoveObjectsMsg;
 
-        public ToolPropertiesPanelVm(IPaintControlPropertiesController paintPropsController, DocumentPropertiesVm documentProperties,
+        public ToolPropertiesPanelVm(DocumentPropertiesVm documentProperties,
                                      IStampGallery stampGallery, IQuickstyleProvider quickstyleProvider, IFavoritesProvider favoritesProvider,
                                      IToolThemeManager themeManager, EditorStateManager editorState, ITrackerbirdController trackerbirdController,
-                                     ISimplifyColorPaletteManager colorPaletteManager, IMessageBoxFactory messageBoxFactory, IFeatureSwitch featureSwitch,
-                                     IStoreStampDirectoryTranslator storeStampDirectoryTranslator, ISelectAllObjects selectAllObjects,
-                                     EditorShareManager shareManager)
+                                     ISimplifyColorPaletteManager colorPaletteManager, IMessageBoxFactory messageBoxFactory,
+                                     IStoreStampDirectoryTranslator storeStampDirectoryTranslator, ISelectAllObjects selectAllObjects)
         {
-            PaintPropsController = paintPropsController;
             DocumentProperties = documentProperties;
             _stampGallery = stampGallery;
             _quickstyleProvider = quickstyleProvider;
@@ -57,24 +52,20 @@ namespace EditorDotNet.ToolProperties
             ThemeManager = themeManager;
             EditorState = editorState;
             ColorPaletteManager = colorPaletteManager;
-            _featureSwitch = featureSwitch;
             _storeStampDirectoryTranslator = storeStampDirectoryTranslator;
             SelectAll = selectAllObjects;
-            ShareManager = shareManager;
             _panelProperties.PropertyChanged += OnPanelPropertyChanged;
         }
 
         /// <summary>Raised when the panel shows other properties or one of them changes (an edit: with its PropertyChangedEventArgs).</summary>
         public event EventHandler PanelPropertiesChanged;
 
-        public IPaintControlPropertiesController PaintPropsController { get; }
         public DocumentPropertiesVm DocumentProperties { get; }
         public IFavoritesProvider FavoritesProvider { get; }
         public IToolThemeManager ThemeManager { get; }
         public EditorStateManager EditorState { get; }
         public ISimplifyColorPaletteManager ColorPaletteManager { get; }
         public ISelectAllObjects SelectAll { get; }
-        public EditorShareManager ShareManager { get; }
 
         public ICommand SelectGalleryItemCommand { get; set; }
         public ICommand AddQuickstyleCommand { get; set; }
@@ -124,8 +115,6 @@ namespace EditorDotNet.ToolProperties
         public bool CanHaveQuickstyles => QuickstyleProvider.CanHaveQuickstyles(GalleryToolMode);
 
         public bool CanBeFavorited => ToolGallery.FavoritesProvider.CanBeFavorited(GalleryToolMode);
-
-        public bool ShowCursorTool => _featureSwitch?.IsFeatureEnabled(SwitchedFeature.CursorTool) ?? false;
 
         public QuickstyleListVm CurrentGallery
         {

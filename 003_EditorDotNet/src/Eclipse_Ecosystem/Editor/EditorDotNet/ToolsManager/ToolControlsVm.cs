@@ -100,7 +100,7 @@ namespace EditorDotNet.ToolsManager
 
 			colorPaletteManager.ToolControls = this;
 
-			ToolsPanelProperties = new ToolPropertiesPanelVm(paintPropsController, documentProperties, stampGallery, quickstyleProvider, favoritesProvider, themeManager, editorState, trackerbirdController, colorPaletteManager, messageBoxFactory, featureSwitch, storeStampDirectoryTranslator, selectAllObjects, shareManager)
+			ToolsPanelProperties = new ToolPropertiesPanelVm(documentProperties, stampGallery, quickstyleProvider, favoritesProvider, themeManager, editorState, trackerbirdController, colorPaletteManager, messageBoxFactory, storeStampDirectoryTranslator, selectAllObjects)
 			{
 				SelectGalleryItemCommand = new RelayCommand<PaintPropertiesVm>(SelectPaintProperties),
 				AddQuickstyleCommand = new RelayCommand<PaintPropertiesVm>(async props => await AddQuickstyle(props)),
