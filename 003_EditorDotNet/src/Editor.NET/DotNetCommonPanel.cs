@@ -34,14 +34,24 @@ namespace EditorDotNet.Panels
 
         private void CreateHwndSource(IntPtr parent)
         {
-            if (_hwndSource != null)
+            ReplaceChildHwndSource(ref _hwndSource, GetType().Name, parent, GetPanelControls(), SizeToContent.WidthAndHeight);
+            _keyboardSink = _hwndSource;
+        }
+
+        /// <summary>
+        /// Disposes <paramref name="hwndSource"/> (if any) and replaces it with a visible child window of <paramref name="parent"/>
+        /// that hosts <paramref name="rootVisual"/> and takes all key messages.
+        /// </summary>
+        internal static void ReplaceChildHwndSource(ref HwndSource hwndSource, string name, IntPtr parent, Visual rootVisual, SizeToContent sizeToContent)
+        {
+            if (hwndSource != null)
             {
-                _hwndSource.RemoveHook(ChildHwndSourceHook);
-                _hwndSource.Dispose();
-                _hwndSource = null;
+                hwndSource.RemoveHook(ChildHwndSourceHook);
+                hwndSource.Dispose();
+                hwndSource = null;
             }
 
-            var hwndParams = new HwndSourceParameters(GetType().Name)
+            var hwndParams = new HwndSourceParameters(name)
             {
                 PositionX = 0,
                 PositionY = 0,
@@ -50,14 +60,13 @@ namespace EditorDotNet.Panels
                 ParentWindow = parent,
                 WindowStyle = WS_CHILD | WS_VISIBLE
             };
-            _hwndSource = new HwndSource(hwndParams)
+            hwndSource = new HwndSource(hwndParams)
             {
-                RootVisual = GetPanelControls(),
-                SizeToContent = SizeToContent.WidthAndHeight
+                RootVisual = rootVisual,
+                SizeToContent = sizeToContent
             };
 
-            _hwndSource.AddHook(ChildHwndSourceHook);
-            _keyboardSink = _hwndSource;
+            hwndSource.AddHook(ChildHwndSourceHook);
         }
 
         public virtual void CreatePanelContainer(IntPtr parent)

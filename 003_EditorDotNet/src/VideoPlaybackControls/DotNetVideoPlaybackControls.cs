@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Interop;
 using EditorDotNet.CombineVideos;
+using EditorDotNet.Panels;
 using TechSmith.Win32;
 
 namespace VideoPlaybackControls
@@ -16,10 +17,6 @@ namespace VideoPlaybackControls
     /// </summary>
     internal sealed class DotNetVideoPlaybackControls : IVideoPlaybackInterop
     {
-        private const int WS_VISIBLE = 0x10000000;
-        private const int WS_CHILD = 0x40000000;
-        private const int WM_GETDLGCODE = 0x0087;
-        private const int DLGC_WANTALLKEYS = 0x0004;
         private readonly DPI _dpi = new DPI();
         private readonly VideoPlaybackControlsVm _model;
         private readonly VolumeVm _volume = new VolumeVm { Volume = 1 };
@@ -58,39 +55,7 @@ namespace VideoPlaybackControls
 
         private void CreateHwndSource()
         {
-            if (_hwndSource != null)
-            {
-                _hwndSource.RemoveHook(ChildHwndSourceHook);
-                _hwndSource.Dispose();
-                _hwndSource = null;
-            }
-
-            var hwndParams = new HwndSourceParameters(GetType().Name)
-            {
-                PositionX = 0,
-                PositionY = 0,
-                Height = 0,
-                Width = 0,
-                ParentWindow = _parentHandle,
-                WindowStyle = WS_CHILD | WS_VISIBLE
-            };
-            _hwndSource = new HwndSource(hwndParams)
-            {
-                RootVisual = _view,
-                SizeToContent = SizeToContent.Height
-            };
-            _hwndSource.AddHook(ChildHwndSourceHook);
-        }
-
-        private static IntPtr ChildHwndSourceHook(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam, ref bool handled)
-        {
-            // All key messages come to the controls, not through the host's TranslateAccelerator and IsDialogMessage.
-            if (WM_GETDLGCODE == msg)
-            {
-                handled = true;
-                return new IntPtr(DLGC_WANTALLKEYS);
-            }
-            return IntPtr.Zero;
+            DotNetCommonPanel.ReplaceChildHwndSource(ref _hwndSource, GetType().Name, _parentHandle, _view, SizeToContent.Height);
         }
 
         #endregion
