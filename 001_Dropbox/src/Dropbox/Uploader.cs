@@ -165,11 +165,10 @@ namespace Dropbox
         private bool DoUpload(string filePath, string uploadDestination, CancellationToken cancelToken,
             out string captureLink)
         {
-            byte[] fileBytes = File.ReadAllBytes(filePath);
-            var fileLength = fileBytes.Length;
+            var fileLength = new FileInfo(filePath).Length;
 
             const int chunkSize = 1 * 1024 * 1024; // 1 MB
-            using (var stream = new MemoryStream(fileBytes))
+            using (var stream = File.OpenRead(filePath))
             {
                 var numOfChunks = (int) Math.Ceiling((double) stream.Length / chunkSize);
 
@@ -197,7 +196,7 @@ namespace Dropbox
                             sessionId = DropboxApi.StartUpload(branchStream).SessionId;
                         else
                         {
-                            var cursor = new UploadSessionCursor(sessionId, (ulong) (chunkSize * i));
+                            var cursor = new UploadSessionCursor(sessionId, (ulong) chunkSize * (ulong) i);
 
                             if (i == numOfChunks - 1)
                             {
