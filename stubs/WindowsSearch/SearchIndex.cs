@@ -105,7 +105,7 @@ namespace WindowsSearch
 
         public string Sql { get; }
 
-        public DbDataReader ExecuteReader()
+        public DbDataReader ExecuteReader(CommandBehavior behavior = CommandBehavior.Default)
         {
             var scope = ScopePattern.Match(Sql);
             var files = _index.Snapshot(scope.Success ? scope.Groups["path"].Value : null);

@@ -1,3 +1,4 @@
+using System.Data;
 using System.Data.Common;
 using WindowsSearch;
 
@@ -42,10 +43,8 @@ namespace Library
 
             public DbDataReader ExecuteReader()
             {
-                using (var connection = _index.Open())
-                {
-                    return connection.Query(_sql).ExecuteReader();
-                }
+                var connection = _index.Open();
+                return connection.Query(_sql).ExecuteReader(CommandBehavior.CloseConnection);
             }
         }
     }
