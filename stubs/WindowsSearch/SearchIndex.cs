@@ -94,7 +94,7 @@ namespace WindowsSearch
     /// </summary>
     public sealed class SearchCommand
     {
-        private static readonly Regex ScopePattern = new Regex(@"SCOPE\s*=\s*'file:(?<path>[^']*)'", RegexOptions.IgnoreCase);
+        private static readonly Regex ScopePattern = new Regex(@"SCOPE\s*=\s*'file:(?<path>(?:[^']|'')*)'", RegexOptions.IgnoreCase);
         private readonly SearchIndex _index;
 
         internal SearchCommand(SearchIndex index, string sql)
@@ -108,7 +108,7 @@ namespace WindowsSearch
         public DbDataReader ExecuteReader(CommandBehavior behavior = CommandBehavior.Default)
         {
             var scope = ScopePattern.Match(Sql);
-            var files = _index.Snapshot(scope.Success ? scope.Groups["path"].Value : null);
+            var files = _index.Snapshot(scope.Success ? scope.Groups["path"].Value.Replace("''", "'") : null);
             var table = new DataTable("SystemIndex");
             if (Sql.IndexOf("GROUP ON System.Keywords", StringComparison.OrdinalIgnoreCase) >= 0)
             {

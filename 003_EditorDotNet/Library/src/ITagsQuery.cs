@@ -19,7 +19,7 @@ namespace Library
         public string BuildSqlString()
         {
             return "GROUP ON System.Keywords OVER (SELECT System.ItemPathDisplay FROM SystemIndex " +
-                   $"WHERE SCOPE='file:{_libraryDirectory}')";
+                   $"WHERE SCOPE='file:{_libraryDirectory.Replace("'", "''")}')";
         }
     }
 }

@@ -59,6 +59,27 @@ namespace Snagit.Tests
         }
 
         [Fact]
+        public void ALibraryFolderWithAnApostropheListsOnlyItsOwnTags()
+        {
+            var library = Directory.CreateDirectory(Path.Combine(_dir, "O'Brien")).FullName;
+            Directory.CreateDirectory(Path.Combine(_dir, "Other"));
+            Capture(Path.Combine("O'Brien", "a.png"), "Work");
+            Capture(Path.Combine("Other", "b.png"), "Home");
+            var store = new LibraryStore(library, _index);
+            var manager = new LibraryManager(store);
+            manager.InitializeAsync().Wait();
+
+            Assert.Equal(new[] { "All", "Work" }, manager.ViewModel.Categories.Select(c => c.Name));
+
+            using (var reader = store.Database.Query(store.CreateTagsQuery().BuildSqlString()).ExecuteReader())
+            {
+                Assert.True(reader.Read());
+                Assert.Equal("Work", reader.GetString(reader.GetOrdinal("SYSTEM.KEYWORDS")));
+                Assert.False(reader.Read());
+            }
+        }
+
+        [Fact]
         public void CategoriesFilterTheFilesAndRefreshesWaitWhileDeferred()
         {
             Capture("a.png", "Work", "application:Chrome");

@@ -115,7 +115,7 @@ namespace Library.UI
                 return result;
             }
 
-            var sql = $"SELECT System.ItemPathDisplay, System.Keywords FROM SystemIndex WHERE SCOPE='file:{_store.LibraryDirectory}'";
+            var sql = $"SELECT System.ItemPathDisplay, System.Keywords FROM SystemIndex WHERE SCOPE='file:{_store.LibraryDirectory.Replace("'", "''")}'";
             using (var reader = _store.Database.Query(sql).ExecuteReader())
             {
                 var pathOrdinal = reader.GetOrdinal("SYSTEM.ITEMPATHDISPLAY");
