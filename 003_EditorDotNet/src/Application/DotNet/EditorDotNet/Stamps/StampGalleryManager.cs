@@ -144,7 +144,9 @@ namespace EditorDotNet
          {
             if (!string.IsNullOrEmpty(previousDirectory) && directory != previousDirectory)
             {
-               SetCustomStampDirectory(previousDirectory);
+               _customStampFolder = previousDirectory;
+               CustomStampList.StampDirectory = previousDirectory;
+               ReloadAllStampCategories();
                return false;
             }
 
@@ -244,7 +246,16 @@ namespace EditorDotNet
       {
          CancelLoadGalleryThumbnails();
          if (_loadStampThumbnailsTask != null && _loadStampThumbnailsTask.Status != TaskStatus.RanToCompletion)
-            _loadStampThumbnailsTask.Wait();
+         {
+            try
+            {
+               _loadStampThumbnailsTask.Wait();
+            }
+            catch (AggregateException)
+            {
+               // The task ended cancelled or faulted; there is nothing left to wait for
+            }
+         }
       }
 
       /// <summary>
