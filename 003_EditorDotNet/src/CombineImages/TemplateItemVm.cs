@@ -13,6 +13,7 @@ using System.Windows.Media.Imaging;
 using SnagitCommonDotNet.Localization;
 using SnagitCommonDotNet.Utilities;
 using static TechSmith.DependencyInjection.Dependency;
+using TechSmith.Win32;
 using WPFCommonViewModel.ViewModel;
 
 #endregion
@@ -125,11 +126,19 @@ namespace EditorDotNet.CombineImages
                   graphics.DrawImage( _thumbnail, new Rectangle( 0, 0, ThumbnailWidth, height ) );
                }
 
-               returnBitmap = Imaging.CreateBitmapSourceFromHBitmap(
-                  scaledBitmap.GetHbitmap(),
-                  IntPtr.Zero,
-                  Int32Rect.Empty,
-                  BitmapSizeOptions.FromEmptyOptions() );
+               IntPtr hBitmap = scaledBitmap.GetHbitmap();
+               try
+               {
+                  returnBitmap = Imaging.CreateBitmapSourceFromHBitmap(
+                     hBitmap,
+                     IntPtr.Zero,
+                     Int32Rect.Empty,
+                     BitmapSizeOptions.FromEmptyOptions() );
+               }
+               finally
+               {
+                  GDI32.DeleteObject( hBitmap );
+               }
             }
 
             return returnBitmap;
