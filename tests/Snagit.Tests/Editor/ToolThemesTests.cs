@@ -30,6 +30,7 @@ namespace Snagit.Tests
             Assert.Equal("Bold (3)", versioner.Version("Bold (2)"));
             Assert.Equal("Urban (1)", versioner.Version(" Urban "));
             Assert.Equal("Fresh", versioner.Version("Fresh"));
+            Assert.Equal("Bold (2)", new ThemeNameVersioner(Themes("Bold (1)", "Bold")).Version("Bold"));
         }
 
         [WpfFact]

@@ -58,7 +58,7 @@ namespace EditorDotNet.ToolThemes
                 }
                 else if (name.Equals(baseName))
                 {
-                    potential = 1;
+                    potential = Math.Max(potential, 1);
                 }
             }
 
