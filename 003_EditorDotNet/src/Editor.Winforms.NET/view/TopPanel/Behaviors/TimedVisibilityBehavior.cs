@@ -47,6 +47,10 @@ namespace EditorDotNet.TopPanel.Behaviors
 
         private void OnIsStartedChanged(bool started)
         {
+            var previousTimer = System.Threading.Interlocked.Exchange(ref _timer, null);
+            previousTimer?.Stop();
+            previousTimer?.Close();
+
             if (!started)
             {
                 SetVisibility(AssociatedObject, Visibility.Hidden);
@@ -56,16 +60,19 @@ namespace EditorDotNet.TopPanel.Behaviors
             SetVisibility(AssociatedObject, Visibility.Visible);
 
             // restart timer...
-            _timer = new Timer(Duration.TotalMilliseconds);
-            _timer.Elapsed += (sender, args) =>
+            var timer = new Timer(Duration.TotalMilliseconds);
+            _timer = timer;
+            timer.Elapsed += (sender, args) =>
             {
-                Application.Current?.Dispatcher?.InvokeAsync(OnTimerElapsed);
-                _timer.Stop();
-                _timer.Close();
-                _timer = null;
+                timer.Stop();
+                timer.Close();
+                if (System.Threading.Interlocked.CompareExchange(ref _timer, null, timer) == timer)
+                {
+                    Application.Current?.Dispatcher?.InvokeAsync(OnTimerElapsed);
+                }
             };
 
-            _timer.Start();
+            timer.Start();
         }
 
         private void OnTimerElapsed() => IsStarted = false;
