@@ -39,12 +39,12 @@ namespace EditorDotNet
                 _stampCategory = core.StampPackages[0]?.Category?.Translation;
             }
 
-            core.Quickstyles.Add(this);
+            core?.Quickstyles.Add(this);
         }
 
         public void AddToFilteredStampGroup(string group)
         {
-            StampListVm filteredCore = TechSmith.DependencyInjection.Dependency.DependencyContainer.Resolve<IStampGallery>().GetStampGallery(group).Filtered;
+            StampListVm filteredCore = TechSmith.DependencyInjection.Dependency.DependencyContainer.Resolve<IStampGallery>().GetStampGallery(group)?.Filtered;
 
             string stampFileDir = Path.GetDirectoryName(StampFile);
             StampFolder = stampFileDir;
@@ -57,7 +57,7 @@ namespace EditorDotNet
                 _stampCategory = core.StampPackages[0]?.Category?.Translation;
             }
 
-            filteredCore.Quickstyles.Add(this);
+            filteredCore?.Quickstyles.Add(this);
         }
 
         public void ObjectSelectionChanged(int count)
