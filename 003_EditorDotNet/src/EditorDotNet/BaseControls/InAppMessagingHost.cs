@@ -72,7 +72,7 @@ namespace EditorDotNet
 				return new Uri("about:blank");
 
 			// Use the URL verbatim if it's already a valid URL.
-			if (url.StartsWith(Uri.UriSchemeHttp) || url.StartsWith(Uri.UriSchemeHttps))
+			if (!url.StartsWith(LocalFiles) && (url.StartsWith(Uri.UriSchemeHttp) || url.StartsWith(Uri.UriSchemeHttps)))
 			{
 				return new Uri(url);
 			}
