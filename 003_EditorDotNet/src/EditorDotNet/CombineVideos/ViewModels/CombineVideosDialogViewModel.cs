@@ -193,6 +193,7 @@ namespace EditorDotNet.CombineVideos.ViewModels
 			SelectedItems.Remove(item);
 			SelectedItems.OrderBy(i => i.SelectionIndex).Select((a, b) => new { Item = a, Index = b })
 			  .ToList().ForEach(e => e.Item.SelectionIndex = e.Index + 1);
+			OnPropertyChanged(nameof(CanCombine));
 			RefreshCumulativeDuration();
 		}
 	}
