@@ -479,7 +479,15 @@ namespace EditorDotNet
                     {
                         return;
                     }
-                    _file.Copy(element.StampFile, destFile);
+                    try
+                    {
+                        _file.Copy(element.StampFile, destFile);
+                    }
+                    catch (Exception)
+                    {
+                        MessageBox.Show(string.Format(Resources.ErrorInstallingSnagitStamps, element.StampFile, destFile));
+                        return;
+                    }
                     dragTargetCategory.Quickstyles.Add(new PaintPropertiesVm
                     {
                         ToolMode = ToolMode.Stamp,
