@@ -126,6 +126,13 @@ namespace Snagit.Tests
             gif.PercentWidth = 5;
             Assert.Equal(40, gif.NewWidth);
             Assert.False(gif.CreateBtnEnabled); // under 10 %
+
+            gif.ScaleUnitType = GifScaleUnitType.Pixels;
+            gif.NewWidth = 800;
+            gif.KeepAspectRatio = false;
+            gif.NewHeight = 2000;
+            Assert.Equal(800, gif.NewWidth);
+            Assert.False(gif.CreateBtnEnabled); // taller than 1080 px
         }
 
         [Fact]

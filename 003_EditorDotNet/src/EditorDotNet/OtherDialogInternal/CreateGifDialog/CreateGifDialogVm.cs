@@ -79,10 +79,13 @@ namespace EditorDotNet.CreateGifDialog
 			get { return _newWidth; }
 			set
 			{
-				if (SetProperty(ref _newWidth, value) && KeepAspectRatio)
+				if (SetProperty(ref _newWidth, value))
 				{
-					_newHeight = Math.Floor(NewWidth / _currAspectRatio);
-					OnPropertyChanged(nameof(NewHeight));
+					if (KeepAspectRatio)
+					{
+						_newHeight = Math.Floor(NewWidth / _currAspectRatio);
+						OnPropertyChanged(nameof(NewHeight));
+					}
 					OnPropertyChanged(nameof(PercentWidth));
 					OnPropertyChanged(nameof(PercentHeight));
 					// Need to enable/disable the create button when going back an forth between pixel and percent.
@@ -109,10 +112,13 @@ namespace EditorDotNet.CreateGifDialog
 			get { return _newHeight; }
 			set
 			{
-				if (SetProperty(ref _newHeight, value) && KeepAspectRatio)
+				if (SetProperty(ref _newHeight, value))
 				{
-					_newWidth = Math.Floor(NewHeight * _currAspectRatio);
-					OnPropertyChanged(nameof(NewWidth));
+					if (KeepAspectRatio)
+					{
+						_newWidth = Math.Floor(NewHeight * _currAspectRatio);
+						OnPropertyChanged(nameof(NewWidth));
+					}
 					OnPropertyChanged(nameof(PercentWidth));
 					OnPropertyChanged(nameof(PercentHeight));
 					// Need to enable/disable the create button when going back an forth between pixel and percent.
