@@ -56,6 +56,9 @@ namespace EditorDotNet.Behaviors
 				//Register for ItemsSource changes
 				_currentDescriptor.AddValueChanged(PrimaryItemsControl, ItemsSourcePropertyUpdated);
 
+				if (PrimaryItemsControl.ItemsSource is INotifyCollectionChanged collection)
+					collection.CollectionChanged += (s, args) => UpdateContents();
+
 				UpdateContents();
 			}
 		}
