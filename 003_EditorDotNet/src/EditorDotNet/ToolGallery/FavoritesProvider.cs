@@ -317,12 +317,12 @@ namespace EditorDotNet.ToolGallery
 			if (_wasFavoritesEmpty)
 			{
 				var defaultQuickStyles = LoadDefaultFavorites().Quickstyles;
-				var toRemove = _favorites.Quickstyles.Where(x => defaultQuickStyles.Any(y => PaintPropertiesUtils.IsConsistent(x, y))).ToList();
+				var toKeep = _favorites.Quickstyles.Where(x => !defaultQuickStyles.Any(y => PaintPropertiesUtils.IsConsistent(x, y))).ToList();
 				_favorites.Quickstyles.Clear();
-				foreach (var removeQuickStyle in toRemove)
+				foreach (var keptQuickStyle in toKeep)
 				{
-					removeQuickStyle.IsFavorited = true;
-					_favorites.Quickstyles.Add(removeQuickStyle);
+					keptQuickStyle.IsFavorited = true;
+					_favorites.Quickstyles.Add(keptQuickStyle);
 				}
 
 				SaveFavoritesAsync().Wait();
