@@ -86,7 +86,7 @@ namespace EditorDotNet.Utils.DeepLink
 
         public string GetUniqueDownloadDestination(DownloadQueryData queryData)
         {
-            string fileName = Path.ChangeExtension(Guid.NewGuid().ToString(), queryData.FileType);
+            string fileName = Path.ChangeExtension(Guid.NewGuid().ToString(), Path.GetFileName(queryData.FileType));
             
             return Path.Combine(Path.GetTempPath(), fileName);
         }
