@@ -44,6 +44,13 @@ namespace EditorDotNet.Utils.DeepLink
                 new WindowInteropHelper(window).Owner = owner;
             }
 
+            window.Closed += (s, e) =>
+            {
+                if (ReferenceEquals(_window, window))
+                {
+                    _window = null;
+                }
+            };
             window.Show();
             _window = window;
         }
