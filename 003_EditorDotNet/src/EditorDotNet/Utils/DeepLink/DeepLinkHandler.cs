@@ -25,12 +25,14 @@ namespace EditorDotNet.Utils.DeepLink
 
         public void ProcessUrl(string url)
         {
+            Dispatcher dispatchHandle = Dispatcher.CurrentDispatcher;
             var t = ProcessUrlAsync(url);
             t?.ContinueWith(t2 =>
             {
-                if (t2.IsCompleted)
+                if (t2.IsFaulted)
                 {
-                    t2.GetAwaiter().GetResult();
+                    string message = "Failed to process link: " + t2.Exception.GetBaseException().Message;
+                    dispatchHandle.BeginInvoke(new Action(() => { _messageLogger.LogAndMessageError(MessageBoxType.OKAssert, message); }));
                 }
             });
         }
