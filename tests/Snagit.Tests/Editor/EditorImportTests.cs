@@ -55,7 +55,7 @@ namespace Snagit.Tests
         }
 
         // Download paths are written without the leading '/' (Mono on Linux takes "/x" for an absolute file URI);
-        // their format is read from the path's query, after its first parameter.
+        // their format is read from the path's query.
         [Fact]
         public void DeepLinksAreParsedAndMalformedOnesRefused()
         {
@@ -66,6 +66,7 @@ namespace Snagit.Tests
             Assert.Equal((1, "assetimport"), (link.SchemaVersion, link.Instruction));
             Assert.True(query.IsValid);
             Assert.Equal((new Version(1, 2), "api/assets?id=42&format=ZIP", "zip", "t0k"), (query.AssetVersion, query.DownloadPath.ToString(), query.FileType, query.Token));
+            Assert.Equal("png", new DeepLinkData("techsmithsnagit://v1/assetimport?assetVersion=1.0&downloadPath=api%2Fassets%3Fformat%3Dpng%26id%3D42&token=t").GetDownloadQueryData().FileType);
 
             Assert.False(new DeepLinkData("not a link").IsValid());
             Assert.False(new DeepLinkData("https://v1/assetimport").IsValid());

@@ -25,7 +25,8 @@ namespace EditorDotNet.Utils.DeepLink
             FileType = string.Empty;
             if (IsValid)
             {
-                var unescapedValues = HttpUtility.ParseQueryString(DownloadPath.ToString());
+                var downloadPathString = DownloadPath.ToString();
+                var unescapedValues = HttpUtility.ParseQueryString(downloadPathString.Substring(downloadPathString.IndexOf('?') + 1));
                 FileType = unescapedValues.Get("format")?.ToLower();
                 IsValid &= !string.IsNullOrEmpty(FileType);
             }
