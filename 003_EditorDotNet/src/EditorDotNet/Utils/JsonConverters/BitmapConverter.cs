@@ -13,10 +13,9 @@ namespace EditorDotNet.Utils.JsonConverters
 
         public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
         {
-            using (var ms = new MemoryStream(Convert.FromBase64String((string)reader.Value)))
-            {
-                return new System.Drawing.Bitmap(ms);
-            }
+            // The bitmap reads from this stream for its whole lifetime, so it stays open.
+            var ms = new MemoryStream(Convert.FromBase64String((string)reader.Value));
+            return new System.Drawing.Bitmap(ms);
         }
 
         public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
