@@ -21,9 +21,9 @@ namespace EditorDotNet.Utils.JsonConverters
                 {
                     version = Version.Parse((string)reader.Value);
                 }
-                else if (reader.Value.GetType() == typeof(int))
+                else if (reader.Value is long || reader.Value is int)
                 {
-                    version = new Version((int)reader.Value, 0);
+                    version = new Version(Convert.ToInt32(reader.Value), 0);
                 }
                 else if (reader.Value.GetType() == typeof(double))
                 {
