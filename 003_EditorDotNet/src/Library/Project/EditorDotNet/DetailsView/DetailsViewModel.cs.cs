@@ -68,6 +68,10 @@ namespace EditorDotNet.DetailsView
 		public void RefreshDocumentTitle()
 		{
 			InteropDetailsList detailsList = _controller.GetDetailsForCurrentDocument();
+			if (detailsList == null)
+			{
+				return;
+			}
 			DocumentTitle = detailsList.DocumentTitle;
 		}
 
