@@ -150,6 +150,9 @@ namespace EditorDotNet.ToolProperties.SimplifyColorPalette
                     ColorPaletteItems.Remove(blankPalette);
                 }
             }
+
+            OnPropertyChanged("UserGeneratedColorPalettes");
+            OnPropertyChanged("UserGeneratedPalettesExist");
         }
 
         public void SetColorPaletteColors(SimplifyPaletteType paletteType, List<Color> newColors)
