@@ -196,7 +196,10 @@ namespace EditorDotNet.InAppMessaging
                 {
                     break;
                 }
-                _messages.Add(message);
+                lock (_messages)
+                {
+                    _messages.Add(message);
+                }
             }
         }
 
@@ -315,6 +318,7 @@ namespace EditorDotNet.InAppMessaging
 
         private JObject PopHighestPriorityWantedMessage(string messageLocation)
         {
+            lock (_messages)
             try
             {
                 var typeFilteredMessages = _messages.Where(x => x[MessageLocation].Value<string>() == messageLocation).ToList();
