@@ -27,8 +27,15 @@ namespace EditorDotNet.TopPanel
                 return;
             }
 
-            AssociatedObject.Width = parentTabControl.ActualWidth / parentTabControl.Items.Cast<TabItem>()
+            var visibleCount = parentTabControl.Items.Cast<TabItem>()
                 .Count(item => item.Visibility == Visibility.Visible);
+
+            if (visibleCount == 0)
+            {
+                return;
+            }
+
+            AssociatedObject.Width = parentTabControl.ActualWidth / visibleCount;
         }
     }
 }
