@@ -96,7 +96,7 @@ namespace RecorderUI
         {
             if (_hWndParent != IntPtr.Zero)
             {
-                User32.MoveWindow(_hWndParent, nLeft, nTop, _width, _height, false);
+                User32.MoveWindow(PreviewHwnd, nLeft, nTop, _width, _height, false);
             }
         }
 
