@@ -92,7 +92,7 @@ namespace RecorderUI.Behaviors
                 AssociatedObject.MouseLeave += AssociatedObject_MouseLeave;
                 _listeningToMouseActivity = true;
             }
-            else if (_listeningToMouseActivity)
+            else if (!listen && _listeningToMouseActivity)
             {
                 AssociatedObject.MouseDown -= AssociatedObject_MouseDown;
                 AssociatedObject.MouseMove -= AssociatedObject_MouseMove;
@@ -185,7 +185,10 @@ namespace RecorderUI.Behaviors
         private static void OnCanResizeChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var behavior = (ResizeElementBehavior) d;
-            behavior?.SetMouseActivity((bool) e.NewValue);
+            if (behavior?.AssociatedObject != null)
+            {
+                behavior.SetMouseActivity((bool) e.NewValue);
+            }
         }
 
 
