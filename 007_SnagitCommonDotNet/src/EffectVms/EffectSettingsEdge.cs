@@ -135,6 +135,8 @@ namespace SnagitCommonDotNet.EffectVms
 		public override EffectSettings Clone()
 		{
 			EffectSettingsEdge cloned = (EffectSettingsEdge) MemberwiseClone();
+			cloned.PropertyChanged -= OnPropertyChanged;
+			cloned.PropertyChanged += cloned.OnPropertyChanged;
 
 			cloned.Directions = new ObservableCollection<Direction>( Directions );
 			cloned.Border = (EffectSettingsBorder) Border.Clone();
