@@ -51,8 +51,8 @@ namespace SnagitCommonDotNet.EffectVms
                 // The loword of the lparam has the width,while
                 // the hiword has the height.
                 uint dwSize = (uint)((IntPtr.Size == 8) ? lParam.ToInt64() : lParam.ToInt32());
-                Width = (Int16)dwSize;
-                Height = (Int16)(dwSize >> 16);
+                Width = ScaleUI.ConvertPixelToPointX((Int16)dwSize);
+                Height = ScaleUI.ConvertPixelToPointY((Int16)(dwSize >> 16));
             }
 
             handled = false;
