@@ -183,6 +183,7 @@ namespace Snagit.Tests
             _errors.Answer = MessageBoxResult.No;
             var unsigned = MakePackage();
             Install(unsigned, showUI: true);
+            Install(MakePackage(), showUI: false); // nobody to ask: an unsigned package is not installed
             Installer.InstallOutput(MakePackage(extension: ".zip"), true);
 
             Assert.Equal(new[] { "NewPlugin", "OldPlugin", "PluginNotSigned:" + Path.GetFileName(unsigned), "OldPlugin" }, _errors.Shown);

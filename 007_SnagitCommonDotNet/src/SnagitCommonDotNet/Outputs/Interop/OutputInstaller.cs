@@ -141,8 +141,13 @@ namespace SnagitCommonDotNet.Outputs
                 try
                 {
                     var reader = new PluginMetadataReader(unzippedPackage);
-                    if(showUI && !_controller.VerifySignature(reader.GetMainPluginDllPath()))
+                    if(!_controller.VerifySignature(reader.GetMainPluginDllPath()))
                     {
+                        if(!showUI)
+                        {
+                            _directory.DeleteIfExists(unzippedPackage);
+                            return;
+                        }
                         string pluginFileName = Path.GetFileName(packageFilePath);
                         var result = _errorDialog.Show(ContextSensitiveError.PluginNotSigned, pluginFileName);
 
