@@ -29,6 +29,7 @@ namespace SnagitCommonDotNet.Outputs
             }
 
             output.IsEnabled = enabled;
+            ViewModel.NotifyOutputsUpdated();
             OutputEnabledStateChanged?.Invoke(this, new OutputEnabledStateChangedEventArgs(output));
         }
 
@@ -316,8 +317,8 @@ namespace SnagitCommonDotNet.Outputs
 
         public bool CanEditOutputs { get; set; }
 
-        /// <summary>The outputs the user can share to (installed, not being uninstalled).</summary>
-        public System.Collections.Generic.List<OutputViewModel> EnabledOutputs => System.Linq.Enumerable.ToList(System.Linq.Enumerable.Where(Outputs, o => !o.IsPendingUninstall));
+        /// <summary>The outputs the user can share to (installed, enabled, not being uninstalled).</summary>
+        public System.Collections.Generic.List<OutputViewModel> EnabledOutputs => System.Linq.Enumerable.ToList(System.Linq.Enumerable.Where(Outputs, o => o.IsEnabled && !o.IsPendingUninstall));
 
         /// <summary>The output that makes a share link (Screencast), when installed.</summary>
         public OutputViewModel ShareLinkOutput => System.Linq.Enumerable.FirstOrDefault(EnabledOutputs, o => string.Equals(o.PluginId ?? o.OutputId, "{672CDBDB-0270-4eb9-83EC-216377522D21}", System.StringComparison.OrdinalIgnoreCase));
