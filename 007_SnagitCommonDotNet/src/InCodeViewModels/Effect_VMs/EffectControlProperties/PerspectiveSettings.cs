@@ -51,6 +51,8 @@ namespace SnagitCommonDotNet
             public override EffectSettings Clone()
             {
                 var clone = (EffectSettingsPerspectiveShear)MemberwiseClone();
+                clone.PropertyChanged -= OnPropertyChanged;
+                clone.PropertyChanged += clone.OnPropertyChanged;
                 clone.Border = (EffectSettingsBorder)Border.Clone();
                 clone.Shadow = (EffectSettingsShadow)Shadow.Clone();
                 return clone;
