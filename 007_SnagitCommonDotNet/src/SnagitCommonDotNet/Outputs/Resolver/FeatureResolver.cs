@@ -1,46 +1,54 @@
 using System.Collections.Generic;
 using System.Linq;
-using Mono.Cecil;
+using System.Threading.Tasks;
 using TechSmith.ExtensibilityFramework;
-using TechSmith.ExtensibilityFramework.Composition;
-using TechSmith.ExtensibilityFramework.Composition.Catalogs;
-using TechSmith.ExtensibilityFramework.Plugins;
-
 
 namespace SnagitCommonDotNet.Outputs.Resolver
 {
-    internal sealed class PluginFilter : ICatalogFilter
+    public class ModulesAddedEventArgs : System.EventArgs
     {
-        public IEnumerable<string> FilterFiles(IEnumerable<string> filePaths)
+        public ModulesAddedEventArgs(List<IFeatureModule> modules)
         {
-            string pluginDllFilePath = filePaths.FirstOrDefault(x => x.EndsWith(".dll") && DllContainsPlugin(x));
-
-            if (!string.IsNullOrEmpty(pluginDllFilePath))
-            {
-                return new[] { pluginDllFilePath };
-            }
-
-            return new List<string>();
+            Modules = modules;
         }
-        
-        private static bool DllContainsPlugin(string dllFilePath)
+
+        public List<IFeatureModule> Modules { get; }
+    }
+
+    internal class FeatureResolver : IFeatureResolver
+    {
+        private readonly IThreadSafeFeatureProvider _featureProvider;
+        public FeatureResolver(IThreadSafeFeatureProvider featureProvider)
         {
-            AssemblyDefinition assemblyDefinition = AssemblyDefinition.ReadAssembly(dllFilePath);
-            if (assemblyDefinition?.MainModule == null)
-            {
-                return false;
-            }
+            _featureProvider = featureProvider;
+        }
 
-            var types = assemblyDefinition?.MainModule?.GetTypes();
-            foreach (var typeDefinition in types)
+        public async Task ResolveFeaturesInDirectoriesAsync(IEnumerable<string> directories)
+        {
+            var features = new List<IFeature>();
+            await Task.Run(() =>
             {
-                if (typeDefinition?.BaseType?.Name == typeof(TechSmithPlugin).Name)
+                foreach (var directory in directories)
                 {
-                    return true;
+                    features.AddRange(ResolveFeatures(directory));
                 }
-            }
+            });
 
-            return false;
+            _featureProvider.AddFeatures(features);
+        }
+
+        public async Task ResolveFeaturesInDirectoryAsync(string directory)
+        {
+            var features = new List<IFeature>();
+            await Task.Run(() => features.AddRange(ResolveFeatures(directory)));
+
+            _featureProvider.AddFeatures(features);
+        }
+
+        private static IEnumerable<IFeature> ResolveFeatures(string directory)
+        {
+            var wrapper = new MefWrapper();
+            return wrapper.ResolveFeaturesInDirectory(directory).ToList();
         }
     }
 }
