@@ -1,15 +1,11 @@
-namespace BottomPanel
-{
-    public interface IBottomPanelInterop: Panels.IPanelInterop
-    {
-        /// <summary>
-        /// Shows the onboarding tip that replaces the Tray
-        /// </summary>
-        void ShowTrayOnboardingPopup();
+using CodeGeneration;
+using Panels;
 
-        /// <summary>
-        /// Show onboarding popup
-        /// </summary>
-        bool ShowEffectsOnboardingPopup();
-    }
+namespace EditorDotNet.BottomPanel
+{
+  /// <summary>The bottom panel (footer and tray in one child window) as the host calls it; the footer's own calls are IFooterInterop.</summary>
+  [GenerateInteropInterface]
+  public interface IBottomPanelInterop : IPanelInterop
+  {
+  }
 }
