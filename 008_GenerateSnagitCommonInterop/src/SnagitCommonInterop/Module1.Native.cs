@@ -1,4 +1,4 @@
-// 008's own native helpers: the functions that Reference1.cs, SharedUnity.cs and SnagitInterop.Generated.cs call and that
+// 008's own native helpers: the functions that Module1.cs, Module1.Marshalling.cs and SnagitInterop.Generated.cs call and that
 // the generated interop did not carry (allocation, native constructors and destructors, field marshalling, std::vector /
 // shared_ptr / std::function / CComBSTR / VARIANT helpers, gcroot getters). Every alias the three files use is here.
 // The native layouts are the host stand-in's (stubs/NativeHost); memory comes from the process heap (AllocHGlobal).
