@@ -100,6 +100,11 @@ namespace Snagit.Tests
 
             manager.ViewModel.RefreshCategory(new ApplicationItemViewModel { Name = "Chrome" });
             Assert.Equal(new[] { "a.png" }, manager.ViewModel.Items.Select(i => i.FileName));
+
+            var home = manager.ViewModel.Categories[2];
+            manager.ViewModel.RefreshCategory(home);
+            Assert.Same(home, manager.ViewModel.Categories[2]);
+            Assert.Equal(new[] { "b.mp4" }, manager.ViewModel.Items.Select(i => i.FileName));
             Assert.True(LibraryUtils.IsLibraryFile("x.SNAGX") && !LibraryUtils.IsLibraryFile("x.txt"));
         }
     }

@@ -89,8 +89,7 @@ namespace Library.UI
                 }
             }
 
-            Categories.Clear();
-            Categories.Add(new AllFileTypeItemViewModel { Name = "All" });
+            var categories = new List<CategoryItemViewModel> { new AllFileTypeItemViewModel { Name = "All" } };
             var allKeywords = keywordsByFile.Values.SelectMany(k => k).ToList();
             foreach (var (prefix, value) in allKeywords.Select(k => (TagPrefix.FromString(k, out var v), v))
                                                        .Distinct()
@@ -98,12 +97,19 @@ namespace Library.UI
             {
                 if (prefix == TagPrefix.None)
                 {
-                    Categories.Add(new TagItemViewModel { Name = value });
+                    categories.Add(new TagItemViewModel { Name = value });
                 }
                 else if (prefix == TagPrefix.Application)
                 {
-                    Categories.Add(new ApplicationItemViewModel { Name = value });
+                    categories.Add(new ApplicationItemViewModel { Name = value });
                 }
+            }
+
+            // The tree shows these nodes: keep them (and the one selected) while the tags stay the same.
+            if (!categories.Select(c => (c.GetType(), c.Name)).SequenceEqual(Categories.Select(c => (c.GetType(), c.Name))))
+            {
+                Categories.Clear();
+                categories.ForEach(Categories.Add);
             }
         }
 
