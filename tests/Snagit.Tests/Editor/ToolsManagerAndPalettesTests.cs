@@ -112,15 +112,18 @@ namespace Snagit.Tests
             Directory.CreateDirectory(root);
             var container = EditorTestHost.Start();
             var paths = HostFake.Of<ISnagitPaths>(out _, (m, a) => m.Name == "get_UserSettingsDirectory" ? root : null);
+            Directory.CreateDirectory(Path.Combine(root, "Palettes"));
+            File.WriteAllText(Path.Combine(root, "Palettes", "stored.snagpalette"), "not a palette");
             var manager = new SimplifyColorPaletteManager(paths, container.Resolve<IDirectory>(), container.Resolve<IFileAccessor>(),
                 new JsonSerializerWrapper<SimplifyColorPaletteDataVm>());
+            File.Delete(Path.Combine(root, "Palettes", "stored.snagpalette"));
             var bad = Path.Combine(root, "bad.snagpalette");
             File.WriteAllText(bad, "not a palette");
             var good = Path.Combine(root, "good.snagpalette");
             File.WriteAllText(good, "{\"Id\":\"" + Guid.NewGuid() + "\",\"Name\":\"Sea\",\"PaletteColors\":[\"#FF0000FF\"]}");
             var before = manager.ColorPalettesVm.UserGeneratedColorPalettes.Count;
 
-            Assert.Throws<ArgumentException>(() => manager.ImportColorPalettes(new List<string> { bad }));
+            Assert.NotNull(Assert.Throws<ArgumentException>(() => manager.ImportColorPalettes(new List<string> { bad })).InnerException);
             manager.ImportColorPalettes(new List<string> { good });
 
             Assert.Equal(before + 1, manager.ColorPalettesVm.UserGeneratedColorPalettes.Count);

@@ -260,7 +260,16 @@ namespace EditorDotNet.ToolProperties.SimplifyColorPalette
             var palettesDir = _directory.GetFiles(_palettesDir, "*" + PaletteFileExtension, SearchOption.TopDirectoryOnly);
             foreach (var palettePath in palettesDir)
             {
-                var palette = DeserializePalette(palettePath);
+                SimplifyColorPaletteDataVm palette = null;
+                try
+                {
+                    palette = DeserializePalette(palettePath);
+                }
+                catch (ArgumentException)
+                {
+                    // A palette file that can't be read is skipped; the others still load.
+                }
+
                 if (palette != null)
                 {
                     palette.Type = SimplifyPaletteType.UserGenerated;
@@ -277,9 +286,9 @@ namespace EditorDotNet.ToolProperties.SimplifyColorPalette
             {
                 palette = _paletteSerializer.Deserialize(filePath);
             }
-            catch
+            catch (Exception e)
             {
-                throw new ArgumentException("Color Palette Failed to Deserialize");
+                throw new ArgumentException("Color Palette Failed to Deserialize", e);
             }
 
             return palette;
