@@ -53,7 +53,7 @@ namespace EditorDotNet.CombineImages
             var savedParams = serializer.MigrateAndDeserialize(CombineImagesLayoutParameters.CombineJsonFileName);
             bool paramsAreValid = savedParams?.IsValid() ?? false;
             _userName = (paramsAreValid ? savedParams.UserName : null) ?? System.Environment.UserName;
-            _dropZoneImageScale = (DropZoneImageScaleType)(paramsAreValid ? savedParams.DropZoneImageScale : DropZoneImageScaleType.Stretch);
+            _dropZoneImageScale = (DropZoneImageScaleType)(paramsAreValid ? savedParams.DropZoneImageScale : DropZoneImageScaleType.FillEntireDropZone);
         }
 
         public static void SetFloatyParentPanel(Panel panel)
